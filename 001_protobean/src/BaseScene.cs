@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BaseScene : MonoBehaviour 
+{
+    public virtual bool IsLoadComplete()
+    {
+        return true;
+    }
+}

@@ -1,0 +1,10 @@
+using LitJson;
+
+/// <summary>
+/// Holds no data or logic yet.
+/// </summary>
+public class ZhanjiDataLogic {
+	public ZhanjiDataLogic()
+	{
+	}
+}
