@@ -92,7 +92,7 @@ public class AudioManager
 		}
 	}
 
-	public void StopCommonBG(string key)
+	public void StopCommonBG(string key = null)
 	{
 		for (int i = 0; i < backgroundGo.transform.childCount; i++)
 			GameObject.Destroy(backgroundGo.transform.GetChild(i).gameObject);

@@ -13,14 +13,15 @@ public class NetHander {
     public void AddMessage(Int16 cmdId, byte appID, byte versionID, byte checkCode, byte[] data)
     {
         NetMessage msg = new NetMessage { cmdId = cmdId, appID = appID, versionID = versionID, checkCode = checkCode, data = data };
-        msgQueue.Enqueue(msg);
+        // The socket's receive thread adds while the main thread polls, so both lock the queue.
+        lock (msgQueue) msgQueue.Enqueue(msg);
     }
 
     //从列队中取出一条
     protected NetMessage PollMessage()
     {
-        if (msgQueue.Count <= 0) return null;
-        object obj = msgQueue.Dequeue();
+        object obj;
+        lock (msgQueue) obj = msgQueue.Count <= 0 ? null : msgQueue.Dequeue();
         if (obj == null) return null;
         return (NetMessage)obj;
     }

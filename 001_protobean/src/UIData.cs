@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class UIData
 {
-	public static UIData CreateUIdata(string path,string className)
+	public static UIData CreateUIdata(string path,string className = "")
 	{
 		if(queue.Count>0) {
 			var retu = queue.Dequeue();

@@ -3,7 +3,6 @@ using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using GameCore;
 
 /// <summary>
 /// Lazily created singleton that owns every loaded AssetBundle, keyed by path; a later add on the

@@ -1,4 +1,3 @@
-using GameCore;
 using LitJson;
 using System.Collections;
 using System.Collections.Generic;

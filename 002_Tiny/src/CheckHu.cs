@@ -456,7 +456,7 @@ public class CheckHu
 	/// four-of-a-kind values in extraCards, and "+ num - 1" adds one per such set after subtracting
 	/// one, e.g. base 3 with two sets gives 4.
 	/// </summary>
-	public static int GetFanShu (List<int> handCards, List<int> extraCards, bool isFirstCard = false)
+	public static int GetFanShu (List<int> handCards, List<int> extraCards = null, bool isFirstCard = false)
 	{
 		List<int> rList = new List<int> ();
 		rList.AddRange (handCards);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using OrthDateBaseRead;
 
 /// <summary>
 /// 换三张操作脚本（持有引用, 管理换三张中所有状态）

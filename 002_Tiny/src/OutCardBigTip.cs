@@ -1,5 +1,4 @@
 using UnityEngine;
-using OrthDateBaseRead;
 /// <summary>
 /// 出牌时的大图提示，以及标记出牌位置的“钻石”特效
 /// </summary>

@@ -7,18 +7,18 @@ public class PCGameMain : MonoBehaviour
     public static string server_ip = "http://203.0.113.10:17179";
 
     void Start () {
-        string dllPath = "D:\\WORK_SPACE\\u3dgame\\u3d\\game\\ixvotro\\Assets\\Dlls\\GameCore.dll";
+        string dllPath = Application.dataPath + "/Dlls/GameCore.dll";
         Assembly assembly = null;
 
-        // Each DLL is loaded only if it exists. If both load, assembly ends up as GameLogic, which
-        // is where LogicInitManager is looked up.
+        // Both DLLs are loaded from the Dlls folder under Application.dataPath, where the build puts
+        // them. If both load, assembly ends up as GameLogic, which is where LogicInitManager is looked up.
         if (File.Exists(dllPath))
         {
             byte[] dllBytes = File.ReadAllBytes(dllPath);
             assembly = Assembly.LoadFile(dllPath);
         }
 
-        string logicDllPath = "D:\\WORK_SPACE\\u3dgame\\u3d\\game\\ixvotro\\Assets\\Dlls\\GameLogic.dll";
+        string logicDllPath = Application.dataPath + "/Dlls/GameLogic.dll";
         if (File.Exists(logicDllPath))
         {
             byte[] dllBytes = File.ReadAllBytes(logicDllPath);

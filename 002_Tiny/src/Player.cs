@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using protobean;
-using Drasanex.utils;
 using UnityEngine.UI;
 
 //玩家信息类 存放手牌 桌牌，特殊技能牌， 起手补花牌， 

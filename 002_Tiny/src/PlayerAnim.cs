@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game;
 
 /// <summary>
 /// Every public On... and ...Event method without a caller here is fired by name from an

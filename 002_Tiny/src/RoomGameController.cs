@@ -1,7 +1,3 @@
-using DG.Tweening;
-using EventMessage;
-using EventSocket;
-using Framework;
 using protobean;
 using System;
 using System.Collections;
@@ -192,7 +188,7 @@ public class RoomGameController : MonoBehaviour
 
             int fanShu = CheckHu.GetFanShu(cards);
             List< HuWay> huPais = new List<HuWay>();
-            int huPaiFanShu = CheckHu.GetFanShu(cards, huPais);
+            int huPaiFanShu = CheckHu.GetFanShu(cards, null);
             List<int> tingCards = null;
             HuNeedCardsInfo huInfo = null;
 
@@ -232,7 +228,7 @@ public class RoomGameController : MonoBehaviour
             data.cardValue = 17;
             data.cardOperateValue = OperateFlag.FlagAnGang;
             data.operateSeat = SeatType.Seat_2;
-            roomController.players[1].OnOperateGang(17,OperateFlag.FlagZhiGang);
+            roomController.players[1].OnOperateGang(17,OperateFlag.FlagZhiGang, (int)data.operateSeat);
         }
 
         if (Input.GetKeyDown(KeyCode.C))
@@ -317,7 +313,7 @@ public class RoomGameController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.G))
         {
-            roomController.players[1].ShowXuanQueType(DingQueType.kDingQueTong);
+            roomController.players[1].ShowXuanQueType((int)DingQueType.kDingQueTong);
             List<int> cards = new List<int>();
             cards.Add(17);
             cards.Add(17);
@@ -329,7 +325,7 @@ public class RoomGameController : MonoBehaviour
             cards.Add(21);
             Debug.Log("-------" + LitJson.JsonMapper.ToJson(cards));
             TimerClock.instance.SetEastDirection(SeatType.Seat_2);
-            RoomController.mySelf.ShowXuanQueType(DingQueType.kDingQueWan);
+            RoomController.mySelf.ShowXuanQueType((int)DingQueType.kDingQueWan);
             RoomController.mySelf.ShowMaiMaLabel();
         }
 

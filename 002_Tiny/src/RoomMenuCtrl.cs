@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using protobean;
-using DG.Tweening;
 using System.IO;
 /// <summary>
 /// wifi电量时间

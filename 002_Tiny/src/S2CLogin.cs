@@ -1,6 +1,5 @@
 using System;
 using LitJson;
-using GameCore;
 
 /// <summary>
 /// Login reply from the server; the field names must match the JSON keys exactly for the mapper to

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameCore;
 /// <summary>
 /// One recorded protocol message in a replay: the message id plus its body as a string.
 /// </summary>

@@ -1,7 +1,5 @@
 using protobean;
-using EventMessage;
 using UnityEngine;
-using MsgID = EventSocket.EventSocket.ROOM_MSGID;
 
 /// <summary>
 /// Desc:血战

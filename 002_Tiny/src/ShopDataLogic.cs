@@ -1,5 +1,4 @@
 using UnityEngine;
-using es3;
 using LitJson;
 using protobean;
 

@@ -1,4 +1,3 @@
-using GFrameWork;
 using protobean;
 using System.Text;
 using UnityEngine;

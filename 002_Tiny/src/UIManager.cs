@@ -1,4 +1,3 @@
-using GameCore;
 using LitJson;
 using System;
 using System.Collections.Generic;

@@ -63,4 +63,6 @@ public enum PlayerState
 
     kPlayerStateSettle,     //结算	
     kPlayerStateDefeat,
+
+    GameReady = kPlayerStateReady,
 }

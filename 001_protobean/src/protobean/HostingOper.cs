@@ -9,9 +9,9 @@ namespace protobean {
   /// </summary>
   [ProtoBuf.ProtoContract(Name=@"HostingOper")]
   public enum HostingOper {
-    [ProtoBuf.ProtoEnum(Name=@"Start_Hosting", Value=1)]
+    [ProtoBuf.ProtoEnum(Name=@"Start_Hosting")]
     Start_Hosting = 1,
-    [ProtoBuf.ProtoEnum(Name=@"Cancel_Hosting", Value=2)]
+    [ProtoBuf.ProtoEnum(Name=@"Cancel_Hosting")]
     Cancel_Hosting = 2
   }
 

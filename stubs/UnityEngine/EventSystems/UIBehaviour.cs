@@ -1,0 +1,17 @@
+// Stands in for the Unity engine: UnityEngine.EventSystems.UIBehaviour, the base of the UI components.
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Start() { }
+
+        protected virtual void OnEnable() { }
+
+        protected virtual void OnDisable() { }
+
+        public virtual bool IsActive()
+        {
+            return enabled && gameObject.activeInHierarchy;
+        }
+    }
+}

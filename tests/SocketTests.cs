@@ -1,0 +1,67 @@
+using System;
+using System.Buffers.Binary;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using protobean;
+using UnityEngine;
+using Xunit;
+
+public class SocketTests
+{
+    // A frame as the server sees it: int32 length of what follows, int16 cmdId, appID, versionID,
+    // checkCode, protobuf body (big-endian).
+    static byte[] ReadFrame(Stream s, out short cmdId)
+    {
+        byte[] len = new byte[4];
+        s.ReadExactly(len);
+        byte[] frame = new byte[BinaryPrimitives.ReadInt32BigEndian(len)];
+        s.ReadExactly(frame);
+        cmdId = BinaryPrimitives.ReadInt16BigEndian(frame);
+        return frame[5..];
+    }
+
+    static void WriteFrame(Stream s, ROOM_MSG_ID cmdId, object body)
+    {
+        MemoryStream ms = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(ms, body);
+        byte[] frame = new byte[9 + ms.Length];
+        BinaryPrimitives.WriteInt32BigEndian(frame, 5 + (int)ms.Length);
+        BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(4), (short)cmdId);
+        ms.ToArray().CopyTo(frame, 9);
+        s.Write(frame);
+    }
+
+    [Fact]
+    public void RoomSocket_SendsAFramedMessage_AndRunsTheHandlerOfTheFramedReply()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        SocketMgr room = SocketMgr.room;
+        room.heatTimes = 0;
+        bool connected = false;
+        ProStcActionFailed reply = null;
+        room.AddHander(ROOM_MSG_ID.ETYPE_STC_ACTION_FAILED, (id, msg) => reply = msg.ParseData<ProStcActionFailed>());
+
+        room.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, ok => connected = ok);
+        using TcpClient server = listener.AcceptTcpClient();
+        server.ReceiveTimeout = 5000;
+        Stream stream = server.GetStream();
+        Assert.True(EngineHost.RunUntil(() => { room.Update(); return connected; }));
+
+        room.SendMsg(ROOM_MSG_ID.C2S_ChatStr, new ProCtsChatStr { ChatStr = "hello" });
+        short cmdId;
+        byte[] body;
+        do body = ReadFrame(stream, out cmdId); while (cmdId == (short)ROOM_MSG_ID.MsgCtsHeart); // the room's own heartbeat may come first
+        Assert.Equal((short)ROOM_MSG_ID.C2S_ChatStr, cmdId);
+        Assert.Equal("hello", ProtoBuf.Serializer.Deserialize<ProCtsChatStr>(new MemoryStream(body)).ChatStr);
+
+        WriteFrame(stream, ROOM_MSG_ID.ETYPE_STC_ACTION_FAILED, new ProStcActionFailed { ActionId = 2, FailedType = 1, FailedStr = "busy" });
+        Assert.True(EngineHost.RunUntil(() => { room.Update(); return reply != null; }));
+        Assert.Equal("busy", reply.FailedStr);
+
+        room.CloseConnect();
+        listener.Stop();
+    }
+}
