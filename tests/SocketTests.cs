@@ -64,4 +64,21 @@ public class SocketTests
         room.CloseConnect();
         listener.Stop();
     }
+
+    [Fact]
+    public void ConnectToAPortNobodyListensOn_ReportsFailure()
+    {
+        EngineHost.Reset();
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        bool? connected = null;
+
+        SocketMgr.lobby.Connect("127.0.0.1", port, ok => connected = ok);
+
+        Assert.True(EngineHost.RunUntil(() => { SocketMgr.lobby.Update(); return connected != null; }));
+        Assert.False(connected);
+        Assert.Equal(NetSocket.SOCKET_STATE.CONNECT_FAIL, SocketMgr.lobby.State());
+    }
 }

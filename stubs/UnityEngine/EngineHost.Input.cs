@@ -43,6 +43,7 @@ namespace UnityEngine
         // initialize-potential-drag go out now, Input.GetMouseButtonDown(0) is true in the next frame.
         public static void PointerDown(GameObject go)
         {
+            if (go == null) throw new ArgumentNullException(nameof(go), "PointerDown: the object is missing or destroyed.");
             Vector3 p = go.transform.position;
             Input.pointer = new Vector3(p.x, p.y, 0f);
             Input.pointerOn = go;

@@ -35,8 +35,8 @@ namespace UnityEngine
 
         public string text => done && data != null ? Encoding.UTF8.GetString(data).TrimStart('\uFEFF') : "";
 
-        // A downloaded bundle cannot be read without the engine: it is a blank one.
-        public AssetBundle assetBundle => done && err == null ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
+        // A bundle cannot be read without the engine, and a missing one is missing art: either way it is a blank one.
+        public AssetBundle assetBundle => done ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
 
         // The picture is not decoded: a blank texture of the picture's size (read from a PNG or JPEG header).
         public Texture2D texture

@@ -14,7 +14,7 @@ namespace UnityEngine.UI
 
         protected internal override string DumpState()
         {
-            return "sprite=" + (sprite == null ? "none" : sprite.name);
+            return sprite == null ? null : "sprite=" + sprite.name;
         }
     }
 
@@ -24,7 +24,7 @@ namespace UnityEngine.UI
 
         protected internal override string DumpState()
         {
-            return "texture=" + (texture == null ? "none" : texture.name);
+            return texture == null ? null : "texture=" + texture.name;
         }
     }
 }
