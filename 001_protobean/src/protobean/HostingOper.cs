@@ -9,9 +9,9 @@ namespace protobean {
   /// </summary>
   [ProtoBuf.ProtoContract(Name=@"HostingOper")]
   public enum HostingOper {
-    [ProtoBuf.ProtoEnum(Name=@"Start_Hosting")]
+    [ProtoBuf.ProtoEnum(Name=@"Start_Hosting", Value=1)]
     Start_Hosting = 1,
-    [ProtoBuf.ProtoEnum(Name=@"Cancel_Hosting")]
+    [ProtoBuf.ProtoEnum(Name=@"Cancel_Hosting", Value=2)]
     Cancel_Hosting = 2
   }
 
