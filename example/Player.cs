@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -20,6 +21,20 @@ public static class Player
         EngineHost.DefineScene("lobby", "lobbyCanvas/lobby");
         EngineHost.DefineScene("room", "UI/Canvas", "GameController", "Orth/Camera_Orth", "Orth/HandCardPosSeat_1",
             "Zhuo", "Shou", "MaJiangPos");
+        DefineArt();
+    }
+
+    /// <summary>The names of the art the game takes out of its bundles and sliced textures by name (all blank here).</summary>
+    static void DefineArt()
+    {
+        EngineHost.DefineAsset("mailpanel", "mailpanelitem");
+        EngineHost.DefineAsset("shoppanel", "shopitem");
+        EngineHost.DefineAsset("myroom", "myroomitem");
+        EngineHost.DefineAsset("huafeisaipanel", "huafeisaiitem", "TextGroup", "Image_BG_Rule_Text", "Image_BG_Rule_Phone");
+        EngineHost.DefineAsset("roommenu", "headchatitem");
+        EngineHost.DefineAsset("Textures/Room/Timer/shumazi01", Enumerable.Range(0, 10).Select(i => "shumazi01_" + i).ToArray());
+        EngineHost.DefineAsset("Textures/Room/ui_mjs", Enumerable.Range(1, 3)
+            .SelectMany(s => Enumerable.Range(1, 9).Select(r => string.Format("ui_mjs_0x{0:X2}", s * 16 + r))).ToArray());
     }
 
     /// <summary>Starts the first scene against the server at serverUrl.</summary>

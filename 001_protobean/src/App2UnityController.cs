@@ -146,7 +146,7 @@ public class App2UnityController : MonoBehaviour
             PlayerPrefs.SetString("backgroundmusic", filePath);
 
             // The value 5 marks the background music setting as the chosen music file.
-            PlayerPrefs.SetInt("Setting_Bg_FileName", 5);//设置为音乐
+            PlayerPrefs.SetInt("Setting_Bg_Index", 5);//设置为音乐
 
             Debug.Log("OnNative2UnitySelectMusicFile:" + filePath);
             if (onLocalMusicChoseBack != null)

@@ -113,7 +113,7 @@ public class AudioManager
 	string bgMuiscName;
 	public void RefreshBgValume()
 	{
-		if (!playSoundBG)
+		if (!playSoundBG || bgMuiscName == null)
 			return;
 		Transform bgTrans = backgroundGo.transform.Find(bgMuiscName);
 		if (bgTrans == null)
@@ -467,10 +467,8 @@ public class AudioManager
 		AudioSource source = Play(path, Camera.main.gameObject.transform, 1f, 1f, false, true);
 		if (source != null)
 		{
-			// Play already started the source, so this call starts it again from the beginning.
-			source.Play();
+			// Play already started the source and scheduled its recycling.
 			voiceList.Add(source.gameObject);
-			TimerManager.ins.AddTimer(this, "", source.clip.length, RecycleAudio, source);
 		}
 
 	}

@@ -84,7 +84,7 @@ public class BaseSerialize
         if (len != 0)
         {
             byte[] buff = new byte[len];
-            gzi.Read(buff, 0, buff.Length);
+            for (int n = 0, r; n < len && (r = gzi.Read(buff, n, len - n)) > 0; n += r) { }
             return buff;
         }
         else

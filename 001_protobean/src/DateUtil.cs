@@ -17,8 +17,8 @@ public class DateUtil {
     }
 
     public static int GetDateTimeYMDHMS(int year, int month, int day) {
-        System.DateTime dataTimeA = new DateTime(2016, 12, 31, 23, 59, 59);
-        return (int)(dataTimeA - System.DateTime.Parse("1970-1-1")).TotalMilliseconds;
+        System.DateTime dataTimeA = new DateTime(year, month, day, 23, 59, 59);
+        return (int)(dataTimeA - System.DateTime.Parse("1970-1-1")).TotalSeconds;
     }
 
     public static int GetDateTimeYMDHMS(string time) {

@@ -34,6 +34,7 @@ public class DllLoader : MonoBehaviour {
 
     void GameInit(byte[] bytes)
     {
+        InvokeAssembly("LogicInitManager", "ins", "Init", null); // 启动游戏, 同PCGameMain
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ public static class DllManager
         {
             onCompelte();
         }
-        InvokeMethod("DllManager", "ins", "Init", new object[] { assembly });
+        InvokeMethod("LogicInitManager", "ins", "Init", null);
         Debug.Log("动态加载Dll成功");
     }
 

@@ -164,6 +164,7 @@ public class GamePool {
                 Material m = GameObject.Instantiate(GetMaterial("shader/ChangeImgColor"));
                 m.SetColor("_Color", color);
                 mtChangeColorDic[image.sprite.texture] = m;
+                image.material = m;
             }
         }
     }

@@ -91,6 +91,13 @@ public class HTree : MonoBehaviour, IPointerClickHandler
         {
             // index is the position among siblings and is rewritten on every rebuild.
             data.childList[i].index = i;
+            // A child node is made with the parts resetShow looks for.
+            item = new GameObject(data.childList[i].name);
+            item.AddComponent<LayoutElement>();
+            new GameObject("bg").AddComponent<Image>().transform.SetParent(item.transform, false);
+            new GameObject("choose").AddComponent<Image>().transform.SetParent(item.transform, false);
+            new GameObject("name").AddComponent<Text>().transform.SetParent(item.transform, false);
+            new GameObject("childList").transform.SetParent(item.transform, false);
             item.AddComponent<HTree>();
             item.GetComponent<HTree>().data = data.childList[i];
             item.transform.SetParent(childList.transform);

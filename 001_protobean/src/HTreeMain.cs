@@ -37,6 +37,7 @@ public class HTreeMain : MonoBehaviour
         // The root has no closed state, so all top-level items are always shown. childList is
         // sized to the children's part only, which is the total minus the root's own height.
         nowItemHeight = data.height;
+        if (childList == null) childList = GetGameObject("childList");
         for (int j = 0; j < itemList.Count; j++)
         {
             itemList[j].SetActive(true);

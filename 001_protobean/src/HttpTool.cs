@@ -41,9 +41,9 @@ public class HttpTool:MonoBehaviour {
 
     public void Run() {
         state = HttpItem.STATE.LOADING;
-        this.loadItem = new HttpItem(data.url, data.save, data.size, null);
-        this.loadItem.Load();
-        data.state = this.loadItem.state;
+        HttpItem item = this.loadItem = new HttpItem(data.url, data.save, data.size, null);
+        item.Load();
+        state = data.state = item.state;
         loadItem = null;
         if (onComplete != null) {
             onComplete(this);
@@ -51,10 +51,7 @@ public class HttpTool:MonoBehaviour {
 
         instance = null;
 
-        Thread th = thread;
         thread = null;
-
-        th.Abort();
     }
 
 	// Update is called once per frame
@@ -117,8 +114,7 @@ public class HttpTool:MonoBehaviour {
 	public void EndLoad()
 	{
         if (thread != null) {
-            thread.Abort();
-            thread = null;
+            thread = null; // not aborted: ending loadItem below makes its Load return
         }
 
         if(loadItem != null) {
@@ -130,8 +126,7 @@ public class HttpTool:MonoBehaviour {
 
     void OnDestroy() {
         if (thread != null) {
-            thread.Abort();
-            thread = null;
+            thread = null; // not aborted: ending loadItem below makes its Load return
         }
 
         if (loadItem != null) {

@@ -230,11 +230,12 @@ public class Is_ping_hu : I_hu_pai
                 }
             }
         }
-        // cpt restarts from the flush base for each winning tile. name is not reset, however, so
-        // text added for one winning tile carries over into the next one's name.
+        // cpt and name restart from the flush base for each winning tile.
+        String base_name = name;
         foreach (int hupai in tingPai)
         {
             cpt = tmpvo;
+            name = base_name;
             _is_dui_zi = is_dui_zi_hu(dl_item_arr, bet_arr.Count, hupai);
             if (_is_dui_zi)
             {
@@ -263,10 +264,9 @@ public class Is_ping_hu : I_hu_pai
                 }
                 else
                 {
-                    // hupai % 9 being 0 or 8 is treated as a terminal winning tile. This assumes
-                    // type_id counts 0-8 within each suit.
-                    int f = hupai % 9;
-                    if (f == 0 || f == 8)
+                    // A 1 or a 9 winning tile (type_id = suit * 16 + rank) is terminal.
+                    int f = hupai % 16;
+                    if (f == 1 || f == 9)
                     {
                         ison = true;
                     }

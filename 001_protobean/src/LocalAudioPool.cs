@@ -10,10 +10,9 @@ using UnityEngine;
 public class LocalAudioPool
 {
 	/// <summary>
-	/// Static, so constructing any pool with type 1 switches the prefix stripped from "other" clip
-	/// names for every pool.
+	/// The prefix stripped from "other" clip names: "man", or "woman" for a pool of type 1.
 	/// </summary>
-	static string TYPE = "man";
+	string TYPE = "man";
 	private Dictionary<int, List<AudioClip>> wanAudio = new Dictionary<int, List<AudioClip>>();
 	private Dictionary<int, List<AudioClip>> tongAudio = new Dictionary<int, List<AudioClip>>();
 	private Dictionary<int, List<AudioClip>> tiaoAudio = new Dictionary<int, List<AudioClip>>();

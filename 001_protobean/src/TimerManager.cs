@@ -35,7 +35,7 @@ public class TimerManager : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        // Starts disabled so FixedUpdate does not run with no timers. Adding a timer enables it,
+        // Starts disabled so Update does not run with no timers. Adding a timer enables it,
         // and removing the last one disables it again.
         this.enabled = false;
     }
@@ -43,9 +43,10 @@ public class TimerManager : MonoBehaviour
     /// 推动监听的计时器
     /// 
     /// </summary>
-    private void FixedUpdate()
+    private void Update()
     {
-        // Unscaled time keeps timers running when Time.timeScale is 0 or changed.
+        // Once a frame, by the frame's unscaled time (FixedUpdate ran per fixed step and added a whole
+        // frame each time), so timers keep real time when Time.timeScale is 0 or changed.
         float time = Time.unscaledDeltaTime;
         // Keys are copied so the dictionary can change while timers run without breaking
         // enumeration. ContainsKey skips timers removed earlier in this pass.

@@ -95,9 +95,10 @@ public class UDPSocket
 
         if (thread != null)
         {
-            // The receive loop blocks in Receive, so the isStop flag alone cannot end it; the
-            // thread is also aborted and the client closed.
-            thread.Abort();
+            // The receive loop blocks in Receive, so the isStop flag alone cannot end it; closing
+            // the client ends the Receive and the loop returns.
+            client.Close();
+            thread.Join();
         }
 
         if (client != null)
@@ -124,7 +125,8 @@ public class UDPSocket
                 }
 
                 IPEndPoint remote = null;
-                byte[] data = client.Receive(ref remote);
+                byte[] data;
+                try { data = client.Receive(ref remote); } catch (System.Exception) when (isStop) { return; }
                 // Packets shorter than the 2-byte command header are skipped.
                 if (data == null || data.Length < 2)
                 {

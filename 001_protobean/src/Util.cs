@@ -378,9 +378,9 @@ public class Util
         for (int i = 0; i < charbuffers.Length; i++)
         {
             buffer = System.Text.Encoding.Unicode.GetBytes(charbuffers[i].ToString());
-            // Each UTF-16 code unit becomes "//u" plus four hex digits, high byte first: 'A' gives
-            // "//u0041". A surrogate pair comes out as two groups.
-            sb.Append(String.Format("//u{0:X2}{1:X2}", buffer[1], buffer[0]));
+            // Each UTF-16 code unit becomes "\u" plus four hex digits, high byte first: 'A' gives
+            // "\u0041". A surrogate pair comes out as two groups.
+            sb.Append(String.Format("\\u{0:X2}{1:X2}", buffer[1], buffer[0]));
         }
         return sb.ToString();
     }

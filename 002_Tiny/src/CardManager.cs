@@ -622,6 +622,8 @@ public class CardManager
 		lastOutCardValue = cardValue;
 
 		OutCardBigTip.instance.ShowOutCardDiamonds (go.transform);
+		if (ConfigManager.ins.isFangda || PlayerPrefs.GetInt ("Setting_ChuPaiFanDa") == 1)
+			OutCardBigTip.instance.CreateOutBigTipCard (cardValue, seatType);
 
 		return go;
 	}
@@ -768,6 +770,7 @@ public class CardManager
 				extraCardsPosX += (CARD_HEIGHT - CARD_WIDTH) / 2f;
 				go.transform.localRotation = Quaternion.Euler (180f, -90f, 0.0f);
 				go.transform.localPosition = new Vector3 (extraCardsPosX, 0.0f, (CARD_HEIGHT - CARD_WIDTH) / 2f);
+				card.isRotateExtraCard = true;
 				extraCardsPosX += (CARD_HEIGHT - CARD_WIDTH) / 2f;
 			} else {
 				go.transform.localRotation = Quaternion.Euler (180f, 0.0f, 0.0f);
@@ -884,10 +887,10 @@ public class CardManager
 		for (int i = 0; i < extraCardsValueList.Count; i++) {
 			ExtraOperateData opData = extraCardsValueList [i];
 			if (opData.cardValue == cardValue) {
-				// Removes only the last tile of the set, and only if it is a sideways tile. Its
+				// Removes the last sideways tile of the set (the one the kong added). Its
 				// destruction is delayed one second.
 				int lastOne = opData.cardsObject.Count - 1;
-				for (; i > -1; i--) {
+				for (; lastOne > -1; lastOne--) {
 					if (opData.cardsObject [lastOne].GetComponent<Card> ().isRotateExtraCard) {
 						GameObject.Destroy (opData.cardsObject [lastOne], 1.0f);
 						opData.cardsObject.RemoveAt (lastOne);

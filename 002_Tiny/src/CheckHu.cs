@@ -227,11 +227,10 @@ public class CheckHu
 	//清一色
 	public static bool IsQingYiSe (List<int> list)
 	{
-		// Assumes a sorted, non-empty list; an empty list throws on the index. A span under 10
-		// keeps first and last in one suit, e.g. 17..25.
-		var end = list [(list.Count == 0 ? 0 : list.Count - 1)];
+		// Assumes a non-empty list; an empty list throws on the index. Every tile has the suit of
+		// the first (value / 16).
 		var first = list [0];
-		return (end - first) < 10;
+		return list.TrueForAll (n => n / 16 == first / 16);
 		
 	}
 
@@ -431,8 +430,8 @@ public class CheckHu
 
 			if(hiddenList != null)
 			{
-				// x % 2 is never 2, so this returns false whenever reached.
-				return ((hiddenList[0] % 16) % 2) == 2;
+				// Every tile is a 2, 5 or 8 (rank % 3 == 2).
+				return list.TrueForAll (n => (n % 16) % 3 == 2);
 			}
 
 

@@ -68,9 +68,6 @@ public class CreateRoomCtrl : BaseView
 
         jiadi = GetToggle("mode/jiadi");
         jiabei = GetToggle("mode/jiabei");
-        huansanzhang.isOn = true;
-        hujiaozhuanyi.isOn = true;
-        tiandihu.isOn = jiangdui.isOn = daiyaojiu.isOn =menqing.isOn=zhongzhang.isOn=false;
 
         GameObject modeObj = GetGameObject("mode");
         modeGroup = modeObj.AddComponent<ToggleGroup>();
@@ -214,8 +211,7 @@ public class CreateRoomCtrl : BaseView
         }
 
         temp = PlayerPrefs.GetInt(strhuansanzhang, 0);
-        // Every optional rule is on when no value is saved, overriding Start's false for tiandihu,
-        // jiangdui and the rest.
+        // Every optional rule is on when no value is saved.
         huansanzhang.isOn = (temp <= 0);
 
         temp = PlayerPrefs.GetInt(strhujiaozhuangyi, 0);

@@ -47,11 +47,11 @@ public class JieSanPanel : BaseView
             {
                 countdownText.text = countdownTimeInt + "s";
             }
-            // When time runs out, the panel votes to agree automatically. OnBtnOkClicked does not
-            // stop the countdown.
+            // When time runs out, the panel votes to agree once, unless this player has already answered.
             if (countdownTimeInt < 1)
             {
-                OnBtnOkClicked();
+                startCountdown = false;
+                if (transform.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable) OnBtnOkClicked();
             }
         }
     }

@@ -114,6 +114,6 @@ public class JoinRoomController : BaseView
     {
 		base.OnDestroy ();
         if(uiData != null)
-		    uiData.Reset ();
+		    { uiData.Reset (); uiData = null; }
 	}
 }

@@ -638,7 +638,7 @@ public class LobbyController : BaseView
     {
         EventTriggerListener.Get(dragArea).onDrag -= OnDrag;        
         EventTriggerListener.Get(gameObject).onEndDrag -= OnDragOut;
-        // The mail red-dot listener added in Start is not removed here.
+        EC.RemoveListener(EventList.LOBBY_MAIL_RED_DOT, CheckRedDot);
         EC.RemoveListener(EventList.LOBBY_SHOW_MSG);
         EC.RemoveListener(EventList.REFRESH_YUANBAO);
         if (TimerManager.ins != null)

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// Singleton that registers lobby socket handlers once, on first access of Instance, and holds chat
+/// Singleton that registers lobby socket handlers on first access of Instance and on each connect, and holds chat
 /// history and shop product lists for the session.
 /// </summary>
 public class LobbyDataLogic
@@ -57,8 +57,8 @@ public class LobbyDataLogic
     {
         get
         {
-            // Init runs only on first creation, so the handlers and the Apple Pay callback are
-            // registered once per process.
+            // Init runs on first creation and again on each StartGameServer (closing the socket
+            // clears the handlers; adding one twice is ignored).
             if (_instance == null)
             {
                 _instance = new LobbyDataLogic();
@@ -88,6 +88,7 @@ public class LobbyDataLogic
 
     public void StartGameServer()
     {
+        Init();
         string serverIP = RoleManager.ins.roleInfo.imip;
         serverIP = Regex.Replace(serverIP, "http://", "");
         Loger.Log(serverIP);
@@ -249,8 +250,9 @@ public class LobbyDataLogic
     public void OnHandleServerKickout(int msgid, NetMessage msg)
     {
         S2CKickout sdata = msg.ParseData<S2CKickout>();
-        // The socket is torn down before the message shows, so the reconnect-on-disconnect path
-        // does not take the user back in.
+        // The socket is torn down before the message shows, and the reconnect-on-disconnect path
+        // is dropped first, so it does not take the user back in.
+        SocketMgr.lobby.OnDisConn = null;
         SocketMgr.lobby.OnDestroy();
         string reason = "未知原因，被踢下线";
         if (sdata.reason == KickoutEnum.KICK_DUPLICATE)

@@ -27,6 +27,13 @@ public class LogicInitManager
     /// </summary>
     public void Init()
     {
+        // The login scene loaded again starts PCGameMain again: GameCenter and the managers live on,
+        // only the new login panel needs its controller.
+        if (HeartManager.ins != null)
+        {
+            InitLogin();
+            return;
+        }
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             Debug.Log("网络不可用");

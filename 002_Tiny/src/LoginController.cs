@@ -160,7 +160,7 @@ public class LoginController : BaseView
                 if (exitTime < 1)
                 {
                     exitTime = Time.time;
-                    EC.dispatch(EventList.LOBBY_SHOW_MSG, "再按一次退出！");
+                    lblTip.text = "再按一次退出！";
                 }
                 else
                 {
@@ -173,7 +173,7 @@ public class LoginController : BaseView
                     else
                     {
                         exitTime = Time.time;
-                        EC.dispatch(EventList.LOBBY_SHOW_MSG, "再按一次退出！");
+                        lblTip.text = "再按一次退出！";
                     }
                 }
             }
@@ -225,7 +225,7 @@ public class LoginController : BaseView
                 }
                 else
                 {
-                    Loger.Log(jd["msg"]);
+                    SetLoginError(jd["msg"].ToString());
                 }
             }
         }
@@ -252,7 +252,7 @@ public class LoginController : BaseView
 
     public void InvokeWechatLoginFunc()
     {
-        if (PlayerPrefs.GetString("WechatCode") != null)
+        if (!string.IsNullOrEmpty(PlayerPrefs.GetString("WechatCode")))
         {
             OnWechatLoginCallback(PlayerPrefs.GetString("WechatCode"));
         }
@@ -354,7 +354,7 @@ public class LoginController : BaseView
                 }
                 else
                 {
-                    Loger.Log( jd["msg"]);
+                    lblTip.text = jd["msg"].ToString();
                 }
             }
         }

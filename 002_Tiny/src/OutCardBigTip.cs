@@ -51,7 +51,7 @@ public class OutCardBigTip : MonoBehaviour {
 			Destroy (card);
 		}
 		//重新创建对象，
-		card = Instantiate (Resources.Load (string.Format ("Prefabs/Room/MaJiang/mj_{0:D3}", cardValue), typeof(GameObject)), transform.Find(cardTransNameForSeat[(int)seat]) ) as GameObject ;
+		card = Instantiate (Resources.Load (string.Format ("Prefabs/Room/MaJiang/mj_0x{0:X2}", cardValue), typeof(GameObject)), transform.Find(cardTransNameForSeat[(int)seat]) ) as GameObject ;
 		
 		card.transform.localPosition = Vector3.zero;
 		card.transform.localRotation = Quaternion.identity;

@@ -62,6 +62,8 @@ public class Player
             modelName = "Model/shou/nanshou01";
         }
 
+        // A seat entered again (a second snapshot, a replay restarted) keeps one hand model.
+        if (shouObject != null) GameObject.Destroy(shouObject);
             shouObject = GameObject.Instantiate(Resources.Load(modelName, typeof(GameObject)), RoomGameController.instance.playersShou.transform)as GameObject;
         shouObject.name = string.Format("Shou" + seatType);
         shouObject.transform.localPosition = Vector3.zero;
@@ -543,9 +545,9 @@ public class Player
         for (int i = 0; i < gameData.SelfDuiInfoList.Count; i++)
         {
             ProSelfDuiInfo duiInfo = gameData.SelfDuiInfoList[i];
-            // Every restored peng is drawn as if Seat 1 gave the card, because the server data
-            // carries no source seat.
-            int outCardSeat = 1;
+            // The restored peng is turned toward the seat that gave the card (PengInfoList holds the giver's uid).
+            ProPengInfo pengInfo = gameData.PengInfoList.Find(p => p.Card == duiInfo.Card);
+            int outCardSeat = pengInfo != null ? Tools.GetSeatIdByUid(pengInfo.Uid) : 1;
             ExtraOperateData opData = new ExtraOperateData(duiInfo.Card, 2, false);
             opData.operateSeat = (SeatType)outCardSeat;
             opData.handCardsToDeleteTable.Clear();

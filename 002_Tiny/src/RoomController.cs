@@ -189,6 +189,7 @@ public class RoomController
 	{	
 		if (!PlaybackManager.Ins.isPlaybackMode) {
 			TimerClock.instance.OnTimerClockEnd = OnTimerClockEnd;
+			TimerClock.instance.OnTimerHalf = OnTimerClockHalf;
 		}
 		
 		roomConfig.OtherInfo = data.TableOther;
@@ -312,7 +313,7 @@ public class RoomController
 	}
 
 	/// <summary>
-	/// Destroys any earlier dice and then creates two new ones. The parameters are not read.
+	/// Destroys any earlier dice and then creates two new ones showing num1 and num2 (random faces when 0).
 	/// </summary>
 	public void InitSaiZi(int num1 =0, int unm2 =0){
 
@@ -326,9 +327,8 @@ public class RoomController
 			saiZis = new GameObject[2];
 		}
 
-		// Random.Range with int arguments excludes the upper bound, so the prefab index is 1 to 5.
-		int random1 =  UnityEngine.Random.Range(1, 6);
-		int random2 =  UnityEngine.Random.Range(1, 6);
+		int random1 = num1 > 0 ? num1 : UnityEngine.Random.Range(1, 7);
+		int random2 = unm2 > 0 ? unm2 : UnityEngine.Random.Range(1, 7);
 
 		saiZis[0] = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Room/SaiZi/sz_00"+random1, typeof(GameObject))
 		                       ,RoomGameController.instance.zhuoZi.transform.Find("SaiZi")) as GameObject;	
@@ -345,7 +345,7 @@ public class RoomController
 	}
 
 	public void PlayerSaiZiAnim(){		
-		InitSaiZi ();
+		InitSaiZi (roomConfig.TouZi1Num, roomConfig.TouZi2Num);
 		for (int i=0; i<saiZis.Length; i++) {
 			saiZis[i].GetComponent<Animation>().Play();
 		}
@@ -522,8 +522,9 @@ public class RoomController
 	{
 		RoomPanelUIManager.instance.ShowMsgTip ("异地登录！", 6.0f);
 		Debug.Log ("OnMsgStcLoginConflict");
-		// After a login conflict, the room socket is shut down and the table stops counting as
-		// playing.
+		// After a login conflict, the room socket is shut down (its disconnect path dropped first, so
+		// the tip stays) and the table stops counting as playing.
+		SocketMgr.room.OnDisConn = null;
 		SocketMgr.room.OnDestroy();
 		roomConfig.IsPlaying = false;
 		
@@ -1759,7 +1760,7 @@ public class RoomController
 	{
 		
 		if (huPaiTip != null) {
-			huPaiTip.SetActive (true);
+			huPaiTip.SetActive (false);
 			
 			
 			HuPaiTipPanel panel = huPaiTip.GetComponent<HuPaiTipPanel> ();
@@ -1791,6 +1792,7 @@ public class RoomController
 						}
 
 						if (cardList.Count > 0) {
+							huPaiTip.SetActive(true);
 							panel.RefreshItems(cardList);
 						}else{
 							// If no winning tiles remain for this discard, the panel is hidden

@@ -250,8 +250,8 @@ public class RoomPanelUIManager : MonoBehaviour
         if (popup == null)
         {
             popup = go.AddComponent<PopWindowSmallPanel>();
-            popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
         }
+        popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
     }
 
     /// <summary>
@@ -396,7 +396,8 @@ public class RoomPanelUIManager : MonoBehaviour
         btnAddSpeed.onClick.RemoveListener(AddSpeed);
         btnReduceSpeed.onClick.RemoveListener(ReduceSpeed);
         btnPause.onClick.RemoveListener(Pause);
-        btnRestore.onClick.RemoveListener(ReStore);
+        btnUnPause.onClick.RemoveListener(ReStore);
+        btnRestore.onClick.RemoveListener(RePlay);
     }
 
     //加速

@@ -135,7 +135,7 @@ public class UIManager
       Loader abLoader = queueLoader.GetLoader(uiData.assetbundle);
       if (abLoader != null && abLoader.isComplete)
       {
-        ABManager.ins.AddAssetBundle(uiData.shortAssetbundle, abLoader.content.assetBundle);
+        ABManager.ins.AddAssetBundle(uiData.shortAssetbundle, abLoader.GetAssetBundle());
       }
       else
       {
@@ -149,7 +149,7 @@ public class UIManager
         Loader dependencyLoader = queueLoader.GetLoader(Common.GetAssetsPath(dependency));
         if (dependencyLoader != null)
         {
-          ABManager.ins.AddAssetBundle(dependency, dependencyLoader.content.assetBundle);
+          ABManager.ins.AddAssetBundle(dependency, dependencyLoader.GetAssetBundle());
         }
       }
     }

@@ -31,10 +31,12 @@ namespace GameServer
         public int BotJoinMs { get; set; } = 1500;
         /// <summary>A bot acts (swap, void suit, discard) this long after its turn comes.</summary>
         public int BotActMs { get; set; } = 600;
-        /// <summary>Wait after the deal (the client's deal animation) before swap three / void suit starts.</summary>
-        public int DealWaitMs { get; set; } = 3500;
+        /// <summary>Wait after the deal (the client's deal animation, 3.5 s, and a margin) before swap three / void suit starts.</summary>
+        public int DealWaitMs { get; set; } = 5000;
         /// <summary>Wait after a discard, for claims, before the next seat draws.</summary>
         public int ClaimWaitMs { get; set; } = 800;
+        /// <summary>The tiles the next deal takes, in order (13 for each seat from seat 0, then the draws), instead of a shuffled wall.</summary>
+        public List<int> NextWall { get; set; }
 
         GameServerHost() { }
 
@@ -163,6 +165,7 @@ namespace GameServer
         {
             int httpPort = 17179, lobbyPort = 0, roomPort = 0;
             string version = null;
+            bool pay = false, realName = false;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -171,12 +174,16 @@ namespace GameServer
                     case "--lobby": lobbyPort = int.Parse(args[i + 1]); break;
                     case "--room": roomPort = int.Parse(args[i + 1]); break;
                     case "--version": version = args[i + 1]; break;
-                    default: Console.Error.WriteLine("usage: GameServer [--http PORT] [--lobby PORT] [--room PORT] [--version CLIENTVERSION]"); return;
+                    case "--pay": pay = args[i + 1] == "on"; break;
+                    case "--realname": realName = args[i + 1] == "on"; break;
+                    default: Console.Error.WriteLine("usage: GameServer [--http PORT] [--lobby PORT] [--room PORT] [--version CLIENTVERSION] [--pay on] [--realname on]"); return;
                 }
             }
             using (GameServerHost h = Start(httpPort, lobbyPort, roomPort))
             {
                 if (version != null) h.CurrentVersion = version;
+                h.PayOpen = pay;
+                h.RealNameRequired = realName;
                 Console.WriteLine("GameServer http=" + h.HttpPort + " lobby=" + h.LobbyPort + " room=" + h.RoomPort);
                 ManualResetEvent quit = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };

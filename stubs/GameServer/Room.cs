@@ -1,7 +1,8 @@
 // Stands in for the game's room (table) server: seats the clients of a room made over the web API, fills the seats
 // no client takes with bots that are always ready, deals from a shuffled 108-tile wall (tile = suit*16 + rank:
 // 0x11-0x19 wan, 0x21-0x29 tong, 0x31-0x39 tiao) and answers each request with the reply the client waits for.
-// It applies no game rules: what a claim is worth, a settlement, a kick ... come from the control path.
+// It applies no game rules: what a claim is worth, a settlement, a kick ... come from the control path. A claim offer
+// (86, or 83's ActionList) names each claim by WaitActionType as the client's OperateValue does: 11 peng, 12 gang, 13 hu.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ namespace GameServer
         public long Coin, CoinAtRoundStart;
         public List<int> Hand = new List<int>(), Out = new List<int>(), Pengs = new List<int>(), Hus = new List<int>(), SwapOut = new List<int>();
         public List<int[]> Gangs = new List<int[]>();
+        public Dictionary<int, int> PengGiver = new Dictionary<int, int>();
         public List<ProSeatWinLossRecord> Records = new List<ProSeatWinLossRecord>();
         public bool Online { get { return Bot || (Conn != null && !Conn.Closed); } }
     }
@@ -105,7 +107,7 @@ namespace GameServer
         public JsonData State()
         {
             return GameServerHost.O("rid", Rid, "owner", Owner, "round", Round, "wheelMax", WheelMax, "playing", Playing, "finished", Finished,
-                "phase", phase, "wall", wall.Count, "banker", banker, "turn", turn, "lastDiscard", lastDiscard, "lastDiscardSeat", lastDiscardSeat,
+                "phase", phase, "wall", wall.Count, "dice", new[] { dice1, dice2 }, "banker", banker, "turn", turn, "lastDiscard", lastDiscard, "lastDiscardSeat", lastDiscardSeat,
                 "seats", Enumerable.Range(0, 4).Select(i => Seats[i] == null ? GameServerHost.O("seat", i) : GameServerHost.O("seat", i,
                     "uid", Seats[i].Uid, "name", Seats[i].Name, "bot", Seats[i].Bot, "online", Seats[i].Online, "ready", Seats[i].Ready,
                     "hand", Seats[i].Hand, "out", Seats[i].Out, "pengs", Seats[i].Pengs, "gangs", Seats[i].Gangs.Select(g => g[0]),
@@ -228,8 +230,8 @@ namespace GameServer
                 };
                 if (i == me && Playing) p.CardHands.AddRange(s.Hand);
                 p.CardOut.AddRange(s.Out);
-                foreach (int c in s.Pengs) p.SelfDuiInfoList.Add(new ProSelfDuiInfo { Card = c });
-                foreach (int[] g in s.Gangs) p.SelfGangInfoList.Add(new ProSelfGangInfo { Card = g[0], Uid = s.Uid, Type = g[1] });
+                foreach (int c in s.Pengs) { p.SelfDuiInfoList.Add(new ProSelfDuiInfo { Card = c }); p.PengInfoList.Add(new ProPengInfo { Card = c, Uid = s.PengGiver[c] }); }
+                foreach (int[] g in s.Gangs) p.SelfGangInfoList.Add(new ProSelfGangInfo { Card = g[0], Uid = g[2], Type = g[1] });
                 foreach (int c in s.Hus) p.SelfHuInfoList.Add(new ProSelfHuInfo { Card = c, Uid = s.Uid, Extend = "" });
                 m.Users.Add(p);
             }
@@ -397,6 +399,7 @@ namespace GameServer
             wall.Clear();
             for (int suit = 1; suit <= 3; suit++) for (int rank = 1; rank <= 9; rank++) for (int k = 0; k < 4; k++) wall.Add(suit * 16 + rank);
             for (int i = wall.Count - 1; i > 0; i--) { int j = host.Rnd.Next(i + 1); int t = wall[i]; wall[i] = wall[j]; wall[j] = t; }
+            if (host.NextWall != null) { wall = new List<int>(host.NextWall); host.NextWall = null; }
             banker = Round == 1 ? Math.Max(0, SeatOf(Owner)) : (banker + 1) % 4;
             dice1 = host.Rnd.Next(1, 7);
             dice2 = host.Rnd.Next(1, 7);
@@ -612,6 +615,7 @@ namespace GameServer
             Seat s = Seats[seat];
             if (!ClaimFrom(seat) || !Take(s.Hand, new[] { lastDiscard, lastDiscard })) return false;
             s.Pengs.Add(lastDiscard);
+            s.PengGiver[lastDiscard] = Seats[lastDiscardSeat].Uid;
             TakeDiscard();
             Claimed();
             Broadcast((int)ROOM_MSG_ID.S2C_BroadUserDoubleCard, new ProStcBroadUserDoubleCard { SeatId = seat, Card = lastDiscard, OtherSeatId = lastDiscardSeat });
@@ -640,7 +644,7 @@ namespace GameServer
                 else return false;
             }
             else return false;
-            s.Gangs.Add(new[] { card, type });
+            s.Gangs.Add(new[] { card, type, type == 1 ? s.PengGiver[card] : Seats[other].Uid });
             Claimed();
             Broadcast((int)ROOM_MSG_ID.S2C_BroadUserThreeCard, new ProStcBroadUserThreeCard { SeatId = seat, Card = card, Type = type, OtherSeatId = other });
             Draw(seat, true);

@@ -1,6 +1,7 @@
 // Stands in for the game's web API (Common.server_ip + PhpConst paths): each POST carries a raw UTF-8 JSON body and
 // gets a JSON reply with result (0 = success) and msg, its fields typed as the client's classes declare them.
-// Also serves uploaded voices back (GET voice/N) and the control path (control/send, control/mail, control/state).
+// Also serves uploaded voices back (GET voice/N), the players' QR code pictures (GET share/qrcode/UID.png) and the
+// control path (control/send, control/mail, control/record, control/state).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,8 @@ namespace GameServer
     {
         /// <summary>When true, a login asks the client to do the real-name check (IdentifyPanel) until it is done.</summary>
         public bool RealNameRequired { get; set; }
+        /// <summary>The pay switch account/config sends (pay.isCanPay); the payment itself always answers unpaid.</summary>
+        public bool PayOpen { get; set; }
 
         void ServeHttp(HttpListenerContext ctx)
         {
@@ -25,6 +28,7 @@ namespace GameServer
             string reply;
             int status = 200;
             string type = "application/json; charset=utf-8";
+            byte[] picture = null;
             try
             {
                 lock (Gate)
@@ -35,6 +39,7 @@ namespace GameServer
                         if (voices.ContainsKey(id)) { reply = voices[id]; type = "text/plain; charset=utf-8"; }
                         else { reply = "not found"; status = 404; }
                     }
+                    else if (path.StartsWith("share/qrcode/")) { picture = BlankPng(198); reply = ""; type = "image/png"; }
                     else if (path == "control/state") reply = ControlState().ToJson();
                     else
                     {
@@ -50,7 +55,7 @@ namespace GameServer
                 reply = Fail(500, e.Message).ToJson();
                 status = 500;
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(reply);
+            byte[] bytes = picture ?? Encoding.UTF8.GetBytes(reply);
             try
             {
                 ctx.Response.StatusCode = status;
@@ -73,6 +78,7 @@ namespace GameServer
                 case "account/realName/index": return RealName(q);
                 case "control/send": return ControlSend(q);
                 case "control/mail": return ControlMail(q);
+                case "control/record": return ControlRecord(q);
                 case "activity/get_announcement":
                     return Ok("list", announcements.Select(p => O("title", p.Key, "content", p.Value)),
                         "announcement", O("content", announcements.Count > 0 ? announcements[0].Value : ""));
@@ -144,7 +150,7 @@ namespace GameServer
                 case "mall/telfee_exchange/telfee_game_award":
                 case "mall/telfee_exchange":
                     return TelFee(a, q);
-                case "share/share/createQuickMark": return Ok("imgUrl", "");
+                case "share/share/createQuickMark": return Ok("imgUrl", BaseUrl + "share/qrcode/" + a.Uid + ".png");
                 case "share/share/share_success":
                     if (a.LastShareReward.Date == DateTime.Now.Date) return Ok("msg", "分享成功");
                     a.LastShareReward = DateTime.Now;
@@ -153,6 +159,29 @@ namespace GameServer
                 case "voice/upload_voice": return UploadVoice(a, q);
             }
             return null;
+        }
+
+        /// <summary>The player's QR code picture: no QR encoder here, so a blank (white) PNG of that size.</summary>
+        static byte[] BlankPng(int size)
+        {
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10 });
+            MemoryStream rows = new MemoryStream();
+            using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(rows, System.IO.Compression.CompressionLevel.Fastest, true))
+                for (int y = 0; y < size; y++) { z.WriteByte(0); for (int x = 0; x < (size + 7) / 8; x++) z.WriteByte(0xFF); }
+            byte[] header = new byte[13];
+            header[2] = (byte)(size >> 8); header[3] = (byte)size; header[6] = (byte)(size >> 8); header[7] = (byte)size; header[8] = 1;
+            foreach (KeyValuePair<string, byte[]> chunk in new[] { new KeyValuePair<string, byte[]>("IHDR", header),
+                new KeyValuePair<string, byte[]>("IDAT", rows.ToArray()), new KeyValuePair<string, byte[]>("IEND", new byte[0]) })
+            {
+                byte[] body = Encoding.ASCII.GetBytes(chunk.Key).Concat(chunk.Value).ToArray();
+                uint crc = 0xFFFFFFFF;
+                foreach (byte b in body) { crc ^= b; for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1)); }
+                png.Write(BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(chunk.Value.Length)));
+                png.Write(body);
+                png.Write(BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder((int)~crc)));
+            }
+            return png.ToArray();
         }
 
         /// <summary>The account a request's uid and token belong to, or null.</summary>
@@ -168,7 +197,7 @@ namespace GameServer
             bool current = S(q, "version") == CurrentVersion;
             return Ok("isUsed", current, "downloadUrl", current ? "" : BaseUrl + "download",
                 "msg", current ? "" : "当前版本过旧，请下载新版本", "ios", O("iosCheck", "0"),
-                "room", O("isFree", true), "pay", O("isCanPay", false));
+                "room", O("isFree", true), "pay", O("isCanPay", PayOpen));
         }
 
         JsonData Register(JsonData q)
@@ -395,6 +424,40 @@ namespace GameServer
                     "horn", a.Prop[7], "online", conns.Any(c => !c.IsRoom && c.Uid == a.Uid))),
                 "rooms", rooms.Values.Select(r => r.State()),
                 "connected", conns.Where(c => c.Uid > 0).Select(c => O("socket", c.IsRoom ? "room" : "lobby", "userId", c.Uid)));
+        }
+
+        /// <summary>A finished game of the player with three bots, as a played one leaves it: its record (rounds with
+        /// their scores, each with a dealt wall for the replay) and the player's games, wins and contest score.</summary>
+        JsonData ControlRecord(JsonData q)
+        {
+            Account a;
+            if (!accounts.TryGetValue(I(q, "userId"), out a)) return Fail(1, "no such user");
+            Record r = new Record { Id = "0-" + DateTime.Now.Ticks, GameType = Math.Max(1, I(q, "gameType")) };
+            r.Config = O("Uid", a.Uid, "Rid", 0, "GameType", r.GameType, "IsChangeCard", false, "IsForwardCall", false, "IsOneNine", false,
+                "IsSkyEarth", false, "WheelMax", q["rounds"].Count, "MaxMulti", 3, "TakeoutType", 0, "TakeoutNum", 0, "TouchCardType", 0);
+            for (int i = 0; i < 4; i++)
+            {
+                r.Uids[i] = i == 0 ? a.Uid : 90001 + i;
+                r.Nicks[i] = i == 0 ? a.Nick : "机器人" + i;
+                r.Sexes[i] = i == 0 ? a.Sex : i % 2 + 1;
+                r.Icons[i] = r.Sexes[i].ToString();
+            }
+            foreach (JsonData round in q["rounds"])
+            {
+                long[] scores = Enumerable.Range(0, 4).Select(i => (long)(int)round[i]).ToArray();
+                Playback p = new Playback();
+                for (int suit = 1; suit <= 3; suit++) for (int rank = 1; rank <= 9; rank++) for (int k = 0; k < 4; k++) p.Wall.Add(suit * 16 + rank);
+                p.Wall = p.Wall.OrderBy(x => Rnd.Next()).ToList();
+                for (int i = 0; i < 4; i++) p.Hands[i] = p.Wall.GetRange(i * 13, 13);
+                r.Rounds.Add(scores);
+                r.Playbacks.Add(p);
+                a.Games++;
+                if (scores[0] > 0) a.Wins++;
+                a.Score += scores[0];
+            }
+            r.Done = r.Rounds.Count;
+            records[r.Id] = r;
+            return Ok("recordId", r.Id);
         }
 
         JsonData ControlMail(JsonData q)

@@ -6,9 +6,9 @@ namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, WindowsPlayer = 2, Android = 11 }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning = 2, Log, Exception }
 
     public static class Application
     {
@@ -16,9 +16,9 @@ namespace UnityEngine
 
         public static event LogCallback logMessageReceived;
 
-        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+        public static RuntimePlatform platform => EngineHost.Platform;
 
-        public static bool isMobilePlatform => false;
+        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
 
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Assets");
 
@@ -118,7 +118,8 @@ namespace UnityEngine
         {
             string text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.Log(text, Environment.StackTrace, type);
+            if (message is Exception e) Application.Log(e.GetType().FullName + ": " + e.Message, e.StackTrace, type);
+            else Application.Log(text, type == LogType.Error ? Environment.StackTrace : "", type);
         }
     }
 }

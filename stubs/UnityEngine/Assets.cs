@@ -48,6 +48,7 @@ namespace UnityEngine
             asset.name = name;
             if (asset is Sprite sprite) sprite.texture = new Texture2D { name = name };
             if (asset is RuntimeAnimatorController rac) rac.MakeClips(path);
+            if (asset is TextAsset text) text.bytes = EngineHost.AssetBytes(name);
             return asset;
         }
     }
@@ -65,7 +66,14 @@ namespace UnityEngine
         // The bundle's contents cannot be read without the engine: a bundle, found or not, is blank.
         public static AssetBundle LoadFromFile(string path) => new AssetBundle(path);
 
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => new AssetBundleCreateRequest { assetBundle = new AssetBundle("memory") };
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => new AssetBundleCreateRequest { assetBundle = IsBundle(binary) ? new AssetBundle("memory") : null };
+
+        // Bytes with a bundle's header, or none (missing art); other bytes (a scrambled bundle) make no bundle, as in the engine.
+        internal static bool IsBundle(byte[] b)
+        {
+            string header = b == null ? "" : System.Text.Encoding.ASCII.GetString(b, 0, Math.Min(8, b.Length));
+            return header.Length == 0 || header.StartsWith("UnityFS") || header.StartsWith("UnityWeb");
+        }
 
         internal static AssetBundle FromUrl(string url) => new AssetBundle(url);
 
@@ -75,11 +83,15 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
-        public Object[] LoadAllAssets() => new Object[0];
+        // A blank bundle holds a blank prefab named after the bundle (the game names a panel's prefab after its bundle)
+        // and one for each part EngineHost.DefineAsset names for the bundle's name.
+        public Object[] LoadAllAssets() => new[] { name }.Concat(EngineHost.AssetParts(name)).Select(n => LoadAsset(n, typeof(GameObject))).ToArray();
 
-        public T[] LoadAllAssets<T>() where T : Object => new T[0];
+        // Assets of another type than a prefab: one for each part EngineHost.DefineAsset names for the bundle's name.
+        public T[] LoadAllAssets<T>() where T : Object => typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object)
+            ? LoadAllAssets().OfType<T>().ToArray() : EngineHost.AssetParts(name).Select(n => LoadAsset<T>(n)).ToArray();
 
-        public AssetBundleRequest LoadAllAssetsAsync() => new AssetBundleRequest { allAssets = new Object[0] };
+        public AssetBundleRequest LoadAllAssetsAsync() => new AssetBundleRequest { allAssets = LoadAllAssets() };
 
         public void Unload(bool unloadAllLoadedObjects) { }
     }
@@ -99,7 +111,7 @@ namespace UnityEngine
         public string[] GetAllDependencies(string assetBundleName) => new string[0];
     }
 
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum FilterMode { Point, Bilinear }
 
     public class Texture : Object
     {
@@ -144,6 +156,14 @@ namespace UnityEngine
         public void SetTexture(string name, Texture value) => textures[name] = value;
 
         public void SetColor(string name, Color value) => colors[name] = value;
+
+        internal override Object CopyAsset()
+        {
+            Material copy = new Material { shader = shader };
+            foreach (KeyValuePair<string, Texture> t in textures) copy.textures[t.Key] = t.Value;
+            foreach (KeyValuePair<string, Color> c in colors) copy.colors[c.Key] = c.Value;
+            return copy;
+        }
     }
 
     public class Font : Object

@@ -126,9 +126,14 @@ namespace UnityEngine
             Input.Key(key);
         }
 
-        // Sets the text of the InputField on the object at the path.
+        // Sets the text of the InputField on the object at the path (on a Dropdown: picks the option of that index; on a
+        // Slider: sets its value, as a drag of its handle ends).
         public static void Type(string path, string text)
         {
+            Dropdown[] dropdowns = FindForInput(path).GetComponents<Dropdown>();
+            if (dropdowns.Length > 0) { dropdowns[0].value = int.Parse(text); return; }
+            Slider[] sliders = FindForInput(path).GetComponents<Slider>();
+            if (sliders.Length > 0) { sliders[0].value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return; }
             InputField field = FindForInput(path).GetComponent<InputField>();
             if (field == null) throw new InvalidOperationException("Type: the object at '" + path + "' has no InputField.");
             field.text = text;

@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Animator> animators = new List<Animator>();
         static readonly Dictionary<string, string[]> assetParts = new Dictionary<string, string[]>();
+        static readonly Dictionary<string, byte[]> assetBytes = new Dictionary<string, byte[]>();
         internal static int frameCount;
         // The thread that runs the frames (the engine's main thread).
         internal static int mainThread = -1;
@@ -41,6 +42,9 @@ namespace UnityEngine
 
         /// <summary>What Application.version reports (the version the game sends to its server).</summary>
         public static string Version = "1.0.0";
+
+        /// <summary>What Application.platform reports (WindowsPlayer, the PC PCGameMain was made for; Android: the phone).</summary>
+        public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
 
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -63,6 +67,7 @@ namespace UnityEngine
             invokes.Clear();
             animators.Clear();
             assetParts.Clear();
+            assetBytes.Clear();
             Resources.cache.Clear();
             frameCount = 0;
             Time.Reset();
@@ -70,6 +75,7 @@ namespace UnityEngine
             SceneManager.ClearListeners();
             NativeCalls.Clear();
             QuitRequested = false;
+            Platform = RuntimePlatform.WindowsPlayer;
             Resetting?.Invoke();
         }
 
@@ -92,9 +98,16 @@ namespace UnityEngine
         /// <summary>A scene built by the host's own code (it also gets a "Main Camera").</summary>
         public static void DefineScene(string name, Action build) => scenes[name] = build;
 
-        /// <summary>Names the parts of a missing asset: the sprites of a texture (Resources.LoadAll) or the animation clips
-        /// of the animator controller of a model (an Animator on a placeholder loaded from that path).</summary>
+        /// <summary>Names the parts of a missing asset: the sprites of a texture (Resources.LoadAll of that path), the animation
+        /// clips of the animator controller of a model (an Animator on a placeholder loaded from that path), or the prefabs
+        /// of an asset bundle (path: the bundle's file name without extension; AssetBundle.LoadAllAssets).</summary>
         public static void DefineAsset(string path, params string[] parts) => assetParts[path] = parts;
+
+        /// <summary>The contents of a missing text asset: a TextAsset of that name (the last part of its path), loaded from
+        /// Resources or from a bundle, holds these bytes.</summary>
+        public static void DefineBytes(string name, byte[] bytes) => assetBytes[name] = bytes;
+
+        internal static byte[] AssetBytes(string name) => assetBytes.TryGetValue(name, out byte[] b) ? b : new byte[0];
 
         internal static string[] AssetParts(string path) => path != null && assetParts.TryGetValue(path, out string[] p) ? p : new string[0];
 

@@ -100,7 +100,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
 
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
+        // A copy of an asset (a material, a sprite...) for Instantiate.
+        internal virtual Object CopyAsset() => (Object)MemberwiseClone();
 
         static Object Clone(Object original, Transform parent)
         {
@@ -108,7 +109,7 @@ namespace UnityEngine
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                Object copy = original.ShallowCopy();
+                Object copy = original.CopyAsset();
                 copy.destroyAt = -1;
                 copy.name = original.name + "(Clone)";
                 return copy;

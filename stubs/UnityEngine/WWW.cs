@@ -35,8 +35,9 @@ namespace UnityEngine
 
         public string text => done && data != null ? Encoding.UTF8.GetString(data).TrimStart('\uFEFF') : "";
 
-        // A bundle cannot be read without the engine, and a missing one is missing art: either way it is a blank one.
-        public AssetBundle assetBundle => done ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
+        // A bundle cannot be read without the engine, and a missing one is missing art: either way it is a blank one. Bytes
+        // that are not a bundle (a scrambled one) give none.
+        public AssetBundle assetBundle => done && AssetBundle.IsBundle(data) ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
 
         // The picture is not decoded: a blank texture of the picture's size (read from a PNG or JPEG header).
         public Texture2D texture
@@ -73,6 +74,8 @@ namespace UnityEngine
                 {
                     string path = new Uri(url).LocalPath;
                     if (File.Exists(path)) data = await File.ReadAllBytesAsync(path, cancel.Token);
+                    // A bundle that is not there is missing art: it arrives empty (its assetBundle is a blank one).
+                    else if (path.EndsWith(".assetbundle")) data = new byte[0];
                     else err = "Couldn't open file " + path;
                 }
                 else

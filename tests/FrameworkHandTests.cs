@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+// Hand analysis as Player.CheckShowHuPai calls it: concealed tiles (sorted), melds, the missing suit, the gang count.
+// Tiles: 16 * (suit + 1) + rank; 万 17-25, 筒 33-41, 条 49-57.
+public class FrameworkHandTests
+{
+    static List<string> Waits(List<int> hand, List<List<int>> melds, int queMen, int gang)
+    {
+        List<Bet_pai_vo> bets = Main_maJiang_ting_pai.instance.TestData(hand, melds, queMen, gang);
+        return bets.SelectMany(b => b.ting_pai_vo_arr.Select(t => b.type_id + ">" + t.hu_pai + "x" + t.bei_lv + " " + t.name))
+            .OrderBy(s => s, System.StringComparer.Ordinal).ToList();
+    }
+
+    [Fact]
+    public void TerminalWinningTile_IsRankOneOrNine_AndEachTileGetsItsOwnBonusNames()
+    {
+        // 123万 78万 123筒 999筒 11条: every set holds a 1 or a 9, so winning on 9万 is 带幺九 (x4), on 6万 it is not.
+        Assert.Equal(new[] { "-1>22x1 正常胡>>", "-1>25x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 18, 19, 23, 24, 33, 34, 35, 41, 41, 41, 49, 49 }, new List<List<int>>(), -1, 0));
+        // 111万 999万 111筒 99筒 45筒: waits on 3筒 and 6筒, neither a terminal, and 6筒 keeps no name from 3筒.
+        Assert.Equal(new[] { "-1>35x1 正常胡>>", "-1>38x1 正常胡>>" }, Waits(new List<int> { 17, 17, 17, 25, 25, 25, 33, 33, 33, 36, 37, 41, 41 }, new List<List<int>>(), 2, 0));
+    }
+
+    [Fact]
+    public void SevenPairsWithFourOfAKind_IsLongSevenPairs()
+    {
+        Assert.Equal(new[] { "-1>41x16 七对加龙七对" }, Waits(new List<int> { 17, 17, 17, 17, 18, 18, 19, 19, 37, 37, 39, 39, 41 }, new List<List<int>>(), 2, 0));
+    }
+
+    [Fact]
+    public void HandsWithMeldsAndAGang_DoubleForTheGang()
+    {
+        // One tile left beside four melds: 金钩钩 (x4), doubled for the gang.
+        Assert.Equal(new[] { "-1>21x8 金钩钩" }, Waits(new List<int> { 21 }, new List<List<int>> { new List<int> { 18, 18, 18 }, new List<int> { 34, 34, 34 }, new List<int> { 35, 35, 35, 35 }, new List<int> { 40, 40, 40 } }, 2, 1));
+        // 234万 2345筒 beside 555万 and a gang of 8筒: wins on 2筒 or 5筒, doubled for the gang.
+        Assert.Equal(new[] { "-1>34x2 正常胡>>", "-1>37x2 正常胡>>" }, Waits(new List<int> { 18, 19, 20, 34, 35, 36, 37 }, new List<List<int>> { new List<int> { 21, 21, 21 }, new List<int> { 40, 40, 40, 40 } }, 2, 1));
+    }
+
+    [Fact]
+    public void SingleWait_WinsOnlyOnThePairOfTheLoneTile()
+    {
+        // 123456789万 123筒 5筒.
+        Assert.Equal(new[] { "-1>37x1 正常胡>>" }, Waits(new List<int> { 17, 18, 19, 20, 21, 22, 23, 24, 25, 33, 34, 35, 37 }, new List<List<int>>(), 2, 0));
+    }
+}
