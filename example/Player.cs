@@ -31,7 +31,14 @@ public static class Player
         EngineHost.DefineAsset("shoppanel", "shopitem");
         EngineHost.DefineAsset("myroom", "myroomitem");
         EngineHost.DefineAsset("huafeisaipanel", "huafeisaiitem", "TextGroup", "Image_BG_Rule_Text", "Image_BG_Rule_Phone");
-        EngineHost.DefineAsset("roommenu", "headchatitem");
+        EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
+        EngineHost.DefineAsset("hupaitip", "mjtipitem");
+        foreach (var model in new[] { "Model/shou/nanshou01", "Model/shou/nvshou01" })
+            EngineHost.DefineAsset(model, "chupai", "chupai2", "hu", "fanpai", "lipai", "huansanzhang", "chui");
+        // The voice bundle: "<sex>_peng" ..., and "<sex><suit>_<rank>" for each tile.
+        EngineHost.DefineAsset("sc", new[] { "man", "woman" }.SelectMany(sex => new[] { "_peng", "_gang", "_hu", "_zimo" }
+            .Concat(new[] { "wan", "tong", "tiao" }.SelectMany(suit => Enumerable.Range(1, 9).Select(r => suit + "_" + r)))
+            .Select(n => sex + n)).ToArray());
         EngineHost.DefineAsset("Textures/Room/Timer/shumazi01", Enumerable.Range(0, 10).Select(i => "shumazi01_" + i).ToArray());
         EngineHost.DefineAsset("Textures/Room/ui_mjs", Enumerable.Range(1, 3)
             .SelectMany(s => Enumerable.Range(1, 9).Select(r => string.Format("ui_mjs_0x{0:X2}", s * 16 + r))).ToArray());
@@ -53,20 +60,30 @@ public static class Player
         if (parts.Length == 0) return true;
         string arg = parts.Length > 1 ? parts[1] : null;
         string rest = parts.Length > 2 ? parts[2] : "";
-        switch (parts[0])
+        // A path may hold spaces ("Scroll View"): click takes the rest of the line, drag all but its last two words.
+        string path = parts.Length > 2 ? arg + " " + rest : arg;
+        var words = path?.Split(' ');
+        try
         {
-            case "click": EngineHost.Click(arg); break;
-            case "drag":
-                var d = rest.Split(' ');
-                EngineHost.Drag(GameObject.Find(arg), Num(d[0]), Num(d[1]));
-                break;
-            case "key": EngineHost.Key(Enum.Parse<KeyCode>(arg, true)); break;
-            case "type": EngineHost.Type(arg, rest); break;
-            case "native": GameObject.Find("GameCenter").SendMessage(arg, rest); break;
-            case "wait": EngineHost.RunUntil(() => false, Num(arg)); break;
-            case "dump": Console.WriteLine(EngineHost.Dump()); break;
-            case "quit": return false;
-            default: Console.WriteLine("unknown command: " + parts[0]); break;
+            switch (parts[0])
+            {
+                case "click": EngineHost.Click(path); break;
+                case "drag":
+                    EngineHost.Drag(GameObject.Find(string.Join(" ", words[..^2])), Num(words[^2]), Num(words[^1]));
+                    break;
+                case "key": EngineHost.Key(Enum.Parse<KeyCode>(arg, true)); break;
+                case "type": EngineHost.Type(arg, rest); break;
+                case "native": GameObject.Find("GameCenter").SendMessage(arg, rest); break;
+                case "wait": EngineHost.RunUntil(() => false, Num(arg)); break;
+                case "dump": Console.WriteLine(EngineHost.Dump()); break;
+                case "quit": return false;
+                default: Console.WriteLine("unknown command: " + parts[0]); break;
+            }
+        }
+        catch (Exception e)
+        {
+            // As in the player, a failing touch or handler is logged and the game goes on.
+            Console.WriteLine("error: " + e.Message);
         }
         return !EngineHost.QuitRequested;
     }
@@ -77,6 +94,9 @@ public static class Player
     {
         string server = args.Length > 0 ? args[0]
             : Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://127.0.0.1:17179/";
+        // The phone the player is (Android, IPhonePlayer); the PC player by default.
+        if (Environment.GetEnvironmentVariable("GAME_PLATFORM") is string platform)
+            EngineHost.Platform = Enum.Parse<RuntimePlatform>(platform, true);
         Start(server);
         // Frames go on while the player waits for input, as the screen keeps running.
         var lines = new BlockingCollection<string>();

@@ -5,7 +5,7 @@ set -u
 cd "$(dirname "$0")/.."
 dotnet build Mahjong.slnx -v q >&2 || exit 1
 port=${GAME_PORT:-17179}
-dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll --http "$port" >&2 < /dev/null &
+dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll --http "$port" ${GAME_SERVER_ARGS:-} >&2 < /dev/null &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 sleep 2

@@ -20,14 +20,3 @@ public class StartTests
         Assert.NotNull(GameObject.Find("GameCenter"));
     }
 }
-
-public class LoginTests
-{
-    [Fact]
-    public void RegisterThenLoginReachesTheLobbyWithIdAndNick()
-    {
-        using var server = Game.Lobby("alice");
-        Assert.NotNull(Game.Get("lobbyCanvas/lobby", "LobbyController"));
-        Assert.StartsWith("ID:1", Game.Text("lobbyCanvas/lobby/namebg/idtxt"));
-    }
-}

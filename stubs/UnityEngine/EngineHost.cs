@@ -170,12 +170,17 @@ namespace UnityEngine
             LoadPendingScene();
             frameCount++;
             Time.Advance(FrameTime);
-            foreach (MonoBehaviour mb in Behaviours())
-                if (!mb.started && Running(mb))
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
+            // A behaviour added by another's Start starts in the same frame, before any Update (as in the engine).
+            for (bool more = true; more;)
+            {
+                more = false;
+                foreach (MonoBehaviour mb in Behaviours())
+                    if (!mb.started && Running(mb))
+                    {
+                        mb.started = more = true;
+                        Send(mb, "Start");
+                    }
+            }
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
             {
                 Time.fixedTime += Time.fixedDeltaTime;

@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Issue 5, jobs 1-10: the login screen, the lobby and its socket, through the game as the start joins it.</summary>
+public class LoginLobbyTests
+{
+    const string Login = "LoginPanel/loginui/", Lobby = "lobbyCanvas/lobby/";
+
+    /// <summary>The game as a phone plays it (Application.platform Android: the back key, the native side).</summary>
+    static void StartOnPhone(string url)
+    {
+        EngineHost.Reset();
+        EngineHost.Platform = RuntimePlatform.Android;
+        Player.Start(url);
+        EngineHost.Frame();
+    }
+
+    static string Post(GameServer.GameServerHost server, string path, string json)
+    {
+        using var http = new HttpClient();
+        return http.PostAsync(server.BaseUrl + path, new StringContent(json, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    static string State(GameServer.GameServerHost server)
+    {
+        using var http = new HttpClient();
+        return http.GetStringAsync(server.BaseUrl + "control/state").Result;
+    }
+
+    static int Uid => int.Parse(Game.Text(Lobby + "namebg/idtxt").Substring(3));
+
+    static bool Online(GameServer.GameServerHost server) => State(server).Contains("{\"socket\":\"lobby\",\"userId\":" + Uid + "}");
+
+    /// <summary>The stand-in sends me a lobby message (packet.MSG_ID name) through its control path.</summary>
+    static void SendLobby(GameServer.GameServerHost server, string msgId, string fields) =>
+        Assert.Contains("\"result\":0", Post(server, "control/send", "{\"socket\":\"lobby\",\"userId\":" + Uid + ",\"msgId\":\"" + msgId + "\",\"fields\":" + fields + "}"));
+
+    /// <summary>A static member of a GameLogic type, or a member of it on a path ("ConfigManager.ins.isFreeRoom").</summary>
+    static object Logic(string path)
+    {
+        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        string[] p = path.Split('.');
+        Type t = Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(p[0]);
+        object o = null;
+        for (int i = 1; i < p.Length; i++)
+        {
+            FieldInfo f = t.GetField(p[i], all);
+            o = f != null ? f.GetValue(o) : t.GetProperty(p[i], all).GetValue(o);
+            t = o?.GetType();
+        }
+        return o;
+    }
+
+    static void SetLogic(string path, object value)
+    {
+        int dot = path.LastIndexOf('.');
+        object o = Logic(path.Substring(0, dot));
+        o.GetType().GetField(path.Substring(dot + 1)).SetValue(o, value);
+    }
+
+    /// <summary>A new run has no player of mine from a room (RoomController.mySelf is static; EngineHost.Reset left it).</summary>
+    static void FreshRoom() =>
+        Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("RoomController").GetField("mySelf").SetValue(null, null);
+
+    static void Register(string account, string password)
+    {
+        EngineHost.Click(Login + "registerButton");
+        EngineHost.Type("LoginPanel/registerui/usernameInputField", account);
+        EngineHost.Type("LoginPanel/registerui/pwdinputfield", password);
+        EngineHost.Click("LoginPanel/registerui/registerButton");
+    }
+
+    static GameObject Panel(string type) =>
+        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => Game.Get(g, type) != null);
+
+    static List<string> CaptureLog(out Application.LogCallback cb)
+    {
+        var logs = new List<string>();
+        cb = (c, s, t) => logs.Add(c);
+        Application.logMessageReceived += cb;
+        return logs;
+    }
+
+    [Fact] // job 1
+    public void VersionCheck_CurrentVersionPreloadsWithTheProgressBar_AndTheServerChoiceSetsTheServerAddress()
+    {
+        SetLogic("ConfigManager.ins.isLoadAssert", false); // a fresh run: the bundles are loaded once a run
+        using var server = Game.Serve();
+        var steps = new List<float>();
+        GameObject.Find("LoginPanel/Slider").GetComponent<Slider>().onValueChanged.AddListener(steps.Add);
+        Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));
+        Assert.True(steps.Count > 1);
+        Assert.Equal(steps.OrderBy(v => v), steps);
+        Assert.Equal(1f, steps[^1]);
+        Assert.Null(GameObject.Find("LoginPanel/Slider"));
+        Assert.Null(GameObject.Find("LoginPanel/Image_VersionTip"));
+
+        EngineHost.Type(Login + "severDropdown", "1");
+        Assert.Equal("http://203.0.113.10:8721/", Common.server_ip);
+        Common.server_ip = server.BaseUrl;
+    }
+
+    [Fact] // job 1: the other answers of the version check
+    public void VersionCheck_AnotherVersionShowsTheUpdatePanel_NoServerShowsTheNetworkError()
+    {
+        using (var server = GameServer.GameServerHost.Start())
+        {
+            server.CurrentVersion = "2.0.0";
+            StartOnPhone(server.BaseUrl);
+            Assert.True(Game.Until(() => Game.Text("LoginPanel/Image_VersionTip/Text_Url") == server.BaseUrl + "download"));
+            Assert.Equal("当前版本过旧，请下载新版本", Game.Text("LoginPanel/Image_VersionTip/Text"));
+            EngineHost.Click("LoginPanel/Image_VersionTip/Button_Download");
+            Assert.Contains(EngineHost.NativeCalls, c => c.EndsWith("gotoBrowser(" + server.BaseUrl + "download)"));
+            Assert.Equal(0f, GameObject.Find("LoginPanel/Slider").GetComponent<Slider>().value);
+        }
+
+        Game.Start("http://127.0.0.1:9/");
+        Assert.True(Game.Until(() => Game.Text("LoginPanel/Image_VersionTip/Text") == "糟糕，网络似乎有点问题，请检查网络再重试！"));
+        Assert.Null(GameObject.Find("LoginPanel/Image_VersionTip/Button_Download"));
+        EngineHost.Click("LoginPanel/Image_VersionTip/Button_OK");
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact] // jobs 2 and 3
+    public void RegisterAndLogin_ShowTheServersMsg_AnEmptyFieldIsCheckedFirst_ThenTheLobbyShowsIdAndNick()
+    {
+        using var server = Game.Serve();
+        Assert.True(Game.Until(() => GameObject.Find(Login + "registerButton") != null));
+        Register("ll_carol", "pw-carol");
+        Assert.True(Game.Until(() => GameObject.Find(Login + "usernameInputField") != null));
+        Assert.Equal("ll_carol", GameObject.Find(Login + "usernameInputField").GetComponent<InputField>().text);
+
+        EngineHost.Type(Login + "usernameInputField", "");
+        EngineHost.Click(Login + "loginButton");
+        Assert.Equal("用户名不能为空", Game.Text(Login + "loginerrortext"));
+
+        EngineHost.Type(Login + "usernameInputField", "ll_carol");
+        EngineHost.Type(Login + "pwdinputfield", "wrong");
+        EngineHost.Click(Login + "loginButton");
+        Assert.True(Game.Until(() => Game.Text(Login + "loginerrortext") == "密码错误"));
+        EngineHost.Wait(0.5f);
+        Assert.Equal("login", SceneManager.GetActiveScene().name);
+
+        Register("ll_carol", "other");
+        Assert.True(Game.Until(() => Game.Text("LoginPanel/lblTip") == "账号已存在"));
+        Assert.NotNull(GameObject.Find("LoginPanel/registerui"));
+
+        Game.Start(server.BaseUrl);
+        Game.Login("ll_carol", "pw-carol");
+        Assert.NotNull(Game.Get(Lobby.TrimEnd('/'), "LobbyController"));
+        Assert.Contains("\"uid\":" + Uid + ",\"account\":\"ll_carol\"", State(server));
+    }
+
+    [Fact] // job 4
+    public void GuestLogin_CreatesAGuestAndLogsInAsIt()
+    {
+        using var server = Game.Serve();
+        Assert.True(Game.Until(() => GameObject.Find(Login + "guestlogin") != null));
+        EngineHost.Click(Login + "guestlogin");
+        Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt")?.StartsWith("麻将") == true));
+        Assert.Contains("\"uid\":" + Uid + ",\"account\":\"" + Uid + "\"", State(server));
+        Assert.Contains("\"type\":\"yzx\"", State(server));
+    }
+
+    [Fact] // job 5
+    public void WechatLogin_NoLoginWithoutACode_ThePhonesCodeLogsIn_AndTheSavedCodeLogsInAgain()
+    {
+        var logs = CaptureLog(out var cb);
+        try
+        {
+            using var server = Game.Serve();
+            Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));
+            Assert.False(Game.Until(() => logs.Any(l => l.Contains("微信")), 1)); // no WeChat login is posted
+
+            GameObject.Find("GameCenter").SendMessage("OnNative2UnityWechatLogin", "wx-code-7");
+            Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt")?.StartsWith("微信用户") == true));
+            Assert.Equal("wx-code-7", PlayerPrefs.GetString("WechatCode"));
+            Assert.NotEqual("", PlayerPrefs.GetString("WechatOpenId"));
+            string nick = Game.Text(Lobby + "namebg/nametxt");
+
+            SceneManager.LoadScene("login");
+            Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt") == nick));
+        }
+        finally { Application.logMessageReceived -= cb; }
+    }
+
+    [Fact] // job 6
+    public void BackKeyTwiceWithin3Seconds_Quits_OnTheLoginScreenAndInTheLobby()
+    {
+        using var server = GameServer.GameServerHost.Start();
+        StartOnPhone(server.BaseUrl);
+        Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));
+        EngineHost.Wait(1);
+        EngineHost.Key(KeyCode.Escape);
+        EngineHost.Frame();
+        Assert.Equal("再按一次退出！", Game.Text("LoginPanel/lblTip"));
+        Assert.False(EngineHost.QuitRequested);
+        EngineHost.Key(KeyCode.Escape);
+        EngineHost.Frame();
+        Assert.True(EngineHost.QuitRequested);
+
+        StartOnPhone(server.BaseUrl);
+        Game.RegisterAndLogin("ll_back", "pw");
+        EngineHost.Key(KeyCode.Escape);
+        EngineHost.Frame();
+        Assert.Equal("再按一次退出！", Game.Text(Lobby + "TipMsgPanel/Text"));
+        EngineHost.Wait(3.1f);
+        EngineHost.Key(KeyCode.Escape);
+        EngineHost.Frame();
+        Assert.False(EngineHost.QuitRequested);
+        EngineHost.Key(KeyCode.Escape);
+        EngineHost.Frame();
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    [Fact] // job 7
+    public void Lobby_ShowsTheProfileGemsConfigNoticeMailDotMusicAndModel_AndDropsItsMailListenerWhenGone()
+    {
+        // A fresh run: the music holder is made once a run (EngineHost.Reset destroyed the last one), the config and
+        // the announcement are fetched once a run.
+        typeof(AudioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        using var server = Game.Serve();
+        SetLogic("ConfigManager.ins.isGetConfig", false);
+        SetLogic("ConfigManager.ins.isShowAnnounce", false);
+        SetLogic("ConfigManager.ins.isOpenPay", true);
+        PlayerPrefs.SetInt("Setting_Bg_Index", 3);
+        Game.RegisterAndLogin("ll_dave", "pw");
+        Assert.True(Game.Until(() => Game.Text(Lobby + "bottom/notice_left/Text_Content") != ""));
+        Assert.Equal("ID:" + Uid, Game.Text(Lobby + "namebg/idtxt"));
+        Assert.True(Game.Until(() => Game.Text(Lobby + "rightTop/moneybg/moneytxt") == "10"));
+        Assert.True((bool)Logic("ConfigManager.ins.isFreeRoom"));
+        Assert.False((bool)Logic("ConfigManager.ins.isOpenPay"));
+        Assert.NotNull(GameObject.Find(Lobby + "bottom/mail/red"));
+        Assert.NotNull(GameObject.Find("BgMusic/Audio:120_bgmusic"));
+        Assert.NotNull(Game.Get(Lobby + "RoleArea/roleModel", "LobbyPlayerAnim"));
+
+        SceneManager.LoadScene("login");
+        EngineHost.Frame();
+        Assert.DoesNotContain(EC.msgHandler0[EventList.LOBBY_MAIL_RED_DOT], a => a.Target is UnityEngine.Object o && o == null);
+    }
+
+    [Fact] // job 8
+    public void LobbySocket_LogsIn_BeatsTheHeart_TakesBroadcastSyncsAndMail_AndAKickGoesBackToLogin()
+    {
+        var logs = CaptureLog(out var cb);
+        float beat = SocketMgr.HEART_PACK_TIME;
+        try
+        {
+            using var server = Game.Lobby("ll_erin");
+            Assert.True(Game.Until(() => Online(server)));
+            SocketMgr.HEART_PACK_TIME = 0.1f;
+            // A fresh run's clock: the next beat is due from now (EngineHost.Reset set the clock back to 0).
+            typeof(SocketMgr).GetField("sendHeartPackTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SocketMgr.lobby, 0f);
+            Assert.True(Game.Until(() => logs.Any(l => l.Contains("C--->S [MSG_ID:0x1]"))));
+            SocketMgr.HEART_PACK_TIME = beat;
+
+            SendLobby(server, "SERVER_Broadcast", "{\"type\":0,\"msg\":\"今晚维护\"}");
+            Assert.True(Game.Until(() => Game.Text(Lobby + "broadcastbg/Image_Mask/Text") == "【系统】:今晚维护"));
+            SendLobby(server, "SERVER_InfoSync", "{\"msg\":\"{\\\"gem\\\":42}\"}");
+            Assert.True(Game.Until(() => Game.Text(Lobby + "rightTop/moneybg/moneytxt") == "42"));
+            SendLobby(server, "SERVER_PropSync", "{\"propID\":7,\"propNum\":9}");
+            Assert.True(Game.Until(() => (int)Logic("RoleManager.ins.roleInfo.prop.prop_7") == 9));
+
+            SetLogic("RoleManager.ins.roleInfo.unread.unread_1", 0);
+            EC.dispatch(EventList.LOBBY_MAIL_RED_DOT);
+            Assert.Null(GameObject.Find(Lobby + "bottom/mail/red"));
+            Assert.Contains("\"notified\":true", Post(server, "control/mail", "{\"userId\":" + Uid + ",\"title\":\"t\",\"text\":\"x\"}"));
+            Assert.True(Game.Until(() => GameObject.Find(Lobby + "bottom/mail/red") != null));
+
+            SendLobby(server, "SERVER_Kickout", "{\"reason\":\"Reason_ForceByServer\"}");
+            Assert.True(Game.Until(() => Game.Text(Lobby + "TipMsgPanel/Text") == "强制下线"));
+            Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
+            EngineHost.Wait(1);
+            Assert.DoesNotContain("\"online\":true", State(server));
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<App2UnityController>()); // the phone's callbacks reach the new login panel
+        }
+        finally
+        {
+            SocketMgr.HEART_PACK_TIME = beat;
+            Application.logMessageReceived -= cb;
+        }
+    }
+
+    [Fact] // job 8: the lobby socket refuses the token
+    public void LobbySocket_ABadTokenGoesBackToTheLoginScene()
+    {
+        using var server = Game.Lobby("ll_fay");
+        // The account logs in elsewhere before the lobby socket logs in: the game's token is no longer the account's.
+        Post(server, "account/login", "{\"account\":\"ll_fay\",\"password\":\"pw-ll_fay\",\"type\":\"reg\"}");
+        Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
+    }
+
+    [Fact] // job 9 (and notes 22)
+    public void ChatBox_SendsAHornChat_AndEveryonesChatComesBackIntoTheBoxAndTheMarquee()
+    {
+        using var server = Game.Lobby("ll_gus");
+        Assert.True(Game.Until(() => Online(server)));
+        EngineHost.Click(Lobby + "broadcastbg");
+        Assert.True(Game.Until(() => Panel("MessageBoxCtrl") != null));
+        Transform box = Panel("MessageBoxCtrl").transform;
+        Assert.True(Game.Until(() => box.Find("Image_Bg/Button_Send/Text").GetComponent<Text>().text == "(5)"));
+        box.Find("Image_Bg/InputField").GetComponent<InputField>().text = "大家好";
+        EngineHost.Click(box.Find("Image_Bg/Button_Send").gameObject);
+
+        Assert.True(Game.Until(() => Game.Text(Lobby + "broadcastbg/Image_Mask/Text") == "【ll_gus】:大家好"));
+        Assert.Contains(box.Find("Image_Bg/Scroll View/Viewport/Content").GetComponentsInChildren<Text>(false), t => t.text == "【ll_gus】:大家好");
+        Assert.True(Game.Until(() => box.Find("Image_Bg/Button_Send/Text").GetComponent<Text>().text == "(4)"));
+    }
+
+    [Fact] // job 10
+    public void Resume_AnInvitationEntersThatRoom_AndAfterARestartTheCurrentRoomIsEnteredAgain()
+    {
+        using var server = GameServer.GameServerHost.Start();
+        server.BotJoinMs = 100;
+        Game.Start(server.BaseUrl);
+        FreshRoom();
+        Game.RegisterAndLogin("ll_gina", "pw");
+        Assert.True(Game.Until(() => Online(server)));
+        // Another player's room, made over the web API.
+        Post(server, "account/create/createAccount", "{\"account\":\"ll_host\",\"password\":\"h\"}");
+        var host = System.Text.Json.JsonDocument.Parse(Post(server, "account/login", "{\"account\":\"ll_host\",\"password\":\"h\",\"type\":\"reg\"}")).RootElement;
+        string rid = System.Text.Json.JsonDocument.Parse(Post(server, "proom/createroom", "{\"uid\":\"" + host.GetProperty("uid") +
+            "\",\"token\":\"" + host.GetProperty("token").GetString() + "\",\"tableType\":\"1\",\"WheelMax\":\"4\"}")).RootElement.GetProperty("rid").ToString();
+
+        GameObject.Find("GameCenter").SendMessage("OnNative2Unity", rid);
+        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
+        Assert.True(Game.Until(() => State(server).Contains("\"rid\":" + rid + ",\"owner\":" + host.GetProperty("uid") + ",\"round\":1")));
+
+        Game.Start(server.BaseUrl);
+        FreshRoom();
+        Game.Login("ll_gina", "pw");
+        int uid = Uid;
+        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
+        Assert.Equal(int.Parse(rid), (int)Logic("RoleManager.ins.createRoominfo.rid"));
+        Assert.True(Game.Until(() => State(server).Contains("{\"socket\":\"room\",\"userId\":" + uid + "}")));
+    }
+}
