@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using protobean;
 using UnityEngine;
@@ -20,8 +19,6 @@ public class JsonProbe
 
 public class FrameworkDataTests
 {
-    static Type Logic(string name) => Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(name);
-
     [Fact]
     public void Serialisation_Protobuf_Files_Xml_GZip_AndXor_RoundTrip()
     {
@@ -141,7 +138,7 @@ public class FrameworkDataTests
     [Fact]
     public void Json_UnityRules_AndTinyJson_EncodeAndDecode()
     {
-        Type helper = Logic("JsonHelper");
+        Type helper = Game.Logic("JsonHelper");
         var probe = new JsonProbe { id = 3, nick = "ann", cards = new List<int> { 1, 2 }, Hidden = "not a field" };
         string json = (string)helper.GetMethod("Encode").Invoke(null, new object[] { probe });
         Assert.DoesNotContain("Hidden", json);
@@ -149,7 +146,7 @@ public class FrameworkDataTests
         Assert.Equal("ann", back.nick);
         Assert.Equal(new List<int> { 1, 2 }, back.cards);
 
-        Type tiny = Logic("Tiny.Json");
+        Type tiny = Game.Logic("Tiny.Json");
         string tjson = (string)tiny.GetMethod("Encode").Invoke(null, new object[] { probe, false });
         var tback = (JsonProbe)tiny.GetMethod("Decode").MakeGenericMethod(typeof(JsonProbe)).Invoke(null, new object[] { tjson });
         Assert.Equal(3, tback.id);

@@ -145,10 +145,7 @@ public class FrameworkNetTests
     [Fact]
     public void NativeBridge_CallbacksReachTheirHandlers_AndCallsGoToThePhoneOnlyOnAndroid()
     {
-        EngineHost.Reset();
-        EngineHost.Platform = RuntimePlatform.Android;
-        Player.Start("http://127.0.0.1:9/");
-        EngineHost.Frame();
+        Game.StartOnPhone("http://127.0.0.1:9/");
         GameObject center = GameObject.Find("GameCenter");
         App2UnityController bridge = center.GetComponent<App2UnityController>();
         var seen = new List<string>();

@@ -11,12 +11,11 @@ public class FrameworkRuntimeTests
 {
     static AudioClip Clip(string name) => new AudioClip { name = name };
 
-    // The game under test, with a fresh AudioManager (its singleton outlives EngineHost.Reset in this shared process).
-    static AudioManager FreshAudio()
+    // The game under test (a new run: its own AudioManager).
+    static AudioManager Audio()
     {
         Game.Start();
         EngineHost.Frame();
-        typeof(AudioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         return AudioManager.ins;
     }
 
@@ -25,7 +24,7 @@ public class FrameworkRuntimeTests
     [Fact]
     public void Audio_BackgroundMusic_PooledEffects_CallOutsBySex_AndPlayerVoice()
     {
-        AudioManager audio = FreshAudio();
+        AudioManager audio = Audio();
         GameObject camera = Camera.main.gameObject;
 
         audio.PlayCommonBG(AudioResConst.LOBBY_BG);
@@ -47,13 +46,13 @@ public class FrameworkRuntimeTests
         Assert.All(outs.Take(3), s => Assert.False(s.gameObject.activeSelf));
         Assert.Contains(audio.Play(AudioResConst.OUT_CARD), outs);
 
-        // The voice bundle that the login screen preloads: its clips go to the man's or the woman's pool by name.
-        EngineHost.DefineAsset("sc", "man_5wan", "man_peng", "woman_5wan", "woman_peng");
+        // The voice bundle that the login screen preloads (its clips named by the start): each goes to the man's or the
+        // woman's pool by name.
         audio.SetLocalAudio(AssetBundle.LoadFromFile(Common.GetAssetsPath("audio/sc.assetbundle")));
         audio.PlayRoom(0x15, 1);
         audio.PlayRoom("peng", 2);
         var calls = Children(camera).Select(c => c.GetComponent<AudioSource>()).Where(s => s != null && s.gameObject.activeSelf).Select(s => s.clip.name).ToList();
-        Assert.Contains("man_5wan", calls);
+        Assert.Contains("manwan_5", calls);
         Assert.Contains("woman_peng", calls);
 
         // A voice plays once and is recycled once.
@@ -86,7 +85,7 @@ public class FrameworkRuntimeTests
     [Fact]
     public void LocalMusicFile_PlaysTheFileAsBackground()
     {
-        AudioManager audio = FreshAudio();
+        AudioManager audio = Audio();
         string file = System.IO.Path.Combine(System.IO.Directory.CreateTempSubdirectory("music").FullName, "song.mp3");
         System.IO.File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
         audio.PlayLocalMusicFile(file);

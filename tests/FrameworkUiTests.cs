@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -222,30 +221,26 @@ public class FrameworkUiTests
         Assert.Equal(pink.name, table.material.shader.name);
     }
 
-    static Type Logic(string name) => Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(name);
-
     [Fact]
     public void GameComponentsPlacedByScenes_DoTheirJobs()
     {
         Game.Start();
-        var logs = new List<string>();
-        Application.LogCallback hook = (text, stack, type) => logs.Add(text);
-        Application.logMessageReceived += hook;
+        var logs = Game.CaptureLog(out var hook);
         try
         {
             GameObject quad = new GameObject("quad");
             MeshRenderer renderer = quad.AddComponent<MeshRenderer>();
             renderer.sortingLayerName = "UI";
             renderer.sortingOrder = 3;
-            quad.AddComponent(Logic("GUITest"));
+            quad.AddComponent(Game.Logic("GUITest"));
             EngineHost.Frame();
         }
         finally { Application.logMessageReceived -= hook; }
         Assert.Equal(new[] { "quad", "UI", "3", "3" }, logs.SkipWhile(l => l != "quad").Take(4));
 
         GameObject coins = new GameObject("coins");
-        Component coinNum = coins.AddComponent(Logic("CoinNum"));
-        Logic("CoinNum").GetMethod("SetCoinNum").Invoke(coinNum, new object[] { -120 });
+        Component coinNum = coins.AddComponent(Game.Logic("CoinNum"));
+        Game.Logic("CoinNum").GetMethod("SetCoinNum").Invoke(coinNum, new object[] { -120 });
         Assert.Equal(new[] { "sub_num_10", "sub_num_1", "sub_num_2", "sub_num_0" },
             Enumerable.Range(0, coins.transform.childCount).Select(i => coins.transform.GetChild(i).GetComponent<Image>().sprite.name));
         EngineHost.Key(KeyCode.A); // the sample number, on key A
@@ -253,12 +248,12 @@ public class FrameworkUiTests
         Assert.Equal(4 + 7, coins.transform.childCount);
         Assert.Equal("add_num_4", coins.transform.GetChild(10).GetComponent<Image>().sprite.name);
 
-        Component notice = new GameObject("NoticeTip").AddComponent(Logic("NoticeTipPanel"));
-        Assert.Same(notice, Logic("NoticeTipPanel").GetField("instance").GetValue(notice));
+        Component notice = new GameObject("NoticeTip").AddComponent(Game.Logic("NoticeTipPanel"));
+        Assert.Same(notice, Game.Logic("NoticeTipPanel").GetField("instance").GetValue(notice));
 
         EngineHost.DefineAsset("Model/lobby/player", "idle02", "idle03");
         GameObject model = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Model/lobby/player"));
-        model.AddComponent(Logic("LobbyPlayerAnim"));
+        model.AddComponent(Game.Logic("LobbyPlayerAnim"));
         EngineHost.Frame();
         model.SendMessage("OnPlayerIdleAnimEvent", null); // the idle clip's animation event
         AnimatorStateInfo state = model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);

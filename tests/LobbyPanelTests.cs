@@ -3,10 +3,7 @@ using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Text;
 using LitJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -17,11 +14,8 @@ public class LobbyPanelTests
 {
     const string Ui = "lobbyCanvas/uiLayer/";
 
-    static readonly HttpClient http = new HttpClient();
-
     /// <summary>A web API call as another client (or the operator) makes it.</summary>
-    static JsonData Post(GameServer.GameServerHost server, string path, JsonData body) =>
-        JsonMapper.ToObject(http.PostAsync(server.BaseUrl + path, new StringContent(body.ToJson(), Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result);
+    static JsonData Post(GameServer.GameServerHost server, string path, JsonData body) => JsonMapper.ToObject(Game.Post(server, path, body.ToJson()));
 
     static JsonData Json(params object[] kv)
     {
@@ -31,41 +25,11 @@ public class LobbyPanelTests
         return d;
     }
 
-    /// <summary>A GameLogic singleton (X.ins or X.Ins); GameLogic is the assembly PCGameMain loaded.</summary>
-    static object Single(string type)
-    {
-        Type t = Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(type);
-        return (t.GetProperty("ins") ?? t.GetProperty("Ins")).GetValue(null);
-    }
-
-    static object Ins(string type, string field) => Single(type).GetType().GetField(field).GetValue(Single(type));
-
-    static void SetIns(string type, string field, object value) => Single(type).GetType().GetField(field).SetValue(Single(type), value);
-
     /// <summary>A value of the client's login (RoleManager.ins.roleInfo), by field path ("prop.prop_7").</summary>
-    static object Role(string path)
-    {
-        object o = Ins("RoleManager", "roleInfo");
-        foreach (string f in path.Split('.')) o = o.GetType().GetProperty(f)?.GetValue(o) ?? o.GetType().GetField(f).GetValue(o);
-        return o;
-    }
+    static object Role(string path) => Game.Field("RoleManager.ins.roleInfo." + path);
 
     /// <summary>uid and token of the client's own login.</summary>
     static JsonData Me() => Json("uid", Role("uid").ToString(), "token", (string)Role("token"));
-
-    /// <summary>Game.Lobby, logging in once the login screen has preloaded the panel bundles (as a player waits for it).</summary>
-    static GameServer.GameServerHost Lobby(string account, Action<GameServer.GameServerHost> setup = null)
-    {
-        // A new run of the game fetches the server's config (pay switch, real-name check) in its first lobby, and has its
-        // own AudioManager (the old one's "BgMusic" went with EngineHost.Reset).
-        SetIns("ConfigManager", "isGetConfig", false);
-        typeof(AudioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        var server = Game.Serve();
-        setup?.Invoke(server);
-        Assert.True(Game.Until(() => (bool)Ins("ConfigManager", "isLoadAssert")));
-        Game.RegisterAndLogin(account, "pw-" + account);
-        return server;
-    }
 
     /// <summary>The live object at this path, found without making it (GameObject.Find on a blank placeholder makes the
     /// missing children); of children with one name, the newest.</summary>
@@ -102,7 +66,7 @@ public class LobbyPanelTests
     [Fact]
     public void CreateRoomKeepsTheChosenRulesAndSendsThemThenEntersTheRoom()
     {
-        using var server = Lobby("lp_create");
+        using var server = Game.Lobby("lp_create");
         Open("roomop/create", "createroom");
         string p = Ui + "createroom/";
         foreach (string t in new[] { "typeGroup/blood", "mode/huansanzhang", "mode/tiandihu", "mode/jiadi", "jushu/j8", "fengding/b16" })
@@ -127,26 +91,11 @@ public class LobbyPanelTests
         Assert.Equal("1", (string)room["selfDrawnAdd"]);
     }
 
-    /// <summary>Another player's account, registered and logged in over the web API: its uid and token.</summary>
-    static JsonData OtherPlayer(GameServer.GameServerHost server, string name)
-    {
-        Post(server, "account/create/createAccount", Json("account", name, "password", "pw"));
-        JsonData login = Post(server, "account/login", Json("account", name, "password", "pw"));
-        return Json("uid", login["uid"].ToString(), "token", (string)login["token"]);
-    }
-
-    /// <summary>Creates a room for that player (uid and token) over the web API; its number.</summary>
-    static int NewRoom(GameServer.GameServerHost server, JsonData player, int tableType)
-    {
-        JsonData create = Json("uid", (string)player["uid"], "token", (string)player["token"], "tableType", tableType, "WheelMax", 4, "MaxMulti", 3);
-        return (int)Post(server, "proom/createroom", create)["rid"];
-    }
-
     [Fact]
     public void JoinRoomKeypadDeleteClearUnknownRoomThenJoinsByNumber()
     {
-        using var server = Lobby("lp_join");
-        int rid = NewRoom(server, OtherPlayer(server, "lp_host"), 2);
+        using var server = Game.Lobby("lp_join");
+        int rid = Game.NewRoom(server, Game.OtherPlayer(server, "lp_host"), 2);
         Open("roomop/join", "joinroom");
         string p = Ui + "joinroom/";
         void Keys(string digits) { foreach (char c in digits) EngineHost.Click(p + "Button" + c); }
@@ -172,7 +121,7 @@ public class LobbyPanelTests
     [Fact]
     public void MailListTakesAttachmentsDeletesAndClearsTheRedDot()
     {
-        using var server = Lobby("lp_mail");
+        using var server = Game.Lobby("lp_mail");
         Post(server, "control/mail", Json("userId", (int)Role("uid"), "title", "道具", "text", "送您2个喇叭", "horn", 2));
         Assert.True(At("lobbyCanvas/lobby/bottom/mail/red") != null);
         Open("bottom/mail", "mailpanel");
@@ -202,24 +151,22 @@ public class LobbyPanelTests
         Assert.True(Game.Until(() => At(Ui + "mailpanel") == null));
     }
 
-    static string TextOf(GameObject go, string path) => go.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
-
     [Fact]
     public void ShopSellsPropsForGemsAndGemsOnlyAfterAReferralCodeEndingUnpaid()
     {
-        using var server = Lobby("lp_shop", s => s.PayOpen = true);
+        using var server = Game.Lobby("lp_shop", s => s.PayOpen = true);
         JsonData other = Post(server, "account/create/createAccount", Json("account", "lp_referrer", "password", "pw"));
         string code = "8" + (string)other["uid"];
         Open("bottom/mall", "shoppanel");
         string shop = Ui + "shoppanel/", content = shop + "Image_Bg/Image_ShopWindow/Scroll View/Viewport/Content";
         Wait(() => Rows(content).Length == 6, "gem packs");
-        Assert.Equal("60元宝", TextOf(Rows(content)[0], "Image_BG/Text_Title"));
-        Assert.Equal("¥6", TextOf(Rows(content)[0], "Image_BG/Button_Buy/Text"));
+        Assert.Equal("60元宝", Game.TextOf(Rows(content)[0], "Image_BG/Text_Title"));
+        Assert.Equal("¥6", Game.TextOf(Rows(content)[0], "Image_BG/Button_Buy/Text"));
         EngineHost.Click(Rows(content)[0].transform.Find("Image_BG").gameObject);
         Assert.True(Game.Until(() => Tip() == "无法购买商品，请先绑定邀请码！"));
 
         EngineHost.Click(shop + "Image_Bg/Image_ShopWindow/ToggleGroup/Toggle_DaoJu");
-        Wait(() => Rows(content).Length == 2 && TextOf(Rows(content)[0], "Image_BG/Text_Title") == "喇叭", "props");
+        Wait(() => Rows(content).Length == 2 && Game.TextOf(Rows(content)[0], "Image_BG/Text_Title") == "喇叭", "props");
         EngineHost.Click(Rows(content)[0].transform.Find("Image_BG").gameObject);
         EngineHost.Click(shop + "BuyPropPopWindow/Image_BG/Button_Add");
         Assert.Equal("4元宝", Game.Text(shop + "BuyPropPopWindow/Image_BG/Text_Price"));
@@ -244,18 +191,10 @@ public class LobbyPanelTests
         Assert.Equal("6", Game.Text(shop + "Image_Bg/Image_ShopWindow/moneybg/moneytxt"));
     }
 
-    /// <summary>Whether the account is logged in on the lobby socket (the stand-in's control/state).</summary>
-    static bool OnLobbySocket(GameServer.GameServerHost server, string account)
-    {
-        foreach (JsonData a in JsonMapper.ToObject(http.GetStringAsync(server.BaseUrl + "control/state").Result)["accounts"])
-            if ((string)a["account"] == account) return (bool)a["online"];
-        return false;
-    }
-
     [Fact]
     public void LobbySettingsVolumesMusicLocalFileSwitchesRulesAndFeedback()
     {
-        using var server = Lobby("lp_set");
+        using var server = Game.Lobby("lp_set");
         EngineHost.Platform = RuntimePlatform.Android; // the local music choice is offered on the phone only
         Open("bottom/systemset", "lobbysetting");
         string v = Ui + "lobbysetting/Image_Bg/", set = v + "ViewGroup_Setting/";
@@ -298,18 +237,18 @@ public class LobbyPanelTests
         Assert.NotNull(At(v + "ViewGroup_WanFa/view/fanview"));
 
         EngineHost.Click(v + "ToggleGroup/Toggle_FanKui");
-        Wait(() => OnLobbySocket(server, "lp_set"), "lobby socket");
+        Wait(() => Game.Online(server), "lobby socket");
         EngineHost.Type(v + "ViewGroup_FanKui/InputField", "牌桌很好");
         EngineHost.Click(v + "ViewGroup_FanKui/Button_Send");
         Wait(() => Tip() == "发送成功！", "feedback reply");
         Assert.Equal("", GameObject.Find(v + "ViewGroup_FanKui/InputField").GetComponent<UnityEngine.UI.InputField>().text);
 
         // The next start (a new AudioManager) takes the saved volumes before any music plays.
-        EngineHost.Reset();
-        PlayerPrefs.SetFloat("Setting_Volume_Value", 0.3f);
-        PlayerPrefs.SetFloat("Setting_EffectVolume_Value", 0.6f);
-        typeof(AudioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Player.Start(server.BaseUrl);
+        Game.Start(server.BaseUrl, () =>
+        {
+            PlayerPrefs.SetFloat("Setting_Volume_Value", 0.3f);
+            PlayerPrefs.SetFloat("Setting_EffectVolume_Value", 0.6f);
+        });
         Assert.Equal(0.3f, AudioManager.ins.BgVolume);
         Assert.Equal(0.6f, AudioManager.ins.effectVolume);
     }
@@ -331,12 +270,12 @@ public class LobbyPanelTests
         string file = Application.dataPath + "/StreamingAssets/ui/prefabs/announcepanel.assetbundle";
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllBytes(file, Common.handleBundleByte(bundle));
-        using var server = Lobby("lp_show");
+        using var server = Game.Lobby("lp_show");
         Open("bottom/notice", "announcepanel");
         string rows = Ui + "announcepanel/Image_BG/Scroll View/Viewport/Content";
         Wait(() => Rows(rows).Length == 1, "announcements");
-        Assert.Equal("公告", TextOf(Rows(rows)[0], "Text_Title"));
-        Assert.Equal("本游戏仅为休闲娱乐使用 请勿作他用", TextOf(Rows(rows)[0], "Text_Content"));
+        Assert.Equal("公告", Game.TextOf(Rows(rows)[0], "Text_Title"));
+        Assert.Equal("本游戏仅为休闲娱乐使用 请勿作他用", Game.TextOf(Rows(rows)[0], "Text_Content"));
         Close("announcepanel", "Image_BG/Button_Close");
 
         Open("namebg/headMask/headImage", "roleinfo");
@@ -362,7 +301,7 @@ public class LobbyPanelTests
     [Fact]
     public void RealNamePanelRefusesAnEmptyNameAndABadIdThenSendsAGoodOneAndCloses()
     {
-        using var server = Lobby("lp_real", s => s.RealNameRequired = true);
+        using var server = Game.Lobby("lp_real", s => s.RealNameRequired = true);
         Wait(() => At(Ui + "identifypanel") != null, "real-name panel");
         EngineHost.Frame();
         string p = Ui + "identifypanel/";
@@ -391,22 +330,22 @@ public class LobbyPanelTests
     [Fact]
     public void PhoneBillContestShowsRanksRulesAndTakesAMatchingPhoneNumber()
     {
-        using var server = Lobby("lp_fee");
+        using var server = Game.Lobby("lp_fee");
         Played(server, new[] { 8, -8, 0, 0 });
         Open("roomop/huafeirank", "huafeisaipanel");
         string p = Ui + "huafeisaipanel/Image_BG/", today = p + "Scroll/Scroll_Today/Viewport/Content", rule = p + "Scroll/Scroll_Rule/Viewport/Content";
         Wait(() => Rows(today).Length == 1, "today's ranks");
-        Assert.Equal(new[] { "lp_fee", "8", "a" }, new[] { "Text_Name", "Text_FenNum", "Text_Index" }.Select(t => TextOf(Rows(today)[0], t)));
+        Assert.Equal(new[] { "lp_fee", "8", "a" }, new[] { "Text_Name", "Text_FenNum", "Text_Index" }.Select(t => Game.TextOf(Rows(today)[0], t)));
         EngineHost.Click(p + "ToggleGroup/Toggle_Tomorrow");
         Assert.NotNull(At(p + "Scroll/Scroll_Tomorrow"));
         Assert.Null(At(p + "Scroll/Scroll_Today"));
 
         EngineHost.Click(p + "ToggleGroup/Toggle_Rule");
         Wait(() => Rows(rule).Length == 3, "rules");
-        Assert.Equal("每日对局积分排名前十的玩家可获得奖励\n奖励次日发放", TextOf(Rows(rule)[0], "Text"));
+        Assert.Equal("每日对局积分排名前十的玩家可获得奖励\n奖励次日发放", Game.TextOf(Rows(rule)[0], "Text"));
         GameObject prizes = Rows(rule)[2];
-        Assert.Equal("奖励", TextOf(prizes, "Text"));
-        Assert.Equal("第1名:50话费", TextOf(prizes.transform.GetChild(1).gameObject, "Text_Left") + TextOf(prizes.transform.GetChild(1).gameObject, "Text_Right"));
+        Assert.Equal("奖励", Game.TextOf(prizes, "Text"));
+        Assert.Equal("第1名:50话费", Game.TextOf(prizes.transform.GetChild(1).gameObject, "Text_Left") + Game.TextOf(prizes.transform.GetChild(1).gameObject, "Text_Right"));
 
         string form = rule + "/Image_BG_Rule_Phone(Clone)/";
         EngineHost.Type(form + "InputField_Phone1", "13800138000");
@@ -427,7 +366,7 @@ public class LobbyPanelTests
         List<TcpClient> clients = new List<TcpClient>();
         for (int i = 0; i < players; i++)
         {
-            JsonData p = OtherPlayer(server, "lp_guest" + i);
+            JsonData p = Game.OtherPlayer(server, "lp_guest" + i);
             MemoryStream body = new MemoryStream();
             ProtoBuf.Serializer.Serialize(body, new protobean.ProCtsLogin { uid = int.Parse((string)p["uid"]), token = (string)p["token"], tableId = rid });
             byte[] frame = new byte[9 + body.Length];
@@ -446,17 +385,17 @@ public class LobbyPanelTests
     [Fact]
     public void MyRoomsListsEntersShowsTheFullRoomTipAndDismissesAfterTheConfirm()
     {
-        using var server = Lobby("lp_rooms");
-        int gone = NewRoom(server, Me(), 1), full = NewRoom(server, Me(), 2), mine = NewRoom(server, Me(), 1);
+        using var server = Game.Lobby("lp_rooms");
+        int gone = Game.NewRoom(server, Me(), 1), full = Game.NewRoom(server, Me(), 2), mine = Game.NewRoom(server, Me(), 1);
         List<TcpClient> others = SitDown(server, full, 4);
         try
         {
             Wait(() => (int)Post(server, "game/getGamePort", Json("uid", Me()["uid"], "token", Me()["token"], "roomNo", full))["result"] == 2, "seated");
             Open("roomop/myroom", "myroom");
             string list = Ui + "myroom/ScrollView/Viewport/Content";
-            Wait(() => Rows(list).Length == 3 && TextOf(Rows(list)[2], "roomnum") != "", "my rooms");
-            Assert.Equal(new[] { gone.ToString(), full.ToString(), mine.ToString() }, Rows(list).Select(r => TextOf(r, "roomnum")));
-            Assert.Equal("4", TextOf(Rows(list)[1], "playernum"));
+            Wait(() => Rows(list).Length == 3 && Game.TextOf(Rows(list)[2], "roomnum") != "", "my rooms");
+            Assert.Equal(new[] { gone.ToString(), full.ToString(), mine.ToString() }, Rows(list).Select(r => Game.TextOf(r, "roomnum")));
+            Assert.Equal("4", Game.TextOf(Rows(list)[1], "playernum"));
             Press(Rows(list)[1], "yaoqing");
             Assert.Equal("房间人数已满", Tip());
 
@@ -479,7 +418,7 @@ public class LobbyPanelTests
     [Fact]
     public void RecordsListDeleteExplainerRoundDetailWithTotalsAndReplay()
     {
-        using var server = Lobby("lp_rec");
+        using var server = Game.Lobby("lp_rec");
         Played(server, new[] { 8, -8, 0, 0 }, new[] { -2, 0, 2, 0 });
         Played(server, new[] { 3, -1, -1, -1 });
         // The join panel, closed by its button, must not leave its pooled UIData to two later panels (records, explainer).
@@ -488,8 +427,8 @@ public class LobbyPanelTests
 
         Open("bottom/zhanji", "zhanji");
         string list = Ui + "zhanji/ScrollView/Viewport/Content";
-        Wait(() => Rows(list).Length == 2 && TextOf(Rows(list)[1], "jiafen") != "", "records");
-        Assert.Equal(new[] { "3", "6" }, Rows(list).Select(r => TextOf(r, "jiafen")));
+        Wait(() => Rows(list).Length == 2 && Game.TextOf(Rows(list)[1], "jiafen") != "", "records");
+        Assert.Equal(new[] { "3", "6" }, Rows(list).Select(r => Game.TextOf(r, "jiafen")));
         Wait(() => SpriteOf(list + "/zhanjiitem(Clone)/heads/head2") == "player_2", "heads");
         Assert.Equal("player_1", SpriteOf(list + "/zhanjiitem(Clone)/heads/head1"));
 
@@ -508,9 +447,9 @@ public class LobbyPanelTests
         EngineHost.Click(Rows(list)[0]);
         Wait(() => At(Ui + "liushui") != null, "round detail");
         string rows = Ui + "liushui/ScrollView/Viewport/Content";
-        Wait(() => Rows(rows).Length == 3 && TextOf(Rows(rows)[2], "num") == "2", "rounds");
+        Wait(() => Rows(rows).Length == 3 && Game.TextOf(Rows(rows)[2], "num") == "2", "rounds");
         string[] Cells(GameObject row, string field) => row.transform.Cast<Transform>().Where(c => c.name.StartsWith("liushuiheaditem"))
-            .Select(c => TextOf(c.gameObject, field)).ToArray();
+            .Select(c => Game.TextOf(c.gameObject, field)).ToArray();
         Assert.Equal(new[] { "lp_rec", "机器人1", "机器人2", "机器人3" }, Cells(Rows(rows)[0], "nametxt"));
         Assert.Equal(new[] { "6", "-8", "2", "0" }, Cells(Rows(rows)[0], "jianfen"));
         Assert.Equal(new[] { "-2", "0", "2", "0" }, Cells(Rows(rows)[2], "jianfen"));
@@ -522,14 +461,10 @@ public class LobbyPanelTests
         Wait(() => Rows(list).Length == 1, "records again");
         EngineHost.Frame();
         EngineHost.Click(Rows(list)[0]);
-        Wait(() => Rows(rows).Length == 3 && TextOf(Rows(rows)[1], "num") == "1", "rounds again");
-        try
-        {
-            Press(Rows(rows)[1], "btn_replay");
-            Assert.True(Game.Until(InRoom));
-            Assert.True((bool)Ins("PlaybackManager", "isPlaybackMode"));
-            Assert.Equal(1, (int)Ins("PlaybackManager", "currrentIndex"));
-        }
-        finally { SetIns("PlaybackManager", "isPlaybackMode", false); }
+        Wait(() => Rows(rows).Length == 3 && Game.TextOf(Rows(rows)[1], "num") == "1", "rounds again");
+        Press(Rows(rows)[1], "btn_replay");
+        Assert.True(Game.Until(InRoom));
+        Assert.True((bool)Game.Field("PlaybackManager.Ins.isPlaybackMode"));
+        Assert.Equal(1, (int)Game.Field("PlaybackManager.Ins.currrentIndex"));
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Reflection;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,85 +11,9 @@ public class LoginLobbyTests
 {
     const string Login = "LoginPanel/loginui/", Lobby = "lobbyCanvas/lobby/";
 
-    /// <summary>The game as a phone plays it (Application.platform Android: the back key, the native side).</summary>
-    static void StartOnPhone(string url)
-    {
-        EngineHost.Reset();
-        EngineHost.Platform = RuntimePlatform.Android;
-        Player.Start(url);
-        EngineHost.Frame();
-    }
-
-    static string Post(GameServer.GameServerHost server, string path, string json)
-    {
-        using var http = new HttpClient();
-        return http.PostAsync(server.BaseUrl + path, new StringContent(json, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result;
-    }
-
-    static string State(GameServer.GameServerHost server)
-    {
-        using var http = new HttpClient();
-        return http.GetStringAsync(server.BaseUrl + "control/state").Result;
-    }
-
-    static int Uid => int.Parse(Game.Text(Lobby + "namebg/idtxt").Substring(3));
-
-    static bool Online(GameServer.GameServerHost server) => State(server).Contains("{\"socket\":\"lobby\",\"userId\":" + Uid + "}");
-
-    /// <summary>The stand-in sends me a lobby message (packet.MSG_ID name) through its control path.</summary>
-    static void SendLobby(GameServer.GameServerHost server, string msgId, string fields) =>
-        Assert.Contains("\"result\":0", Post(server, "control/send", "{\"socket\":\"lobby\",\"userId\":" + Uid + ",\"msgId\":\"" + msgId + "\",\"fields\":" + fields + "}"));
-
-    /// <summary>A static member of a GameLogic type, or a member of it on a path ("ConfigManager.ins.isFreeRoom").</summary>
-    static object Logic(string path)
-    {
-        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
-        string[] p = path.Split('.');
-        Type t = Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(p[0]);
-        object o = null;
-        for (int i = 1; i < p.Length; i++)
-        {
-            FieldInfo f = t.GetField(p[i], all);
-            o = f != null ? f.GetValue(o) : t.GetProperty(p[i], all).GetValue(o);
-            t = o?.GetType();
-        }
-        return o;
-    }
-
-    static void SetLogic(string path, object value)
-    {
-        int dot = path.LastIndexOf('.');
-        object o = Logic(path.Substring(0, dot));
-        o.GetType().GetField(path.Substring(dot + 1)).SetValue(o, value);
-    }
-
-    /// <summary>A new run has no player of mine from a room (RoomController.mySelf is static; EngineHost.Reset left it).</summary>
-    static void FreshRoom() =>
-        Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("RoomController").GetField("mySelf").SetValue(null, null);
-
-    static void Register(string account, string password)
-    {
-        EngineHost.Click(Login + "registerButton");
-        EngineHost.Type("LoginPanel/registerui/usernameInputField", account);
-        EngineHost.Type("LoginPanel/registerui/pwdinputfield", password);
-        EngineHost.Click("LoginPanel/registerui/registerButton");
-    }
-
-    static GameObject Panel(string type) =>
-        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => Game.Get(g, type) != null);
-
-    static List<string> CaptureLog(out Application.LogCallback cb)
-    {
-        var logs = new List<string>();
-        cb = (c, s, t) => logs.Add(c);
-        Application.logMessageReceived += cb;
-        return logs;
-    }
-
     [Fact] // job 1
     public void VersionCheck_CurrentVersionPreloadsWithTheProgressBar_AndTheServerChoiceSetsTheServerAddress()
     {
-        SetLogic("ConfigManager.ins.isLoadAssert", false); // a fresh run: the bundles are loaded once a run
         using var server = Game.Serve();
         var steps = new List<float>();
         GameObject.Find("LoginPanel/Slider").GetComponent<Slider>().onValueChanged.AddListener(steps.Add);
@@ -114,7 +35,7 @@ public class LoginLobbyTests
         using (var server = GameServer.GameServerHost.Start())
         {
             server.CurrentVersion = "2.0.0";
-            StartOnPhone(server.BaseUrl);
+            Game.StartOnPhone(server.BaseUrl);
             Assert.True(Game.Until(() => Game.Text("LoginPanel/Image_VersionTip/Text_Url") == server.BaseUrl + "download"));
             Assert.Equal("当前版本过旧，请下载新版本", Game.Text("LoginPanel/Image_VersionTip/Text"));
             EngineHost.Click("LoginPanel/Image_VersionTip/Button_Download");
@@ -134,7 +55,7 @@ public class LoginLobbyTests
     {
         using var server = Game.Serve();
         Assert.True(Game.Until(() => GameObject.Find(Login + "registerButton") != null));
-        Register("ll_carol", "pw-carol");
+        Game.Register("ll_carol", "pw-carol");
         Assert.True(Game.Until(() => GameObject.Find(Login + "usernameInputField") != null));
         Assert.Equal("ll_carol", GameObject.Find(Login + "usernameInputField").GetComponent<InputField>().text);
 
@@ -149,14 +70,14 @@ public class LoginLobbyTests
         EngineHost.Wait(0.5f);
         Assert.Equal("login", SceneManager.GetActiveScene().name);
 
-        Register("ll_carol", "other");
+        Game.Register("ll_carol", "other");
         Assert.True(Game.Until(() => Game.Text("LoginPanel/lblTip") == "账号已存在"));
         Assert.NotNull(GameObject.Find("LoginPanel/registerui"));
 
         Game.Start(server.BaseUrl);
         Game.Login("ll_carol", "pw-carol");
         Assert.NotNull(Game.Get(Lobby.TrimEnd('/'), "LobbyController"));
-        Assert.Contains("\"uid\":" + Uid + ",\"account\":\"ll_carol\"", State(server));
+        Assert.Contains("\"uid\":" + Game.Uid + ",\"account\":\"ll_carol\"", Game.State(server));
     }
 
     [Fact] // job 4
@@ -166,14 +87,14 @@ public class LoginLobbyTests
         Assert.True(Game.Until(() => GameObject.Find(Login + "guestlogin") != null));
         EngineHost.Click(Login + "guestlogin");
         Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt")?.StartsWith("麻将") == true));
-        Assert.Contains("\"uid\":" + Uid + ",\"account\":\"" + Uid + "\"", State(server));
-        Assert.Contains("\"type\":\"yzx\"", State(server));
+        Assert.Contains("\"uid\":" + Game.Uid + ",\"account\":\"" + Game.Uid + "\"", Game.State(server));
+        Assert.Contains("\"type\":\"yzx\"", Game.State(server));
     }
 
     [Fact] // job 5
     public void WechatLogin_NoLoginWithoutACode_ThePhonesCodeLogsIn_AndTheSavedCodeLogsInAgain()
     {
-        var logs = CaptureLog(out var cb);
+        var logs = Game.CaptureLog(out var cb);
         try
         {
             using var server = Game.Serve();
@@ -196,7 +117,7 @@ public class LoginLobbyTests
     public void BackKeyTwiceWithin3Seconds_Quits_OnTheLoginScreenAndInTheLobby()
     {
         using var server = GameServer.GameServerHost.Start();
-        StartOnPhone(server.BaseUrl);
+        Game.StartOnPhone(server.BaseUrl);
         Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));
         EngineHost.Wait(1);
         EngineHost.Key(KeyCode.Escape);
@@ -207,7 +128,7 @@ public class LoginLobbyTests
         EngineHost.Frame();
         Assert.True(EngineHost.QuitRequested);
 
-        StartOnPhone(server.BaseUrl);
+        Game.StartOnPhone(server.BaseUrl);
         Game.RegisterAndLogin("ll_back", "pw");
         EngineHost.Key(KeyCode.Escape);
         EngineHost.Frame();
@@ -224,20 +145,15 @@ public class LoginLobbyTests
     [Fact] // job 7
     public void Lobby_ShowsTheProfileGemsConfigNoticeMailDotMusicAndModel_AndDropsItsMailListenerWhenGone()
     {
-        // A fresh run: the music holder is made once a run (EngineHost.Reset destroyed the last one), the config and
-        // the announcement are fetched once a run.
-        typeof(AudioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         using var server = Game.Serve();
-        SetLogic("ConfigManager.ins.isGetConfig", false);
-        SetLogic("ConfigManager.ins.isShowAnnounce", false);
-        SetLogic("ConfigManager.ins.isOpenPay", true);
+        Game.SetField("ConfigManager.ins.isOpenPay", true); // the server's config (pay off) turns it off
         PlayerPrefs.SetInt("Setting_Bg_Index", 3);
         Game.RegisterAndLogin("ll_dave", "pw");
         Assert.True(Game.Until(() => Game.Text(Lobby + "bottom/notice_left/Text_Content") != ""));
-        Assert.Equal("ID:" + Uid, Game.Text(Lobby + "namebg/idtxt"));
+        Assert.Equal("ID:" + Game.Uid, Game.Text(Lobby + "namebg/idtxt"));
         Assert.True(Game.Until(() => Game.Text(Lobby + "rightTop/moneybg/moneytxt") == "10"));
-        Assert.True((bool)Logic("ConfigManager.ins.isFreeRoom"));
-        Assert.False((bool)Logic("ConfigManager.ins.isOpenPay"));
+        Assert.True((bool)Game.Field("ConfigManager.ins.isFreeRoom"));
+        Assert.False((bool)Game.Field("ConfigManager.ins.isOpenPay"));
         Assert.NotNull(GameObject.Find(Lobby + "bottom/mail/red"));
         Assert.NotNull(GameObject.Find("BgMusic/Audio:120_bgmusic"));
         Assert.NotNull(Game.Get(Lobby + "RoleArea/roleModel", "LobbyPlayerAnim"));
@@ -250,36 +166,34 @@ public class LoginLobbyTests
     [Fact] // job 8
     public void LobbySocket_LogsIn_BeatsTheHeart_TakesBroadcastSyncsAndMail_AndAKickGoesBackToLogin()
     {
-        var logs = CaptureLog(out var cb);
+        var logs = Game.CaptureLog(out var cb);
         float beat = SocketMgr.HEART_PACK_TIME;
         try
         {
+            SocketMgr.HEART_PACK_TIME = 0.1f; // the lobby beats on every 7th tick
             using var server = Game.Lobby("ll_erin");
-            Assert.True(Game.Until(() => Online(server)));
-            SocketMgr.HEART_PACK_TIME = 0.1f;
-            // A fresh run's clock: the next beat is due from now (EngineHost.Reset set the clock back to 0).
-            typeof(SocketMgr).GetField("sendHeartPackTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SocketMgr.lobby, 0f);
+            Assert.True(Game.Until(() => Game.Online(server)));
             Assert.True(Game.Until(() => logs.Any(l => l.Contains("C--->S [MSG_ID:0x1]"))));
             SocketMgr.HEART_PACK_TIME = beat;
 
-            SendLobby(server, "SERVER_Broadcast", "{\"type\":0,\"msg\":\"今晚维护\"}");
+            Game.Send(server, "lobby", "SERVER_Broadcast", new { type = 0, msg = "今晚维护" });
             Assert.True(Game.Until(() => Game.Text(Lobby + "broadcastbg/Image_Mask/Text") == "【系统】:今晚维护"));
-            SendLobby(server, "SERVER_InfoSync", "{\"msg\":\"{\\\"gem\\\":42}\"}");
+            Game.Send(server, "lobby", "SERVER_InfoSync", new { msg = "{\"gem\":42}" });
             Assert.True(Game.Until(() => Game.Text(Lobby + "rightTop/moneybg/moneytxt") == "42"));
-            SendLobby(server, "SERVER_PropSync", "{\"propID\":7,\"propNum\":9}");
-            Assert.True(Game.Until(() => (int)Logic("RoleManager.ins.roleInfo.prop.prop_7") == 9));
+            Game.Send(server, "lobby", "SERVER_PropSync", new { propID = 7, propNum = 9 });
+            Assert.True(Game.Until(() => (int)Game.Field("RoleManager.ins.roleInfo.prop.prop_7") == 9));
 
-            SetLogic("RoleManager.ins.roleInfo.unread.unread_1", 0);
+            Game.SetField("RoleManager.ins.roleInfo.unread.unread_1", 0);
             EC.dispatch(EventList.LOBBY_MAIL_RED_DOT);
             Assert.Null(GameObject.Find(Lobby + "bottom/mail/red"));
-            Assert.Contains("\"notified\":true", Post(server, "control/mail", "{\"userId\":" + Uid + ",\"title\":\"t\",\"text\":\"x\"}"));
+            Assert.Contains("\"notified\":true", Game.Post(server, "control/mail", "{\"userId\":" + Game.Uid + ",\"title\":\"t\",\"text\":\"x\"}"));
             Assert.True(Game.Until(() => GameObject.Find(Lobby + "bottom/mail/red") != null));
 
-            SendLobby(server, "SERVER_Kickout", "{\"reason\":\"Reason_ForceByServer\"}");
+            Game.Send(server, "lobby", "SERVER_Kickout", new { reason = "Reason_ForceByServer" });
             Assert.True(Game.Until(() => Game.Text(Lobby + "TipMsgPanel/Text") == "强制下线"));
             Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
             EngineHost.Wait(1);
-            Assert.DoesNotContain("\"online\":true", State(server));
+            Assert.DoesNotContain("\"online\":true", Game.State(server));
             Assert.Single(UnityEngine.Object.FindObjectsOfType<App2UnityController>()); // the phone's callbacks reach the new login panel
         }
         finally
@@ -294,7 +208,7 @@ public class LoginLobbyTests
     {
         using var server = Game.Lobby("ll_fay");
         // The account logs in elsewhere before the lobby socket logs in: the game's token is no longer the account's.
-        Post(server, "account/login", "{\"account\":\"ll_fay\",\"password\":\"pw-ll_fay\",\"type\":\"reg\"}");
+        Game.Post(server, "account/login", "{\"account\":\"ll_fay\",\"password\":\"pw-ll_fay\",\"type\":\"reg\"}");
         Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
     }
 
@@ -302,10 +216,10 @@ public class LoginLobbyTests
     public void ChatBox_SendsAHornChat_AndEveryonesChatComesBackIntoTheBoxAndTheMarquee()
     {
         using var server = Game.Lobby("ll_gus");
-        Assert.True(Game.Until(() => Online(server)));
+        Assert.True(Game.Until(() => Game.Online(server)));
         EngineHost.Click(Lobby + "broadcastbg");
-        Assert.True(Game.Until(() => Panel("MessageBoxCtrl") != null));
-        Transform box = Panel("MessageBoxCtrl").transform;
+        Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl") != null));
+        Transform box = Game.Panel("MessageBoxCtrl").transform;
         Assert.True(Game.Until(() => box.Find("Image_Bg/Button_Send/Text").GetComponent<Text>().text == "(5)"));
         box.Find("Image_Bg/InputField").GetComponent<InputField>().text = "大家好";
         EngineHost.Click(box.Find("Image_Bg/Button_Send").gameObject);
@@ -318,28 +232,21 @@ public class LoginLobbyTests
     [Fact] // job 10
     public void Resume_AnInvitationEntersThatRoom_AndAfterARestartTheCurrentRoomIsEnteredAgain()
     {
-        using var server = GameServer.GameServerHost.Start();
-        server.BotJoinMs = 100;
-        Game.Start(server.BaseUrl);
-        FreshRoom();
-        Game.RegisterAndLogin("ll_gina", "pw");
-        Assert.True(Game.Until(() => Online(server)));
+        using var server = Game.Lobby("ll_gina", s => s.BotJoinMs = 100);
+        Assert.True(Game.Until(() => Game.Online(server)));
         // Another player's room, made over the web API.
-        Post(server, "account/create/createAccount", "{\"account\":\"ll_host\",\"password\":\"h\"}");
-        var host = System.Text.Json.JsonDocument.Parse(Post(server, "account/login", "{\"account\":\"ll_host\",\"password\":\"h\",\"type\":\"reg\"}")).RootElement;
-        string rid = System.Text.Json.JsonDocument.Parse(Post(server, "proom/createroom", "{\"uid\":\"" + host.GetProperty("uid") +
-            "\",\"token\":\"" + host.GetProperty("token").GetString() + "\",\"tableType\":\"1\",\"WheelMax\":\"4\"}")).RootElement.GetProperty("rid").ToString();
+        var host = Game.OtherPlayer(server, "ll_host");
+        string rid = Game.NewRoom(server, host, 1).ToString();
 
         GameObject.Find("GameCenter").SendMessage("OnNative2Unity", rid);
         Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
-        Assert.True(Game.Until(() => State(server).Contains("\"rid\":" + rid + ",\"owner\":" + host.GetProperty("uid") + ",\"round\":1")));
+        Assert.True(Game.Until(() => Game.State(server).Contains("\"rid\":" + rid + ",\"owner\":" + host["uid"] + ",\"round\":1")));
 
         Game.Start(server.BaseUrl);
-        FreshRoom();
-        Game.Login("ll_gina", "pw");
-        int uid = Uid;
+        Game.Login("ll_gina", "pw-ll_gina");
+        int uid = Game.Uid;
         Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
-        Assert.Equal(int.Parse(rid), (int)Logic("RoleManager.ins.createRoominfo.rid"));
-        Assert.True(Game.Until(() => State(server).Contains("{\"socket\":\"room\",\"userId\":" + uid + "}")));
+        Assert.Equal(int.Parse(rid), (int)Game.Field("RoleManager.ins.createRoominfo.rid"));
+        Assert.True(Game.Until(() => Game.State(server).Contains("{\"socket\":\"room\",\"userId\":" + uid + "}")));
     }
 }

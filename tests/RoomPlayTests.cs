@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Reflection;
-using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -11,62 +8,18 @@ using Xunit;
 /// control path to send that player room messages.</summary>
 internal static class Room
 {
-    /// <summary>A GameLogic type by name (GameLogic is PCGameMain's Assembly.LoadFile copy).</summary>
-    public static Type Logic(string name) =>
-        Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(name);
+    public static Type Logic(string name) => Game.Logic(name);
 
-    /// <summary>A static field or property of a GameLogic type, or a member of it on a path ("RoomController.mySelf.gameData").</summary>
-    public static object Get(string path)
-    {
-        string[] p = path.Split('.');
-        object o = null;
-        Type t = Logic(p[0]);
-        for (int i = 1; i < p.Length; i++)
-        {
-            var f = t.GetField(p[i], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance);
-            var pr = f == null ? t.GetProperty(p[i], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance) : null;
-            o = f != null ? f.GetValue(o) : pr.GetValue(o);
-            if (o == null) return null;
-            t = o.GetType();
-        }
-        return o;
-    }
+    public static object Get(string path) => Game.Field(path);
 
-    /// <summary>The servers and the game; an account logged in to the lobby once the login screen's preload is done.</summary>
-    public static GameServer.GameServerHost Lobby(string account)
+    /// <summary>The servers (with short bot and claim timings) and the game; an account logged in to the lobby.</summary>
+    public static GameServer.GameServerHost Lobby(string account) => Game.Lobby(account, server =>
     {
-        var server = GameServer.GameServerHost.Start();
         server.BotJoinMs = 100;
         server.BotActMs = 100;
         server.DealWaitMs = 3000;
         server.ClaimWaitMs = 300;
-        Game.Start(server.BaseUrl);
-        EngineHost.DefineAsset("roommenu", "headchatitem");
-        EngineHost.DefineAsset("hupaitip", "mjtipitem");
-        // The hands' animation clips: their events lay a discard, a claimed tile ... on the table.
-        foreach (string hand in new[] { "Model/shou/nanshou01", "Model/shou/nvshou01" })
-            EngineHost.DefineAsset(hand, "chupai", "chupai2", "hu", "fanpai", "lipai", "huansanzhang", "chui");
-        EngineHost.DefineAsset("Textures/Room/Timer/shumazi01", Enumerable.Range(0, 10).Select(i => "shumazi01_" + i).ToArray());
-        EngineHost.DefineAsset("Textures/Room/ui_mjs", Enumerable.Range(1, 3).SelectMany(s => Enumerable.Range(1, 9).Select(r => string.Format("ui_mjs_0x{0:X2}", s * 16 + r))).ToArray());
-        Game.Until(() => (bool)Get("ConfigManager.ins.isLoadAssert"));
-        // The game's statics outlive a scene, as in one run of the player: a room left by an earlier test is forgotten.
-        Logic("RoomController").GetField("mySelf").SetValue(null, null);
-        Voices();
-        Game.RegisterAndLogin(account, "pw-" + account);
-        return server;
-    }
-
-    /// <summary>The voice bundle's clips (blank, named as the bundle names them) in AudioManager's two voice pools: the
-    /// blank bundle of the stand-in holds none, and a peng/gang/hu voice is then taken from an empty list.</summary>
-    static void Voices()
-    {
-        foreach (string sex in new[] { "man", "woman" })
-        {
-            var names = new[] { "_peng", "_gang", "_hu", "_zimo" }.Concat(new[] { "wan", "tong", "tiao" }.SelectMany(s => Enumerable.Range(1, 9).Select(r => s + "_" + r)));
-            var pool = typeof(AudioManager).GetField(sex, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AudioManager.ins);
-            pool.GetType().GetMethod("AnalyzeAudio").Invoke(pool, new object[] { names.Select(n => new AudioClip { name = sex + n }).ToArray() });
-        }
-    }
+    });
 
     /// <summary>A room created with the lobby's panel (its default rules), my seat in it.</summary>
     public static GameServer.GameServerHost Enter(string account)
@@ -106,8 +59,7 @@ internal static class Room
         return t == null ? new GameObject[0] : Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).ToArray();
     }
 
-    public static GameObject Panel(string type) =>
-        UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => Game.Get(g, type) != null);
+    public static GameObject Panel(string type) => Game.Panel(type);
 
     /// <summary>A wall for the stand-in's next deal: 13 tiles for each seat from server seat 0, then the draws, then
     /// the rest of the 108 tiles.</summary>
@@ -142,23 +94,12 @@ internal static class Room
     public static int[] ServerHand(GameServer.GameServerHost server, int seat = 0) =>
         Table(server).GetProperty("seats")[seat].GetProperty("hand").EnumerateArray().Select(e => e.GetInt32()).OrderBy(x => x).ToArray();
 
-    public static int Uid => (int)Get("RoleManager.ins.roleInfo.uid");
+    public static int Uid => Game.Uid;
 
     /// <summary>POST control/send: the stand-in sends me (the logged-in player) that room message, built from fields.</summary>
-    public static string Send(GameServer.GameServerHost server, object msgId, object fields)
-    {
-        string json = System.Text.Json.JsonSerializer.Serialize(new { socket = "room", userId = Uid, msgId, fields });
-        using var http = new HttpClient();
-        string reply = http.PostAsync(server.BaseUrl + "control/send", new StringContent(json, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result;
-        Assert.Contains("\"result\":0", reply);
-        return reply;
-    }
+    public static string Send(GameServer.GameServerHost server, object msgId, object fields) => Game.Send(server, "room", msgId, fields);
 
-    public static string State(GameServer.GameServerHost server)
-    {
-        using var http = new HttpClient();
-        return http.GetStringAsync(server.BaseUrl + "control/state").Result;
-    }
+    public static string State(GameServer.GameServerHost server) => Game.State(server);
 }
 
 public class RoomPlayTests
@@ -426,7 +367,6 @@ public class RoomPlayTests
         Assert.False(Rule("IsJiangDui", 0x12, 0x12, 0x12, 0x15, 0x15, 0x15, 0x18, 0x18, 0x18, 0x23, 0x23, 0x23, 0x35, 0x35));
     }
     static GameObject Kid(string path, string name) => Room.Kids(path).FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-    static string TextOf(GameObject go, string path) => go.transform.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
     [Fact]
     public void SettlementPanelTagsHistoryContinueAndTheLastRoundsTotalWithItsShare()
@@ -448,7 +388,7 @@ public class RoomPlayTests
         // The extra tags (seat 1 found "花猪": glyph "b").
         Room.Send(server, 109, new { WinLossList = new[] { new { SeatId = 1, WinLossTypeList = new[] { 7 }, WinLossChipList = new[] { -4 } } } });
         Assert.True(Game.Until(() => Kid("UI/Canvas/GangJieSuanText", "EndInfo") != null));
-        Assert.Equal("b", TextOf(Kid("UI/Canvas/GangJieSuanText", "EndInfo"), "GangText"));
+        Assert.Equal("b", Game.TextOf(Kid("UI/Canvas/GangJieSuanText", "EndInfo"), "GangText"));
 
         // The round's settlement: other seats' hands laid open, then the panel with each seat's result and my record row.
         var seat1Hand = Room.ServerHand(server, 1);
@@ -458,18 +398,18 @@ public class RoomPlayTests
         EngineHost.Frame();
         var panel = Kid("UI/Canvas", "JieSuanPanel");
         Assert.Equal(new[] { "end1 +6", "机器人2 -2", "机器人3 -2", "机器人4 -2" },
-            Enumerable.Range(0, 4).Select(i => TextOf(panel, "InfoNode/Image_Seat_" + i + "/Text_Name") + " " + TextOf(panel, "InfoNode/Image_Seat_" + i + "/Text_Total_Num")));
-        Assert.Equal("第5张", TextOf(panel, "InfoNode/Image_Seat_0/Image_Pai_BG/Text"));
+            Enumerable.Range(0, 4).Select(i => Game.TextOf(panel, "InfoNode/Image_Seat_" + i + "/Text_Name") + " " + Game.TextOf(panel, "InfoNode/Image_Seat_" + i + "/Text_Total_Num")));
+        Assert.Equal("第5张", Game.TextOf(panel, "InfoNode/Image_Seat_0/Image_Pai_BG/Text"));
         Assert.Equal("ui_mjs_0x15", panel.transform.Find("InfoNode/Image_Seat_0/Image_Pai_BG/Image_MJ").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.False(panel.transform.Find("InfoNode/Image_Seat_1/Image_Pai_BG").gameObject.activeSelf);
         var row = Room.Kids("UI/Canvas/JieSuanPanel/InfoNode/Image_Seat_0/Scroll View/Viewport/Content").Single();
-        Assert.Equal("自摸(清一色 杠上开花 1根) 2番 6分 三家", string.Join(" ", Enumerable.Range(1, 4).Select(i => TextOf(row, "Text_" + i))));
+        Assert.Equal("自摸(清一色 杠上开花 1根) 2番 6分 三家", string.Join(" ", Enumerable.Range(1, 4).Select(i => Game.TextOf(row, "Text_" + i))));
         Assert.False(panel.transform.Find("InfoNode/Button_TotalJieSuan").gameObject.activeSelf);
 
         // The history panel (C2S 31 ui=1, the server's rounds).
         EngineHost.Click(panel.transform.Find("InfoNode/Button_LiShiJieSuan").gameObject);
         Assert.True(Game.Until(() => Kid("UI/Canvas", "LiShiJieSuanPanel") != null));
-        Assert.Contains("6分", Room.Kids("UI/Canvas/LiShiJieSuanPanel/Image_BG/Scroll View/Viewport/Content").Where(g => g.name.StartsWith("Image_Item")).Select(g => TextOf(g, "Text_Fen")));
+        Assert.Contains("6分", Room.Kids("UI/Canvas/LiShiJieSuanPanel/Image_BG/Scroll View/Viewport/Content").Where(g => g.name.StartsWith("Image_Item")).Select(g => Game.TextOf(g, "Text_Fen")));
 
         // Continue: ready again; the next (last) round is dealt.
         EngineHost.Click(panel.transform.Find("InfoNode/Button_Continue").gameObject);
@@ -483,7 +423,7 @@ public class RoomPlayTests
         Assert.True(Game.Until(() => Kid("UI/Canvas", "totaljisuanpanel") != null));
         EngineHost.Frame();
         Assert.Equal(new[] { "end1 12", "机器人2 -4", "机器人3 -4", "机器人4 -4" }, Room.Kids("UI/Canvas/totaljisuanpanel/Image_BG/Scroll View/Viewport/Content")
-            .Select(g => TextOf(g, "Text_Name") + " " + TextOf(g, "Text_Num")));
+            .Select(g => Game.TextOf(g, "Text_Name") + " " + Game.TextOf(g, "Text_Num")));
         string shot = System.IO.Path.Combine(AppContext.BaseDirectory, "screenShotPng.png");
         System.IO.File.Delete(shot);
         EngineHost.Click("UI/Canvas/totaljisuanpanel/Image_BG/Button_Share");

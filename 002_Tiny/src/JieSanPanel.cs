@@ -50,7 +50,6 @@ public class JieSanPanel : BaseView
             // When time runs out, the panel votes to agree once, unless this player has already answered.
             if (countdownTimeInt < 1)
             {
-                startCountdown = false;
                 if (transform.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable) OnBtnOkClicked();
             }
         }

@@ -33,6 +33,8 @@ namespace GameServer
         public int BotActMs { get; set; } = 600;
         /// <summary>Wait after the deal (the client's deal animation, 3.5 s, and a margin) before swap three / void suit starts.</summary>
         public int DealWaitMs { get; set; } = 5000;
+        /// <summary>When false, the room socket stops answering heartbeats (a link that went quiet).</summary>
+        public bool AnswerHeart { get; set; } = true;
         /// <summary>Wait after a discard, for claims, before the next seat draws.</summary>
         public int ClaimWaitMs { get; set; } = 800;
         /// <summary>The tiles the next deal takes, in order (13 for each seat from seat 0, then the draws), instead of a shuffled wall.</summary>

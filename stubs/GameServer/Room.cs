@@ -35,7 +35,7 @@ namespace GameServer
         {
             if (cmd == (int)ROOM_MSG_ID.C2S_Heart)
             {
-                c.Send((int)ROOM_MSG_ID.S2C_Heart, new ProStcHeart { TimeStamp = Parse<ProCtsHeart>(body).TimeStamp });
+                if (AnswerHeart) c.Send((int)ROOM_MSG_ID.S2C_Heart, new ProStcHeart { TimeStamp = Parse<ProCtsHeart>(body).TimeStamp });
                 return;
             }
             if (cmd == (int)ROOM_MSG_ID.C2S_Login)

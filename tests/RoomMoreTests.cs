@@ -1,0 +1,338 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>A logged-in player in a freshly created room, the stand-in's control path, and the client's own log of what it sent.</summary>
+static class RoomMore
+{
+    public const string Menu = "UI/Canvas/uiLayer/roommenu/";
+    static readonly StringBuilder log = new StringBuilder();
+
+    /// <summary>A room created from the lobby (Room, tests/RoomPlayTests.cs), my seat in it; bots join botJoinMs after I am ready.</summary>
+    public static GameServer.GameServerHost Enter(string account, int botJoinMs = 100, bool swapThree = true, bool chat = false)
+    {
+        if (!(Console.Out is Tee)) Console.SetOut(new Tee(Console.Out));
+        var server = chat ? ChatLobby(account) : Room.Lobby(account);
+        server.BotJoinMs = botJoinMs;
+        Assert.True(Game.Until(() => Room.State(server).Contains("{\"socket\":\"lobby\",\"userId\":" + Room.Uid + "}")));
+        Room.Create(swapThree);
+        Assert.True(Game.Until(() => Room.Heads().Any() && Room.Names().Contains(account) && Game.Text(Menu + "wifibg/roomnum") != "房号 : "));
+        return server;
+    }
+
+    /// <summary>As Room.Lobby, with the chat panel's items (faces, phrases) in the roommenu bundle.</summary>
+    static GameServer.GameServerHost ChatLobby(string account)
+    {
+        var server = GameServer.GameServerHost.Start();
+        Game.Start(server.BaseUrl);
+        EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
+        Game.Until(() => (bool)Room.Get("ConfigManager.ins.isLoadAssert"));
+        Room.Logic("RoomController").GetField("mySelf").SetValue(null, null);
+        Game.RegisterAndLogin(account, "pw-" + account);
+        return server;
+    }
+
+    /// <summary>The phone's native side is there (as on Android): App2UnityController takes the activity, calls are recorded in NativeCalls.</summary>
+    public static void Phone()
+    {
+        EngineHost.Platform = RuntimePlatform.Android;
+        typeof(App2UnityController).GetMethod("Start", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(App2UnityController.instance, null);
+    }
+
+    public static GameObject Find(string name) => GameObject.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+
+    public static int Rid(GameServer.GameServerHost server) => Room.Table(server).GetProperty("rid").GetInt32();
+
+    /// <summary>How many times the client has logged sending that room message id since the log was cleared.</summary>
+    public static int Sent(int id) { lock (log) return log.ToString().Split("SEND SOCKET:_").Skip(1).Count(x => x.StartsWith(id + "_")); }
+
+    /// <summary>The stand-in's lobby socket sends me that message (control/send).</summary>
+    public static void SendLobby(GameServer.GameServerHost server, object msgId, object fields)
+    {
+        string json = JsonSerializer.Serialize(new { socket = "lobby", userId = Room.Uid, msgId, fields });
+        using var http = new HttpClient();
+        Assert.Contains("\"result\":0", http.PostAsync(server.BaseUrl + "control/send", new StringContent(json, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result);
+    }
+    public static void ClearLog() { lock (log) log.Clear(); }
+    public static string Log() { lock (log) return log.ToString(); }
+
+    sealed class Tee : TextWriter
+    {
+        readonly TextWriter inner;
+        public Tee(TextWriter inner) { this.inner = inner; }
+        public override Encoding Encoding => inner.Encoding;
+        public override void Write(char value) { lock (log) log.Append(value); }
+        public override void Write(string value) { lock (log) log.Append(value); }
+        public override void WriteLine(string value) { lock (log) log.Append(value).Append('\n'); }
+    }
+
+    static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;
+}
+
+public class RoomMoreTests
+{
+    [Fact]
+    public void MenuTopBarClockBatteryWifiRulesHelpAndSettings()
+    {
+        using var server = RoomMore.Enter("rm-menu", 60000);
+        string menu = RoomMore.Menu;
+        Assert.True(Game.Until(() => System.Text.RegularExpressions.Regex.IsMatch(Game.Text(menu + "wifibg/gametime") ?? "", @"^\d\d:\d\d$")));
+        Assert.Equal("房号 : " + RoomMore.Rid(server), Game.Text(menu + "wifibg/roomnum"));
+        Assert.Equal("0/2 局", Game.Text("UI/Canvas/TopBar/Image_Round/Text"));
+        Assert.Equal("108", Game.Text("UI/Canvas/TopBar/Image_Remain/Text_Remain"));
+        // The phone's battery callback sets the battery bar; the heartbeat's round trip the wifi bars.
+        GameObject.Find("GameCenter").SendMessage("OnNative2UnityGetBatteryLevel", "50");
+        Assert.Equal(24.5f, GameObject.Find(menu + "wifibg/battery/batteryleft").GetComponent<Image>().rectTransform.sizeDelta.x, 3);
+        Room.Send(server, 69, new { TimeStamp = DateTime.Now.Ticks - 5000000 });
+        Assert.True(Game.Until(() => Bar(0).Equals(Color.red) && Bar(1).a < 0.1f && Bar(2).a < 0.1f && Bar(3).a < 0.1f));
+        // The rules panel, the invite through the phone, help and settings.
+        EngineHost.Click("UI/Canvas/TopBar/Image_Round");
+        Assert.True(Game.Until(() => RoomMore.Find("wanfapanel")?.transform.Find("Image_BG/Image_1/Text_Content").GetComponent<Text>().text == "血流成河 换三张 呼叫转移 "));
+        RoomMore.Phone();
+        EngineHost.Click("UI/Canvas/TopBar/Button_WeChatInvite");
+        Assert.Contains(EngineHost.NativeCalls, c => c.Contains("sendWechatInvitation") && c.Contains("房间号:" + RoomMore.Rid(server)) && c.Contains("share/invitation.php?rid="));
+        EngineHost.Click(menu + "menutog");
+        Assert.Null(GameObject.Find(menu + "wifibg"));
+        EngineHost.Click(menu + "menuopen/menubg/roomhelp");
+        Assert.True(Game.Until(() => Game.Get(RoomMore.Find("help"), "HelpCtrl") != null));
+        EngineHost.Click(menu + "menuopen/menubg/roomset");
+        Assert.True(Game.Until(() => Game.Get(RoomMore.Find("setting"), "SettingCtrl") != null));
+        EngineHost.Frame();
+        RoomMore.Find("setting").transform.Find("mSlider").GetComponent<Slider>().value = 0.3f;
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("Setting_Volume_Value"), 3);
+        // With no heartbeat replies for more than five beats the room socket closes and the game goes back to the lobby.
+        server.AnswerHeart = false;
+        EngineHost.Wait(70);
+        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-menu"));
+    }
+
+    /// <summary>A snapshot of a round in progress (as after a reconnect), sent twice: one hand model a seat, my peng turned
+    /// toward the seat that gave it, discards, void suit, the open offer, and the vote with its countdown agreeing once.</summary>
+    [Fact]
+    public void ResumeSnapshotRebuildsTheTableTheOfferAndTheVote()
+    {
+        using var server = RoomMore.Enter("rm-resume", 60000);
+        int rid = RoomMore.Rid(server);
+        string other = JsonSerializer.Serialize(new { GameType = 0, IsChangeCard = true, IsForwardCall = true, IsOneNine = false, IsSkyEarth = false,
+            IsMenQing = false, IsJiangDui = false, IsZhongZhang = false, MaxMulti = 3, Rid = rid, WheelMax = 2, Uid = Room.Uid, LeftTime = 3600, BuyHorseTime = 0, TouchCardType = 0 });
+        object Bot(int seat) => new { Uid = 90001 + seat, SeatId = seat, Name = "b" + seat, Sex = 2, PicUrl = "2", PlayerState = 6, CheckType = 1, CardsCount = 13, Extend = "", CardOut = new[] { 0x20 + seat } };
+        var snapshot = new
+        {
+            SeatId = 0, TableId = rid, TableOther = other, TableState = 1, CardCount = 60, DealSeatId = 0, CurrentGameCount = 1, CurrentBetSeatId = 1, PreBetSeatId = 1, PreCard = 0x21,
+            Users = new object[] { new { Uid = Room.Uid, SeatId = 0, Name = "rm-resume", Sex = 1, PicUrl = "1", PlayerState = 6, CheckType = 3, CardsCount = 10, Extend = "",
+                CardHands = new[] { 0x11, 0x12, 0x13, 0x16, 0x17, 0x18, 0x21, 0x21, 0x26, 0x27 }, CardOut = new[] { 0x39 },
+                SelfDuiInfoList = new[] { new { Card = 0x15 } }, PengInfoList = new[] { new { Card = 0x15, Uid = 90003 } },
+                WaitActionList = new[] { new { WaitActionType = 11, WaitActionCard = 0x21 } } }, Bot(1), Bot(2), Bot(3) },
+            VoteInfo = new { FireUid = 90002, CountDown = 2, voteList = new[] { new { SeatId = 1, Agree = 1 } } },
+        };
+        Room.Send(server, 70, snapshot);
+        Room.Send(server, 70, snapshot);
+        Assert.True(Game.Until(() => Room.Hand().Length == 10 && Room.Heads().Length == 4 && Room.Panel("JieSanPanel") != null));
+        EngineHost.Frame();
+        Assert.Equal(4, Room.Kids("Shou").Length);
+        Assert.Equal(new[] { 0x11, 0x12, 0x13, 0x16, 0x17, 0x18, 0x21, 0x21, 0x26, 0x27 }, Room.Hand());
+        Assert.Equal(new[] { 0x39 }, Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
+        Assert.Equal(new[] { 0x22 }, Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_3"));
+        // The peng given by server seat 2 (client Seat_3, two seats on) has its middle tile turned.
+        var meld = Room.Kids("MaJiangPos/ExtraCardPos/ExtraCardPosSeat_1/ExtraCardPos");
+        Assert.Equal(new[] { false, true, false }, meld.Select(t => (bool)Game.Get(t, "Card").GetType().GetField("isRotateExtraCard").GetValue(Game.Get(t, "Card"))).ToArray());
+        Assert.True(GameObject.Find("UI/Canvas/OperatePanel/Btns/Btn_Peng").activeInHierarchy);
+        // The vote in progress: the countdown runs out and my panel agrees exactly once.
+        RoomMore.ClearLog();
+        EngineHost.Wait(4);
+        Assert.Equal(1, RoomMore.Sent(26));
+    }
+
+    /// <summary>A face, a quick phrase and a hand gesture picked in the chat panel go to the table and come back on my seat.</summary>
+    [Fact]
+    public void ChatFacesPhrasesAndGesturesShowOnTheSendersSeat()
+    {
+        using var server = RoomMore.Enter("rm-chat", 60000, chat: true);
+        EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
+        Assert.True(Game.Until(() => RoomMore.Find("faceicon5") != null));
+        EngineHost.Click(RoomMore.Find("faceicon5"));
+        string bubble = "UI/Canvas/HeadIcon/HeadIcon(Clone)/headchatitem(Clone)";
+        Assert.True(Game.Until(() => Room.Kids(bubble).Any(k => k.name == "icon" && k.activeSelf)));
+        Assert.Equal(1, RoomMore.Sent(17));
+        // A hand gesture plays on my seat's hand model.
+        EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
+        Assert.True(Game.Until(() => RoomMore.Find("Button_Anim_52") != null));
+        RoomMore.ClearLog();
+        EngineHost.Click(RoomMore.Find("Button_Anim_52"));
+        Assert.True(Game.Until(() => RoomMore.Log().Contains("=> 52\n")));
+        Assert.Equal(1, RoomMore.Sent(17));
+        // A quick phrase shows its text in the bubble.
+        EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
+        EngineHost.Click(RoomMore.Menu + "chatpanel/tog/wordtog");
+        Assert.True(Game.Until(() => RoomMore.Find("worditem28") != null));
+        EngineHost.Click(RoomMore.Find("worditem28"));
+        Assert.True(Game.Until(() => Game.Text(bubble + "/chat/Text") == Common.wordlist[1]));
+    }
+
+    /// <summary>The phone's recording callback uploads the voice; the room's voice message shows the icon on the speaker's seat and the voice is fetched for the phone to play.</summary>
+    [Fact]
+    public void VoiceIsUploadedThenShownAndFetchedForThePhone()
+    {
+        using var server = RoomMore.Enter("rm-voice");
+        Assert.True(Game.Until(() => Room.Heads().Length == 4));
+        RoomMore.Phone();
+        EngineHost.PointerDown(GameObject.Find(RoomMore.Menu + "chatvoice/voicebtn"));
+        EngineHost.PointerUp(GameObject.Find(RoomMore.Menu + "chatvoice/voicebtn"));
+        Assert.Contains(EngineHost.NativeCalls, c => c.Contains("startRecord(testFileName)"));
+        Assert.Contains(EngineHost.NativeCalls, c => c.Contains("stopRecord(True)"));
+        GameObject.Find("GameCenter").SendMessage("OnNativeRecordStopCallback", "AAECAwQFBgc=");
+        // The stand-in broadcasts the voice to the table; I send the same to my seat as from the bot on server seat 1.
+        Assert.True(Game.Until(() => RoomMore.Log().Contains("voice")));
+        string url = server.BaseUrl + "voice/1";
+        Room.Send(server, 117, new { Uid = 90002, SeatId = 1, VoiceUrl = url, VoiceTime = 3 });
+        Assert.True(Game.Until(() => EngineHost.NativeCalls.Any(c => c.Contains("saveVoiceAndPlay(AAECAwQFBgc=)"))));
+        Assert.Contains(Room.Heads(), h => h.transform.Find("Image_YuYing").gameObject.activeSelf && h.transform.Find("Text_Name").GetComponent<Text>().text != "rm-voice");
+    }
+
+    /// <summary>The lobby socket's broadcast and chat scroll across the room's marquee.</summary>
+    [Fact]
+    public void MarqueeShowsTheLobbysBroadcastsAndChatsInTheRoom()
+    {
+        using var server = RoomMore.Enter("rm-marquee", 60000);
+        RoomMore.SendLobby(server, "SERVER_Broadcast", new { type = 0, msg = "今晚维护" });
+        Assert.True(Game.Until(() => Game.Text("UI/Canvas/broadcastbg/Image_Mask/Text") == "【系统】:今晚维护"));
+        RoomMore.SendLobby(server, "SERVER_Chat", new { result = "GENERAL_SUCCESS", content = "来一局", userName = "小明" });
+        Assert.True(Game.Until(() => Game.Text("UI/Canvas/broadcastbg/Image_Mask/Text") == "【小明】:来一局"));
+        EngineHost.Wait(10);
+        Assert.False(GameObject.Find("UI/Canvas/broadcastbg/Image_Bg")?.activeInHierarchy ?? false);
+    }
+
+    /// <summary>Buy a horse: the offer shows the button, the request is answered with the tip and the seat marks; the offer's end hides it.</summary>
+    [Fact]
+    public void BuyAHorseAfterTheOffer()
+    {
+        using var server = RoomMore.Enter("rm-horse");
+        Assert.True(Game.Until(() => Room.Table(server).GetProperty("playing").GetBoolean()));
+        Room.Send(server, 114, new { });
+        Assert.True(Game.Until(() => GameObject.Find("UI/Canvas/TopBar/Button_MaiMa") != null));
+        EngineHost.Click("UI/Canvas/TopBar/Button_MaiMa");
+        Assert.True(Game.Until(() => GameObject.Find("UI/Canvas/TopBar/Button_MaiMa") == null));
+        Assert.StartsWith("买马成功，买中第", Game.Text("UI/Canvas/TipMsgPanel/Text"));
+        Assert.True(Room.Head("rm-horse").transform.Find("Image_MaiMa").gameObject.activeSelf);
+    }
+
+    /// <summary>The score log: the request, the panel of rounds with the net total, and its history button.</summary>
+    [Fact]
+    public void ScoreLogListsTheRoundsWithTheNetTotal()
+    {
+        using var server = RoomMore.Enter("rm-log", 60000);
+        RoomMore.ClearLog();
+        EngineHost.Click("UI/Canvas/TopBar/Button_DuiJu");
+        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") != null));
+        Assert.Equal(1, RoomMore.Sent(33));
+        Room.Send(server, 113, new { Records = new[] {
+            new { WinType = 1, WinLossChip = 4, OtherSeatId = new[] { 1 }, CardType = 1, WinLossMulti = 2 },
+            new { WinType = 2, WinLossChip = -2, OtherSeatId = new[] { -1 }, CardType = 1, WinLossMulti = 1 } } });
+        string panel = "UI/Canvas/DuiJuPanel/Image_BG/";
+        Assert.True(Game.Until(() => Room.Kids(panel + "Scroll View/Viewport/Content").Count(k => k.activeInHierarchy) == 2));
+        var rows = Room.Kids(panel + "Scroll View/Viewport/Content");
+        Assert.Equal(new[] { "被自摸(平胡)", "1番", "-2分", "三家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[0].transform.Find("Text_" + i).GetComponent<Text>().text));
+        Assert.Equal(new[] { "胡(平胡)", "2番", "4分", "下家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[1].transform.Find("Text_" + i).GetComponent<Text>().text));
+        Assert.Equal("+2", Game.Text(panel + "TopLabel/Text_DanQianShuYin"));
+        EngineHost.Click(Room.Panel("DuiJuJieLiuShuiPanel").transform.Find("Image_BG/TopLabel/Button_LiShiJieSuan").gameObject);
+        Assert.True(Game.Until(() => Game.Text("UI/Canvas/TipMsgPanel/Text") == "暂无数据"));
+        Assert.Equal(1, RoomMore.Sent(31));
+    }
+
+    /// <summary>Leaving before the first round: the owner chooses to dissolve; the lobby works again afterwards.</summary>
+    [Fact]
+    public void OwnerDissolvesBeforeTheFirstRoundAndTheLobbyWorksAgain()
+    {
+        using var server = RoomMore.Enter("rm-leave", 60000);
+        EngineHost.Click(RoomMore.Menu + "menutog");
+        EngineHost.Click(RoomMore.Menu + "menuopen/menubg/roomexit");
+        Assert.True(Game.Until(() => Room.Panel("PopWindowSmallPanel")?.transform.Find("Image_BG/Button_OK/Text").GetComponent<Text>().text == "解散房间"));
+        EngineHost.Click(Room.Panel("PopWindowSmallPanel").transform.Find("Image_BG/Button_OK").gameObject);
+        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-leave"));
+        Assert.DoesNotContain("\"rid\"", Room.State(server).Substring(Room.State(server).IndexOf("\"rooms\"")));
+        EngineHost.Click("lobbyCanvas/lobby/roomop/create");
+        Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
+    }
+
+    /// <summary>Leaving during play becomes the vote: the panel with its countdown, each seat's answer, the room dissolved with its tip in the lobby.</summary>
+    [Fact]
+    public void LeavingDuringPlayAsksTheVoteAndDissolvesTheRoom()
+    {
+        using var server = RoomMore.Enter("rm-vote");
+        Assert.True(Game.Until(() => Room.Table(server).GetProperty("playing").GetBoolean() && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == "1/2 局"));
+        server.BotActMs = 1500;
+        EngineHost.Click(RoomMore.Menu + "menutog");
+        EngineHost.Click(RoomMore.Menu + "menuopen/menubg/roomexit");
+        Assert.True(Game.Until(() => Room.Panel("JieSanPanel") != null));
+        var panel = Room.Panel("JieSanPanel").transform;
+        Assert.Equal("rm-vote发起投票解散牌局", panel.Find("Image_BG/Text_Title").GetComponent<Text>().text);
+        Assert.False(panel.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable);
+        Assert.True(Game.Until(() => Game.Get("lobbyCanvas/lobby", "LobbyController") != null, 15));
+        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/TipMsgPanel/Text") == "投票通过，房间已解散"));
+    }
+
+    /// <summary>A round played and recorded, the room dissolved; its replay from the lobby's records feeds one step a second
+    /// through the room's handlers, with speed up and down, pause and resume, and restart (one hand model a seat).</summary>
+    [Fact]
+    public void ReplayARecordedRoundStepByStep()
+    {
+        using var server = RoomMore.Enter("rm-replay");
+        Assert.True(Game.Until(() => GameObject.Find("UI/Canvas/Huan3ZhangPanel")?.activeInHierarchy == true, 20));
+        Assert.True(Game.Until(() => GameObject.Find("Zhuo/Timer/Sprite1").GetComponent<SpriteRenderer>().sprite?.name == "shumazi01_1"));
+        EngineHost.Click("UI/Canvas/Huan3ZhangPanel/Image_BG/Button_OK");
+        string[] suits = { "", "Wan", "Tong", "Tiao" };
+        bool Lit(int q) => Room.Kids("UI/Canvas/DingQuePanel/Btns/Button_" + suits[q]).Any(k => k.name == "Light" && k.activeInHierarchy);
+        Assert.True(Game.Until(() => new[] { 1, 2, 3 }.Count(Lit) == 1, 20));
+        int que = new[] { 1, 2, 3 }.First(Lit);
+        EngineHost.Click("UI/Canvas/DingQuePanel/Btns/Button_" + suits[que]);
+        Assert.True(Game.Until(() => Room.Hand().Length == 14, 20));
+        int[] mine = Room.Hand();
+        Room.Play(mine.Any(t => t / 16 == que) ? mine.First(t => t / 16 == que) : mine[mine.Length - 1]);
+        Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_2").Length == 1, 20));
+        Room.Send(server, 97, new { PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = 0 }).ToArray() });
+        Room.Send(server, 110, new { IsDestroy = 1, TipStr = "房间已解散" });
+        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-replay", 15));
+        EngineHost.Click("lobbyCanvas/lobby/bottom/zhanji");
+        Assert.True(Game.Until(() => RoomMore.Find("zhanjiitem(Clone)") != null));
+        EngineHost.Frame();
+        EngineHost.Click(RoomMore.Find("zhanjiitem(Clone)"));
+        Assert.True(Game.Until(() => RoomMore.Find("btn_replay") != null));
+        EngineHost.Frame();
+        try
+        {
+            EngineHost.Click(RoomMore.Find("btn_replay"));
+            Assert.True(Game.Until(() => Room.Panel("PlaybackBehaviour") != null && Room.Hand().Length == 13, 15));
+            // Steps come one a second: my draw, then my discard lands on the table.
+            Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1").Length == 1, 15));
+            var ui = RoomMore.Find("playBackPanel(Clone)") ?? RoomMore.Find("playBackPanel");
+            EngineHost.Click(ui.transform.Find("btnAdd").gameObject);
+            Assert.Equal(2f, Time.timeScale);
+            EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
+            EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
+            Assert.Equal(0.5f, Time.timeScale);
+            EngineHost.Click(ui.transform.Find("btnPause").gameObject);
+            Assert.Equal(0f, Time.timeScale);
+            EngineHost.Click(ui.transform.Find("btnUnPause").gameObject);
+            Assert.Equal(0.5f, Time.timeScale);
+            EngineHost.Click(ui.transform.Find("btnRestore ").gameObject);
+            EngineHost.Frame();
+            Assert.Empty(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
+            Assert.Equal(4, Room.Kids("Shou").Length);
+        }
+        finally
+        {
+            // The replay mode outlives the room (a static of the game), as after a replay in the player.
+            var pm = Room.Get("PlaybackManager.Ins");
+            pm.GetType().GetField("isPlaybackMode").SetValue(pm, false);
+            Time.timeScale = 1;
+        }
+    }
+
+    static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;
+}
