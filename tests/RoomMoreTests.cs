@@ -113,7 +113,7 @@ public class RoomMoreTests
     }
 
     /// <summary>A snapshot of a round in progress (as after a reconnect), sent twice: one hand model a seat, my peng turned
-    /// toward the seat that gave it, discards, void suit, the open offer, and the vote with its countdown agreeing once.</summary>
+    /// toward the seat that gave it, discards, void suits, the open offer, and the vote with its countdown agreeing once.</summary>
     [Fact]
     public void ResumeSnapshotRebuildsTheTableTheOfferAndTheVote()
     {
@@ -121,7 +121,7 @@ public class RoomMoreTests
         int rid = RoomMore.Rid(server);
         string other = JsonSerializer.Serialize(new { GameType = 0, IsChangeCard = true, IsForwardCall = true, IsOneNine = false, IsSkyEarth = false,
             IsMenQing = false, IsJiangDui = false, IsZhongZhang = false, MaxMulti = 3, Rid = rid, WheelMax = 2, Uid = Room.Uid, LeftTime = 3600, BuyHorseTime = 0, TouchCardType = 0 });
-        object Bot(int seat) => new { Uid = 90001 + seat, SeatId = seat, Name = "b" + seat, Sex = 2, PicUrl = "2", PlayerState = 6, CheckType = 1, CardsCount = 13, Extend = "", CardOut = new[] { 0x20 + seat } };
+        object Bot(int seat) => new { Uid = 90001 + seat, SeatId = seat, Name = "b" + seat, Sex = 2, PicUrl = "2", PlayerState = 6, CheckType = seat, CardsCount = 13, Extend = "", CardOut = new[] { 0x20 + seat } };
         var snapshot = new
         {
             SeatId = 0, TableId = rid, TableOther = other, TableState = 1, CardCount = 60, DealSeatId = 0, CurrentGameCount = 1, CurrentBetSeatId = 1, PreBetSeatId = 1, PreCard = 0x21,
@@ -143,6 +143,9 @@ public class RoomMoreTests
         var meld = Room.Kids("MaJiangPos/ExtraCardPos/ExtraCardPosSeat_1/ExtraCardPos");
         Assert.Equal(new[] { false, true, false }, meld.Select(t => (bool)Game.Get(t, "Card").GetType().GetField("isRotateExtraCard").GetValue(Game.Get(t, "Card"))).ToArray());
         Assert.True(GameObject.Find("UI/Canvas/OperatePanel/Btns/Btn_Peng").activeInHierarchy);
+        // Each seat's void-suit mark (mine tiao, server seat N's suit N).
+        Assert.Equal(new[] { "tips_3", "tips_1", "tips_2", "tips_3" }, Room.Heads().Select(h => h.transform.Find("Image_XuanQue"))
+            .Select(q => q.gameObject.activeSelf ? q.GetComponent<Image>().sprite.name : ""));
         // The vote in progress: the countdown runs out and my panel agrees exactly once.
         RoomMore.ClearLog();
         EngineHost.Wait(4);
@@ -208,7 +211,8 @@ public class RoomMoreTests
         Assert.False(GameObject.Find("UI/Canvas/broadcastbg/Image_Bg")?.activeInHierarchy ?? false);
     }
 
-    /// <summary>Buy a horse: the offer shows the button, the request is answered with the tip and the seat marks; the offer's end hides it.</summary>
+    /// <summary>Buy a horse: the offer shows the button, the request is answered with the tip and the seat marks; the settlement
+    /// shows my horse tile, its share of my win and my horse's own rows.</summary>
     [Fact]
     public void BuyAHorseAfterTheOffer()
     {
@@ -220,6 +224,27 @@ public class RoomMoreTests
         Assert.True(Game.Until(() => GameObject.Find("UI/Canvas/TopBar/Button_MaiMa") == null));
         Assert.StartsWith("买马成功，买中第", Game.Text("UI/Canvas/TipMsgPanel/Text"));
         Assert.True(Room.Head("rm-horse").transform.Find("Image_MaiMa").gameObject.activeSelf);
+        // The settlement carries the horse: my horse tile, my zimo's horse share (the horse on server seat 2 hit),
+        // and my horse's own row (its rider, server seat 1, won from server seat 3).
+        Room.Send(server, 97, new
+        {
+            PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = i == 0 ? 10 : -2, BuyHorseCard = i == 0 ? 0x15 : 0, BuyHorseIndex = 4 }).ToArray(),
+            Records = new[] { new { WinType = 2, WinLossChip = 6, OtherSeatId = new[] { -1 }, CardType = 1, WinLossMulti = 1, BuyHorseSeatId = new[] { 2 } } },
+            BuyHorseInfo = new { BuyHorseCard = 0x15, BuyHorseSeatId = 1, Records = new[] { new { WinType = 1, WinLossChip = 4, OtherSeatId = new[] { 3 }, CardType = 1, WinLossMulti = 2 } } },
+        });
+        Assert.True(Game.Until(() => Room.Panel("JieSuanPanel") != null));
+        var seat = Room.Panel("JieSuanPanel").transform.Find("InfoNode/Image_Seat_0");
+        Assert.Equal("第5张", seat.Find("Image_Pai_BG/Text").GetComponent<Text>().text);
+        var row = seat.Find("Scroll View/Viewport/Content").GetChild(0);
+        Assert.Equal(new[] { "+2", "对家买中" }, new[] { 5, 6 }.Select(i => row.Find("Text_" + i).GetComponent<Text>().text));
+        Assert.Equal("+2", seat.Find("MaiMa/Text_MaiMa_Num").GetComponent<Text>().text);
+        var horse = Room.Panel("JieSuanPanel").transform.Find("InfoNode/WoDeMaiMaPanel");
+        EngineHost.Click(horse.Find("Button_Close").gameObject);
+        Assert.False(horse.gameObject.activeSelf);
+        EngineHost.Click(seat.Find("MaiMa/Button").gameObject);
+        Assert.True(horse.gameObject.activeInHierarchy);
+        Assert.Equal(new[] { "胡(平胡)", "2番", "4分", "上家" }, new[] { 1, 2, 3, 4 }.Select(i => horse.Find("Scroll View/Viewport/Content").GetChild(0).Find("Text_" + i).GetComponent<Text>().text));
+        Assert.Equal(new[] { "+4", "买中 下家" }, new[] { "Text_TotalNum", "Text_MaiZhong" }.Select(n => horse.Find(n).GetComponent<Text>().text));
     }
 
     /// <summary>The score log: the request, the panel of rounds with the net total, and its history button.</summary>
@@ -240,6 +265,11 @@ public class RoomMoreTests
         Assert.Equal(new[] { "被自摸(平胡)", "1番", "-2分", "三家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[0].transform.Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal(new[] { "胡(平胡)", "2番", "4分", "下家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[1].transform.Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal("+2", Game.Text(panel + "TopLabel/Text_DanQianShuYin"));
+        // Closed and opened again, its buttons still answer.
+        EngineHost.Click(panel + "Button_Close");
+        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") == null));
+        EngineHost.Click("UI/Canvas/TopBar/Button_DuiJu");
+        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") != null));
         EngineHost.Click(Room.Panel("DuiJuJieLiuShuiPanel").transform.Find("Image_BG/TopLabel/Button_LiShiJieSuan").gameObject);
         Assert.True(Game.Until(() => Game.Text("UI/Canvas/TipMsgPanel/Text") == "暂无数据"));
         Assert.Equal(1, RoomMore.Sent(31));
@@ -256,6 +286,23 @@ public class RoomMoreTests
         EngineHost.Click(Room.Panel("PopWindowSmallPanel").transform.Find("Image_BG/Button_OK").gameObject);
         Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-leave"));
         Assert.DoesNotContain("\"rid\"", Room.State(server).Substring(Room.State(server).IndexOf("\"rooms\"")));
+        EngineHost.Click("lobbyCanvas/lobby/roomop/create");
+        Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
+    }
+
+    /// <summary>After the last round the settlement's button leaves the room; the lobby works again.</summary>
+    [Fact]
+    public void LeavingAfterTheLastRoundGoesBackToTheLobby()
+    {
+        using var server = RoomMore.Enter("rm-last");
+        foreach (string round in new[] { "1/2 局", "2/2 局" })
+        {
+            Assert.True(Game.Until(() => Room.Hand().Length == 13 && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == round, 20));
+            Room.Send(server, 97, new { PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = 0 }).ToArray() });
+            Assert.True(Game.Until(() => Room.Panel("JieSuanPanel") != null));
+            EngineHost.Click(Room.Panel("JieSuanPanel").transform.Find("InfoNode/Button_Continue").gameObject);
+        }
+        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-last"));
         EngineHost.Click("lobbyCanvas/lobby/roomop/create");
         Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
     }

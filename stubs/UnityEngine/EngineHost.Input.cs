@@ -44,6 +44,7 @@ namespace UnityEngine
         public static void PointerDown(GameObject go)
         {
             if (go == null) throw new ArgumentNullException(nameof(go), "PointerDown: the object is missing or destroyed.");
+            StartNew(); // the press is read in a frame, after the Start of what the last frame made (as the player sees it)
             Vector3 p = go.transform.position;
             Input.pointer = new Vector3(p.x, p.y, 0f);
             Input.pointerOn = go;

@@ -170,17 +170,7 @@ namespace UnityEngine
             LoadPendingScene();
             frameCount++;
             Time.Advance(FrameTime);
-            // A behaviour added by another's Start starts in the same frame, before any Update (as in the engine).
-            for (bool more = true; more;)
-            {
-                more = false;
-                foreach (MonoBehaviour mb in Behaviours())
-                    if (!mb.started && Running(mb))
-                    {
-                        mb.started = more = true;
-                        Send(mb, "Start");
-                    }
-            }
+            StartNew();
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
             {
                 Time.fixedTime += Time.fixedDeltaTime;
@@ -210,6 +200,21 @@ namespace UnityEngine
                     DestroyNow(o);
                 }
             LoadPendingScene();
+        }
+
+        // A behaviour added by another's Start starts in the same frame, before any Update (as in the engine).
+        static void StartNew()
+        {
+            for (bool more = true; more;)
+            {
+                more = false;
+                foreach (MonoBehaviour mb in Behaviours())
+                    if (!mb.started && Running(mb))
+                    {
+                        mb.started = more = true;
+                        Send(mb, "Start");
+                    }
+            }
         }
 
         static void StepCoroutines(bool endOfFrame)
