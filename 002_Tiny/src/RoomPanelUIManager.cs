@@ -250,8 +250,8 @@ public class RoomPanelUIManager : MonoBehaviour
         if (popup == null)
         {
             popup = go.AddComponent<PopWindowSmallPanel>();
+            popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
         }
-        popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
     }
 
     /// <summary>

@@ -91,7 +91,9 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            if (placeholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
+            // The art's own parts (engine components, the framework's widgets); the game's scripts it adds itself.
+            if (placeholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
+                && type.Assembly.GetName().Name != "GameLogic")
                 return AddComponent(type);
             return null;
         }
