@@ -28,7 +28,9 @@ public static class Player
     static void DefineArt()
     {
         EngineHost.DefineAsset("mailpanel", "mailpanelitem");
-        EngineHost.DefineAsset("shoppanel", "shopitem");
+        EngineHost.DefineAsset("shoppanel", "shopitem", "img_tip_youhui");
+        EngineHost.DefineType(typeof(Texture2D), "img_tip_youhui");
+        EngineHost.DefineOn("createroom", "typeGroup/bleed", "mode/huansanzhang", "mode/hujiaozhuanyi", "mode/jiabei");
         EngineHost.DefineAsset("myroom", "myroomitem");
         EngineHost.DefineAsset("huafeisaipanel", "huafeisaiitem", "TextGroup", "Image_BG_Rule_Text", "Image_BG_Rule_Phone");
         EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
@@ -48,35 +50,47 @@ public static class Player
     public static void Start(string serverUrl)
     {
         Common.server_ip = serverUrl.EndsWith("/") ? serverUrl : serverUrl + "/";
+        // The login screen's server choices (GAME_SERVERS: entry 0 and entry 1, comma-separated): this server by default.
+        string servers = Environment.GetEnvironmentVariable("GAME_SERVERS") ?? Common.server_ip + "," + Common.server_ip;
+        Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("LoginController").GetField("sers_array")
+            .SetValue(null, servers.Split(',', StringSplitOptions.TrimEntries));
         DefineScenes();
         EngineHost.LoadFirstScene("login");
         EngineHost.Frame();
     }
 
-    /// <summary>Runs one command line; returns false on quit.</summary>
+    /// <summary>Runs one command line (as typed: a name may end in a space); returns false on quit.</summary>
     public static bool Run(string line)
     {
-        var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-        if (parts.Length == 0) return true;
-        string arg = parts.Length > 1 ? parts[1] : null;
-        string rest = parts.Length > 2 ? parts[2] : "";
+        var parts = line.TrimEnd('\r', '\n').Split(' ', 2);
         // A path may hold spaces ("Scroll View"): click takes the rest of the line, drag all but its last two words.
-        string path = parts.Length > 2 ? arg + " " + rest : arg;
-        var words = path?.Split(' ');
+        string path = parts.Length > 1 ? parts[1] : "";
+        var words = path.Split(' ', 2);
+        string arg = words[0], rest = words.Length > 1 ? words[1] : "";
         try
         {
             switch (parts[0])
             {
+                case "": break;
                 case "click": EngineHost.Click(path); break;
                 case "drag":
-                    EngineHost.Drag(GameObject.Find(string.Join(" ", words[..^2])), Num(words[^2]), Num(words[^1]));
+                    words = path.Split(' ');
+                    EngineHost.Drag(EngineHost.FindForInput(string.Join(" ", words[..^2])), Num(words[^2]), Num(words[^1]));
                     break;
                 case "key": EngineHost.Key(Enum.Parse<KeyCode>(arg, true)); break;
                 case "type": EngineHost.Type(arg, rest); break;
                 case "native": GameObject.Find("GameCenter").SendMessage(arg, rest); break;
-                case "wait": EngineHost.RunUntil(() => false, Num(arg)); break;
+                case "wait":
+                    // Frames at the frame time in real time, as the screen runs them.
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
+                    for (int frame = 1; frame * EngineHost.FrameTime <= Num(arg) + 1e-4f && !EngineHost.QuitRequested; frame++)
+                    {
+                        EngineHost.Frame();
+                        Thread.Sleep(Math.Max(0, (int)(frame * EngineHost.FrameTime * 1000 - clock.ElapsedMilliseconds)));
+                    }
+                    break;
                 case "dump": Console.WriteLine(EngineHost.Dump()); break;
-                case "quit": return false;
+                case "quit": EngineHost.Quit(); break; // as closing the window: OnApplicationQuit, PlayerPrefs saved
                 default: Console.WriteLine("unknown command: " + parts[0]); break;
             }
         }
@@ -106,7 +120,7 @@ public static class Player
             while ((read = Console.ReadLine()) != null) lines.Add(read);
             lines.CompleteAdding();
         }) { IsBackground = true }.Start();
-        while (!lines.IsCompleted)
+        while (!lines.IsCompleted && !EngineHost.QuitRequested)
         {
             if (lines.TryTake(out var line, 30) && !Run(line)) break;
             EngineHost.Frame();

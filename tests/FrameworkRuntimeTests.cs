@@ -88,11 +88,13 @@ public class FrameworkRuntimeTests
         AudioManager audio = Audio();
         string file = System.IO.Path.Combine(System.IO.Directory.CreateTempSubdirectory("music").FullName, "song.mp3");
         System.IO.File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+        audio.BgVolume = 0.3f;
         audio.PlayLocalMusicFile(file);
         Assert.True(Game.Until(() => GameObject.Find("BgMusic/LocalMusicFile")?.GetComponent<AudioSource>() != null));
         AudioSource source = GameObject.Find("BgMusic/LocalMusicFile").GetComponent<AudioSource>();
         Assert.Equal("song", source.clip.name);
         Assert.True(source.loop);
+        Assert.Equal(0.3f, source.volume);
     }
 
     [Fact]

@@ -78,6 +78,17 @@ public class FrameworkUiTests
         Assert.Equal(new Color(1, 1, 1), two.label.color);
         Assert.Equal(new Color(186 / 255f, 215 / 255f, 1), one.label.color);
 
+        // A toggle moved to another group leaves its old one; a toggle outside a group switches on.
+        one.group = Make("panel/other", typeof(HToggleGroup)).GetComponent<HToggleGroup>();
+        one.isOn = true;
+        two.isOn = false;
+        EngineHost.Click("panel/tabs/two");
+        Assert.True(one.isOn && two.isOn);
+        HToggle lone = Make("panel/lone", typeof(HToggle)).GetComponent<HToggle>();
+        EngineHost.Frame();
+        EngineHost.Click("panel/lone");
+        Assert.True(lone.isOn);
+
         HScrollRect scroll = GameObject.Find("panel/scroll").GetComponent<HScrollRect>();
         Assert.Same(GameObject.Find("panel/scroll/ContentText").transform, scroll.content);
         Assert.Same(GameObject.Find("panel/scroll/Scrollbar").GetComponent<Scrollbar>(), scroll.verticalScrollbar);

@@ -27,7 +27,6 @@ static class Game
     public static void StartOnPhone(string serverUrl) => Start(serverUrl, () => EngineHost.Platform = RuntimePlatform.Android);
 
     /// <summary>The game's statics that outlive EngineHost.Reset (a real run never meets a Reset), as a new run has them:
-    /// - RoomController.mySelf: my player of the last room (else the next room logs in with the old account);
     /// - ConfigManager: its once-a-run flags (bundles preloaded, config fetched, announcement shown);
     /// - PlaybackManager: the replay switch;
     /// - AudioManager: its voice pools and its music holder (the holder went with the Reset);
@@ -35,7 +34,6 @@ static class Game
     static void NewRun()
     {
         const BindingFlags statics = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
-        Logic("RoomController").GetField("mySelf").SetValue(null, null);
         Logic("ConfigManager").GetField("instance", statics).SetValue(null, null);
         Logic("PlaybackManager").GetField("ins", statics).SetValue(null, null);
         typeof(AudioManager).GetField("instance", statics).SetValue(null, null);

@@ -167,6 +167,8 @@ public class LobbyPanelTests
 
         EngineHost.Click(shop + "Image_Bg/Image_ShopWindow/ToggleGroup/Toggle_DaoJu");
         Wait(() => Rows(content).Length == 2 && Game.TextOf(Rows(content)[0], "Image_BG/Text_Title") == "喇叭", "props");
+        // The offer's tag: the bundle's texture, made a sprite.
+        Assert.Equal("img_tip_youhui", Rows(content)[1].transform.Find("Image_BG/Image_Tag").GetComponent<UnityEngine.UI.Image>().sprite.name);
         EngineHost.Click(Rows(content)[0].transform.Find("Image_BG").gameObject);
         EngineHost.Click(shop + "BuyPropPopWindow/Image_BG/Button_Add");
         Assert.Equal("4元宝", Game.Text(shop + "BuyPropPopWindow/Image_BG/Text_Price"));
@@ -181,6 +183,7 @@ public class LobbyPanelTests
         EngineHost.Type(Ui + "tuijianmapanel/Image_bg/Content/InputField", code);
         EngineHost.Click(Ui + "tuijianmapanel/Image_bg/Content/Button_OK");
         Wait(() => At(Ui + "tuijianmapanel") == null && Tip() == "绑定成功", "bound");
+        Assert.Null(At("lobbyCanvas/lobby/rightTop/button_tuijianma"));
 
         Open("bottom/mall", "shoppanel");
         Wait(() => Rows(content).Length == 6, "gem packs again");

@@ -14,7 +14,11 @@ public class LoginLobbyTests
     [Fact] // job 1
     public void VersionCheck_CurrentVersionPreloadsWithTheProgressBar_AndTheServerChoiceSetsTheServerAddress()
     {
-        using var server = Game.Serve();
+        using var server = GameServer.GameServerHost.Start();
+        // The start's setting of the server choices.
+        Environment.SetEnvironmentVariable("GAME_SERVERS", "http://127.0.0.1:9/," + server.BaseUrl);
+        try { Game.Start(server.BaseUrl); }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVERS", null); }
         var steps = new List<float>();
         GameObject.Find("LoginPanel/Slider").GetComponent<Slider>().onValueChanged.AddListener(steps.Add);
         Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));
@@ -25,8 +29,9 @@ public class LoginLobbyTests
         Assert.Null(GameObject.Find("LoginPanel/Image_VersionTip"));
 
         EngineHost.Type(Login + "severDropdown", "1");
-        Assert.Equal("http://203.0.113.10:8721/", Common.server_ip);
-        Common.server_ip = server.BaseUrl;
+        Assert.Equal(server.BaseUrl, Common.server_ip);
+        EngineHost.Type(Login + "severDropdown", "0");
+        Assert.Equal("http://127.0.0.1:9/", Common.server_ip);
     }
 
     [Fact] // job 1: the other answers of the version check
@@ -92,7 +97,7 @@ public class LoginLobbyTests
     }
 
     [Fact] // job 5
-    public void WechatLogin_NoLoginWithoutACode_ThePhonesCodeLogsIn_AndTheSavedCodeLogsInAgain()
+    public void WechatLogin_NoLoginWithoutACode_ThePhonesCodeLogsIn_AndTheSavedCodeLogsInAgainAtTheNextStartOnly()
     {
         var logs = Game.CaptureLog(out var cb);
         try
@@ -107,7 +112,12 @@ public class LoginLobbyTests
             Assert.NotEqual("", PlayerPrefs.GetString("WechatOpenId"));
             string nick = Game.Text(Lobby + "namebg/nametxt");
 
-            SceneManager.LoadScene("login");
+            // Back on the login screen (as after a kick), no login by itself; the next start logs in with the saved code.
+            Assert.True(Game.Until(() => Game.Online(server)));
+            Game.Send(server, "lobby", "SERVER_Kickout", new { reason = "Reason_ForceByServer" });
+            Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
+            Assert.False(Game.Until(() => GameObject.Find("lobbyCanvas") != null, 3));
+            Game.Start(server.BaseUrl, () => PlayerPrefs.SetString("WechatCode", "wx-code-7"));
             Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt") == nick));
         }
         finally { Application.logMessageReceived -= cb; }
@@ -230,7 +240,7 @@ public class LoginLobbyTests
     }
 
     [Fact] // job 10
-    public void Resume_AnInvitationEntersThatRoom_AndAfterARestartTheCurrentRoomIsEnteredAgain()
+    public void Resume_AnInvitationEntersThatRoom_AfterARestartTheCurrentRoomIsEnteredAgain_AndOneOnTheLoginScreenWaits()
     {
         using var server = Game.Lobby("ll_gina", s => s.BotJoinMs = 100);
         Assert.True(Game.Until(() => Game.Online(server)));
@@ -248,5 +258,14 @@ public class LoginLobbyTests
         Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
         Assert.Equal(int.Parse(rid), (int)Game.Field("RoleManager.ins.createRoominfo.rid"));
         Assert.True(Game.Until(() => Game.State(server).Contains("{\"socket\":\"room\",\"userId\":" + uid + "}")));
+
+        // Kicked to the login screen after that lobby visit, an invitation comes: the next lobby enters that room.
+        Game.Send(server, "lobby", "SERVER_Kickout", new { reason = "Reason_ForceByServer" });
+        Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
+        string rid2 = Game.NewRoom(server, Game.OtherPlayer(server, "ll_host2"), 1).ToString();
+        GameObject.Find("GameCenter").SendMessage("OnNative2Unity", rid2);
+        Game.RegisterAndLogin("ll_gina2", "pw");
+        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room"));
+        Assert.Equal(int.Parse(rid2), (int)Game.Field("RoleManager.ins.createRoominfo.rid"));
     }
 }

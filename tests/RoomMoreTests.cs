@@ -33,7 +33,6 @@ static class RoomMore
         Game.Start(server.BaseUrl);
         EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
         Game.Until(() => (bool)Room.Get("ConfigManager.ins.isLoadAssert"));
-        Room.Logic("RoomController").GetField("mySelf").SetValue(null, null);
         Game.RegisterAndLogin(account, "pw-" + account);
         return server;
     }
@@ -355,6 +354,9 @@ public class RoomMoreTests
         {
             EngineHost.Click(RoomMore.Find("btn_replay"));
             Assert.True(Game.Until(() => Room.Panel("PlaybackBehaviour") != null && Room.Hand().Length == 13, 15));
+            // The table as it was played: no ready marks, the tiles left counted from the replay's 56.
+            Assert.Empty(Room.Ready());
+            Assert.InRange(int.Parse(Game.Text("UI/Canvas/TopBar/Image_Remain/Text_Remain")), 50, 56);
             // Steps come one a second: my draw, then my discard lands on the table.
             Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1").Length == 1, 15));
             var ui = RoomMore.Find("playBackPanel(Clone)") ?? RoomMore.Find("playBackPanel");

@@ -113,6 +113,7 @@ public class RoomPlayTests
     {
         using var server = Room.Lobby("enter1");
         server.BotJoinMs = 600000;
+        Assert.True(Game.Until(() => Game.Online(server)));
         Room.Create();
         // Room login, the rules from tableOther, my seat with name and coins, my ready mark, the invite button.
         Assert.True(Game.Until(() => Room.Ready().Count == 1));
@@ -142,6 +143,14 @@ public class RoomPlayTests
         Assert.True(Game.Until(() => !Room.State(server).Contains("\"socket\":\"room\"")));
         EngineHost.Wait(2);
         Assert.Equal("room", SceneManager.GetActiveScene().name);
+
+        // Kicked back to the login screen, the player logs in again: the next room logs in as this login.
+        Game.Send(server, "lobby", "SERVER_Kickout", new { reason = "Reason_DupLogin" });
+        Assert.True(Game.Until(() => Game.Get("LoginPanel", "LoginController") != null));
+        Game.Login("enter1", "pw-enter1");
+        Room.Create();
+        Assert.True(Game.Until(() => Room.Names().Contains("enter1")));
+        Assert.True(Game.Until(() => Room.State(server).Contains("{\"socket\":\"room\",\"userId\":" + Game.Uid + "}")));
     }
     [Fact]
     public void DealDiceWallSwapThreeDingQueDrawDiscardBigTipAndTimer()

@@ -56,9 +56,8 @@ public class HToggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvas
         // only happens if the toggle is on and active.
         set
         {
-            m_Group = value;
             // Only register to the new group if this Toggle is active.
-            SetToggleGroup(m_Group, true);
+            SetToggleGroup(value, true);
             PlayEffect(true);
         }
     }
@@ -157,8 +156,8 @@ public class HToggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvas
             }
         }
         
-            // Outside a group or while inactive, m_IsOn is never changed, but the effect and
-            // callback still run with the old value.
+            // Outside a group or while inactive, m_IsOn takes the value at once, and the effect and
+            // callback run even when it is unchanged.
             if (m_Group != null && IsActive())
         {
             if (m_IsOn == value)
@@ -175,6 +174,10 @@ public class HToggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvas
             {
                 m_Group.NotifyToggleOn(this);
             }
+        }
+        else
+        {
+            m_IsOn = value;
         }
         // Play the appropriate effect.
         PlayEffect(toggleTransition == ToggleTransition.None);

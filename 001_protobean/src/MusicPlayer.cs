@@ -27,6 +27,7 @@ public class MusicPlayer : MonoBehaviour
             AudioSource audios = gameObject.AddComponent<AudioSource>();
             audios.clip = clip;
             audios.loop = true;
+            audios.volume = AudioManager.ins.BgVolume;
             audios.Play();
         }
         else

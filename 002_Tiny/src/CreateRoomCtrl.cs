@@ -68,6 +68,9 @@ public class CreateRoomCtrl : BaseView
 
         jiadi = GetToggle("mode/jiadi");
         jiabei = GetToggle("mode/jiabei");
+        huansanzhang.isOn = true;
+        hujiaozhuanyi.isOn = true;
+        tiandihu.isOn = jiangdui.isOn = daiyaojiu.isOn =menqing.isOn=zhongzhang.isOn=false;
 
         GameObject modeObj = GetGameObject("mode");
         modeGroup = modeObj.AddComponent<ToggleGroup>();
@@ -211,7 +214,8 @@ public class CreateRoomCtrl : BaseView
         }
 
         temp = PlayerPrefs.GetInt(strhuansanzhang, 0);
-        // Every optional rule is on when no value is saved.
+        // Every optional rule is on when no value is saved, overriding Start's false for tiandihu,
+        // jiangdui and the rest.
         huansanzhang.isOn = (temp <= 0);
 
         temp = PlayerPrefs.GetInt(strhujiaozhuangyi, 0);

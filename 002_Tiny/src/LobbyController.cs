@@ -72,6 +72,7 @@ public class LobbyController : BaseView
 
         nameText = GetText("namebg/nametxt");
         nameText.text = RoleManager.ins.roleInfo.nick;
+        CkeckTuiJianMaBtn();
 
         yuanbaoText = GetText("rightTop/moneybg/moneytxt");
 
@@ -641,6 +642,8 @@ public class LobbyController : BaseView
         EC.RemoveListener(EventList.LOBBY_MAIL_RED_DOT, CheckRedDot);
         EC.RemoveListener(EventList.LOBBY_SHOW_MSG);
         EC.RemoveListener(EventList.REFRESH_YUANBAO);
+        // An invitation that comes while no lobby is open waits in roomId for the next lobby.
+        App2UnityController.instance.onReceiveInvitationAndEnterRoom = null;
         if (TimerManager.ins != null)
         {
             TimerManager.ins.RemoveTimer(this);

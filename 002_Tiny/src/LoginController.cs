@@ -136,9 +136,11 @@ public class LoginController : BaseView
         #endregion
     }
 
+    // The servers of the dropdown's entries (the start may set them).
+    public static string[] sers_array = { "http://game-server.example:8721/", "http://203.0.113.10:8721/" };
+
     void ChangeServer(int value)
     {
-        string[] sers_array = { "http://game-server.example:8721/", "http://203.0.113.10:8721/" };
         if (serverDropdown != null)
         {
             if (Common.server_ip.CompareTo(sers_array[value]) != 0)
@@ -552,7 +554,9 @@ public class LoginController : BaseView
 
     IEnumerator PreloadCor()
     {
-        if (!ConfigManager.ins.isLoadAssert)
+        // The bundles are preloaded once, at the game's start; so is the automatic WeChat login.
+        bool gameStart = !ConfigManager.ins.isLoadAssert;
+        if (gameStart)
         {
             for (int i = 0; i < preloadArray.Length; ++i)
             {
@@ -613,7 +617,7 @@ public class LoginController : BaseView
         {
             guestLogin.gameObject.SetActive(true);
         }
-        else
+        else if (gameStart)
         {
             Invoke("InvokeWechatLoginFunc", 0.1f);
         }

@@ -272,7 +272,7 @@ public class RoomController
 	public void InitPlayer (SeatType seat)
 	{
 		// The first player created becomes mySelf, through Seat_1. mySelf is static and shared
-		// until Dtor clears it.
+		// until Dtor or leaving the room scene (RoomGameController.OnDestroy) clears it.
 		players [(int)seat] = new Player (seat, this);
 		if (mySelf == null) {
 			InitMySelf ();

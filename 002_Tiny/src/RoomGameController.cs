@@ -542,6 +542,8 @@ public class RoomGameController : MonoBehaviour
     void OnDestroy()
     {
         SocketMgr.room.CloseConnect();
+        // Leaving the room by any way (the login scene after a kick too) leaves no old player for the next room.
+        RoomController.mySelf = null;
     }
 
     /// <summary>

@@ -260,8 +260,10 @@ class ShopPanelCtrl : BaseView
             {
                 if (showstate > 1)
                 {
-                    Sprite stSp = ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "img_tip_youhui") as Sprite;
-                    itemG.transform.Find("Image_BG/Image_Tag").GetComponent<Image>().sprite = stSp;
+                    // This asset is loaded as a Texture2D here. It is wrapped in a sprite covering
+                    // the full texture with a centred pivot.
+                    Texture2D stSp = ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "img_tip_youhui") as Texture2D;
+                    itemG.transform.Find("Image_BG/Image_Tag").GetComponent<Image>().sprite = Sprite.Create(stSp, new Rect(0, 0, stSp.width, stSp.height), new Vector2(0.5f,0.5f)) ;
                 }
             }
             else

@@ -113,6 +113,7 @@ public class TuiJianMaPanel : BaseView
                     {
                         RoleManager.ins.roleInfo.inviterProCode = jd["proCode"].ToString();
                     }
+                    (FindObjectOfType(typeof(LobbyController)) as LobbyController).CkeckTuiJianMaBtn();
                     OnDestroy();
                 }
                 if (jd.Keys.Contains("gem"))

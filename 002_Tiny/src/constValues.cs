@@ -64,5 +64,5 @@ public enum PlayerState
     kPlayerStateSettle,     //结算	
     kPlayerStateDefeat,
 
-    GameReady = kPlayerStateReady,
+    GameReady = kPlayerStateWaitOutCard,
 }

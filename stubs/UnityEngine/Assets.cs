@@ -77,15 +77,15 @@ namespace UnityEngine
 
         internal static AssetBundle FromUrl(string url) => new AssetBundle(url);
 
-        public Object LoadAsset(string name) => LoadAsset(name, name == "AssetBundleManifest" ? typeof(AssetBundleManifest) : typeof(GameObject));
+        public Object LoadAsset(string name) => LoadAsset(name, EngineHost.AssetType(name) ?? (name == "AssetBundleManifest" ? typeof(AssetBundleManifest) : typeof(GameObject)));
 
         public Object LoadAsset(string name, Type type) => Resources.Placeholder("Bundle/" + bundlePath + "/" + name, name, type);
 
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
         // A blank bundle holds a blank prefab named after the bundle (the game names a panel's prefab after its bundle)
-        // and one for each part EngineHost.DefineAsset names for the bundle's name.
-        public Object[] LoadAllAssets() => new[] { name }.Concat(EngineHost.AssetParts(name)).Select(n => LoadAsset(n, typeof(GameObject))).ToArray();
+        // and one for each part EngineHost.DefineAsset names for the bundle's name (of the type DefineType gives it).
+        public Object[] LoadAllAssets() => new[] { name }.Concat(EngineHost.AssetParts(name)).Select(n => LoadAsset(n)).ToArray();
 
         // Assets of another type than a prefab: one for each part EngineHost.DefineAsset names for the bundle's name.
         public T[] LoadAllAssets<T>() where T : Object => typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object)

@@ -3,6 +3,7 @@
 // the one under the pointer up its parents that has a handler for it, to every enabled handler on that object.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -140,12 +141,19 @@ namespace UnityEngine
             field.text = text;
         }
 
-        static GameObject FindForInput(string path)
+        /// <summary>The active object at the path, as GameObject.Find; "PATH#N": the N-th (from 1) of the active objects at
+        /// that path, in tree order, where same-named objects share it.</summary>
+        public static GameObject FindForInput(string path)
         {
-            GameObject go = GameObject.Find(path);
+            int mark = path.LastIndexOf('#');
+            GameObject go = mark > 0 && int.TryParse(path.Substring(mark + 1), out int n)
+                ? LiveObjects().Where(o => ("/" + PathOf(o)).EndsWith("/" + path.Substring(0, mark).Trim('/'))).Skip(n - 1).FirstOrDefault()
+                : GameObject.Find(path);
             if (go == null) throw new InvalidOperationException("No active object at '" + path + "'.");
             return go;
         }
+
+        static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 
         // The object and its parents, while active.
         static List<GameObject> Chain(GameObject go)

@@ -24,6 +24,8 @@ namespace UnityEngine
         internal static readonly List<Animator> animators = new List<Animator>();
         static readonly Dictionary<string, string[]> assetParts = new Dictionary<string, string[]>();
         static readonly Dictionary<string, byte[]> assetBytes = new Dictionary<string, byte[]>();
+        static readonly Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
+        static readonly HashSet<string> togglesOn = new HashSet<string>();
         internal static int frameCount;
         // The thread that runs the frames (the engine's main thread).
         internal static int mainThread = -1;
@@ -68,6 +70,8 @@ namespace UnityEngine
             animators.Clear();
             assetParts.Clear();
             assetBytes.Clear();
+            assetTypes.Clear();
+            togglesOn.Clear();
             Resources.cache.Clear();
             frameCount = 0;
             Time.Reset();
@@ -106,6 +110,23 @@ namespace UnityEngine
         /// <summary>The contents of a missing text asset: a TextAsset of that name (the last part of its path), loaded from
         /// Resources or from a bundle, holds these bytes.</summary>
         public static void DefineBytes(string name, byte[] bytes) => assetBytes[name] = bytes;
+
+        /// <summary>The type of missing assets that a bundle holds by these names (a texture, a sprite), as a load by name
+        /// without a type gets them; a prefab where none is named.</summary>
+        public static void DefineType(Type type, params string[] names)
+        {
+            foreach (string name in names) assetTypes[name] = type;
+        }
+
+        /// <summary>The toggles of a missing prefab that are on as the prefab was saved (paths under the prefab).</summary>
+        public static void DefineOn(string prefab, params string[] toggles)
+        {
+            foreach (string path in toggles) togglesOn.Add(prefab + "/" + path);
+        }
+
+        internal static Type AssetType(string name) => assetTypes.TryGetValue(name, out Type t) ? t : null;
+
+        internal static bool IsOn(string artPath) => artPath != null && togglesOn.Contains(artPath);
 
         internal static byte[] AssetBytes(string name) => assetBytes.TryGetValue(name, out byte[] b) ? b : new byte[0];
 

@@ -94,8 +94,21 @@ namespace UnityEngine
             // The art's own parts (engine components, the framework's widgets); the game's scripts it adds itself.
             if (placeholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type)
                 && type.Assembly.GetName().Name != "GameLogic")
-                return AddComponent(type);
+            {
+                Component made = AddComponent(type);
+                if (made is UI.Toggle toggle && EngineHost.IsOn(ArtPath())) toggle.m_IsOn = true;
+                return made;
+            }
             return null;
+        }
+
+        // Where a placeholder stands in the art it was loaded from ("createroom/mode/jiabei").
+        string ArtPath()
+        {
+            string path = "";
+            Transform t = transform;
+            for (; t != null && t.gameObject.assetPath == null; t = t.parent) path = "/" + t.gameObject.name + path;
+            return t == null ? null : t.gameObject.assetPath + path;
         }
 
         public Component GetComponent(string type)

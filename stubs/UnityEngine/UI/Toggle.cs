@@ -11,7 +11,7 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged = new ToggleEvent();
 
-        bool m_IsOn;
+        internal bool m_IsOn;
         ToggleGroup m_Group;
 
         // An active toggle is a member of its group; a toggle that is on turns the others of the group off.
