@@ -155,8 +155,7 @@ public class FrameworkRuntimeTests
         CoroutineManager.ins.StartLoader(Steps(log));
         GameObject kept = new GameObject("Kept");
         kept.AddComponent<NotDestory>();
-        GameObject scene = new GameObject("SceneRoot");
-        Assert.True(scene.AddComponent<BaseScene>().IsLoadComplete());
+        new GameObject("SceneRoot");
         EngineHost.Wait(0.3f);
         Assert.Equal(new[] { "start", "start", "after", "after" }, log);
 

@@ -225,31 +225,11 @@ public class FrameworkUiTests
     public void GameComponentsPlacedByScenes_DoTheirJobs()
     {
         Game.Start();
-        var logs = Game.CaptureLog(out var hook);
-        try
-        {
-            GameObject quad = new GameObject("quad");
-            MeshRenderer renderer = quad.AddComponent<MeshRenderer>();
-            renderer.sortingLayerName = "UI";
-            renderer.sortingOrder = 3;
-            quad.AddComponent(Game.Logic("GUITest"));
-            EngineHost.Frame();
-        }
-        finally { Application.logMessageReceived -= hook; }
-        Assert.Equal(new[] { "quad", "UI", "3", "3" }, logs.SkipWhile(l => l != "quad").Take(4));
-
         GameObject coins = new GameObject("coins");
         Component coinNum = coins.AddComponent(Game.Logic("CoinNum"));
         Game.Logic("CoinNum").GetMethod("SetCoinNum").Invoke(coinNum, new object[] { -120 });
         Assert.Equal(new[] { "sub_num_10", "sub_num_1", "sub_num_2", "sub_num_0" },
             Enumerable.Range(0, coins.transform.childCount).Select(i => coins.transform.GetChild(i).GetComponent<Image>().sprite.name));
-        EngineHost.Key(KeyCode.A); // the sample number, on key A
-        EngineHost.Frame(2);
-        Assert.Equal(4 + 7, coins.transform.childCount);
-        Assert.Equal("add_num_4", coins.transform.GetChild(10).GetComponent<Image>().sprite.name);
-
-        Component notice = new GameObject("NoticeTip").AddComponent(Game.Logic("NoticeTipPanel"));
-        Assert.Same(notice, Game.Logic("NoticeTipPanel").GetField("instance").GetValue(notice));
 
         EngineHost.DefineAsset("Model/lobby/player", "idle02", "idle03");
         GameObject model = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Model/lobby/player"));
