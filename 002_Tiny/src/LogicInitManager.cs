@@ -23,7 +23,9 @@ public class LogicInitManager
     }
 
     /// <summary>
-    /// Called once at startup. A missing network is only logged, and startup continues either way.
+    /// Called at startup and again each time the login scene is loaded. The first call builds
+    /// GameCenter and its managers; a later one only attaches the login controller. A missing network
+    /// is only logged, and startup continues either way.
     /// </summary>
     public void Init()
     {
@@ -44,7 +46,7 @@ public class LogicInitManager
         InitLogin();
 
         // Subscribed before any later scene load, so every load of "lobby" or "room" rebuilds the
-        // UI layers. Calling Init twice would add the handler twice.
+        // UI layers. Only the first call gets here, so the handler is added once.
         SceneManager.sceneLoaded += InitUI;
         InitManager();
     }
