@@ -84,7 +84,12 @@ public class BaseSerialize
         if (len != 0)
         {
             byte[] buff = new byte[len];
-            for (int n = 0, r; n < len && (r = gzi.Read(buff, n, len - n)) > 0; n += r) { }
+            int offset = 0;
+            int count = 0;
+            while (offset < len && (count = gzi.Read(buff, offset, len - offset)) > 0)
+            {
+                offset += count;
+            }
             return buff;
         }
         else

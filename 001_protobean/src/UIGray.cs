@@ -88,9 +88,14 @@ public class UIGray : MonoBehaviour
         foreach (Image group in images)
         {
             GamePool.SetHalfMaterial(group);
-            // SetHalfMaterial restores only "etc" textures; a "png" one, greyed with the grey material, gets the default back.
-            if (group.sprite != null && group.sprite.texture != null && group.sprite.texture.name.IndexOf("etc") == -1 && group.sprite.texture.name.IndexOf("png") != -1)
+            // SetHalfMaterial restores only "etc" textures; a "png" one, greyed with the grey
+            // material, gets the default back.
+            if (group.sprite != null && group.sprite.texture != null
+                && group.sprite.texture.name.IndexOf("etc") == -1
+                && group.sprite.texture.name.IndexOf("png") != -1)
+            {
                 group.material = null;
+            }
         }
 
         if (txtContainer != null && txtContainer.Count > 0)

@@ -114,6 +114,9 @@ public class JoinRoomController : BaseView
     {
 		base.OnDestroy ();
         if(uiData != null)
-		    { uiData.Reset (); uiData = null; }
+		{
+			uiData.Reset ();
+			uiData = null;
+		}
 	}
 }
