@@ -1,7 +1,10 @@
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using LitJson;
@@ -178,6 +181,31 @@ static class Game
         player["uid"] = login["uid"].ToString();
         player["token"] = (string)login["token"];
         return player;
+    }
+
+    /// <summary>Other players (accounts guest0, guest1 ...) sitting down in the room over the room socket, as their games do.</summary>
+    public static List<TcpClient> SitDown(GameServer.GameServerHost server, int rid, int players)
+    {
+        var clients = new List<TcpClient>();
+        for (int i = 0; i < players; i++)
+        {
+            JsonData p = OtherPlayer(server, "guest" + i);
+            clients.Add(new TcpClient("127.0.0.1", server.RoomPort));
+            WriteFrame(clients[i].GetStream(), protobean.ROOM_MSG_ID.C2S_Login, new protobean.ProCtsLogin { uid = int.Parse((string)p["uid"]), token = (string)p["token"], tableId = rid });
+        }
+        return clients;
+    }
+
+    /// <summary>A room socket frame: int32 length, int16 cmd, three bytes, protobuf body.</summary>
+    public static void WriteFrame(Stream s, protobean.ROOM_MSG_ID cmdId, object body)
+    {
+        MemoryStream ms = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(ms, body);
+        byte[] frame = new byte[9 + ms.Length];
+        BinaryPrimitives.WriteInt32BigEndian(frame, 5 + (int)ms.Length);
+        BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(4), (short)cmdId);
+        ms.ToArray().CopyTo(frame, 9);
+        s.Write(frame);
     }
 
     /// <summary>Creates a room for that player (uid and token) over the web API; its number.</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -359,27 +358,6 @@ public class LobbyPanelTests
         Close("huafeisaipanel", "Image_BG/Button_Close");
     }
 
-    /// <summary>Other players sitting down in the room over the room socket (a frame: int32 length, int16 cmd, three
-    /// bytes, protobuf body), as their games do.</summary>
-    static List<TcpClient> SitDown(GameServer.GameServerHost server, int rid, int players)
-    {
-        List<TcpClient> clients = new List<TcpClient>();
-        for (int i = 0; i < players; i++)
-        {
-            JsonData p = Game.OtherPlayer(server, "lp_guest" + i);
-            MemoryStream body = new MemoryStream();
-            ProtoBuf.Serializer.Serialize(body, new protobean.ProCtsLogin { uid = int.Parse((string)p["uid"]), token = (string)p["token"], tableId = rid });
-            byte[] frame = new byte[9 + body.Length];
-            BinaryPrimitives.WriteInt32BigEndian(frame, 5 + (int)body.Length);
-            BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(4), (short)protobean.ROOM_MSG_ID.C2S_Login);
-            body.ToArray().CopyTo(frame, 9);
-            TcpClient c = new TcpClient("127.0.0.1", server.RoomPort);
-            c.GetStream().Write(frame);
-            clients.Add(c);
-        }
-        return clients;
-    }
-
     static void Press(GameObject row, string button) => EngineHost.Click(row.transform.Find(button).gameObject);
 
     [Fact]
@@ -387,7 +365,7 @@ public class LobbyPanelTests
     {
         using var server = Game.Lobby("lp_rooms");
         int gone = Game.NewRoom(server, Me(), 1), full = Game.NewRoom(server, Me(), 2), mine = Game.NewRoom(server, Me(), 1);
-        List<TcpClient> others = SitDown(server, full, 4);
+        List<TcpClient> others = Game.SitDown(server, full, 4);
         try
         {
             Wait(() => (int)Post(server, "game/getGamePort", Json("uid", Me()["uid"], "token", Me()["token"], "roomNo", full))["result"] == 2, "seated");

@@ -307,21 +307,56 @@ public class RoomMoreTests
         Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
     }
 
-    /// <summary>Leaving during play becomes the vote: the panel with its countdown, each seat's answer, the room dissolved with its tip in the lobby.</summary>
+    /// <summary>Leaving during play becomes the vote, counted as the panel counts it (the asker is the first agree), with two
+    /// other players and a bot at the table: one refusal leaves it open, a second ends it. Asked again, the bot agrees; after a
+    /// resume the snapshot's answers leave the asker out; a third agree dissolves the room, one player unanswered.</summary>
     [Fact]
     public void LeavingDuringPlayAsksTheVoteAndDissolvesTheRoom()
     {
-        using var server = RoomMore.Enter("rm-vote");
-        Assert.True(Game.Until(() => Room.Table(server).GetProperty("playing").GetBoolean() && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == "1/2 局"));
-        server.BotActMs = 1500;
-        EngineHost.Click(RoomMore.Menu + "menutog");
-        EngineHost.Click(RoomMore.Menu + "menuopen/menubg/roomexit");
-        Assert.True(Game.Until(() => Room.Panel("JieSanPanel") != null));
-        var panel = Room.Panel("JieSanPanel").transform;
-        Assert.Equal("rm-vote发起投票解散牌局", panel.Find("Image_BG/Text_Title").GetComponent<Text>().text);
-        Assert.False(panel.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable);
-        Assert.True(Game.Until(() => Game.Get("lobbyCanvas/lobby", "LobbyController") != null, 15));
-        Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/TipMsgPanel/Text") == "投票通过，房间已解散"));
+        using var server = RoomMore.Enter("rm-vote", 60000);
+        int rid = RoomMore.Rid(server);
+        var guests = Game.SitDown(server, rid, 2);
+        try
+        {
+            Assert.True(Game.Until(() => Room.Heads().Length == 3));
+            server.BotJoinMs = 100;
+            foreach (var g in guests) Game.WriteFrame(g.GetStream(), protobean.ROOM_MSG_ID.C2S_Ready, new protobean.ProCtsReady());
+            Assert.True(Game.Until(() => Room.Table(server).GetProperty("playing").GetBoolean() && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == "1/2 局"));
+            void Answer(int guest, int agree) => Game.WriteFrame(guests[guest].GetStream(), protobean.ROOM_MSG_ID.C2S_RespDestroyTable, new protobean.ProCtsRespDestroyTable { Agree = agree, FireUid = Room.Uid });
+            GameObject[] Seats(string part) => Enumerable.Range(0, 4).Select(i => Room.Panel("JieSanPanel")?.transform.Find("Image_BG/Item_Seat_" + i + "/" + part).gameObject).ToArray();
+            int Answered() => Seats("Text_XuanZeing").Count(t => t != null && !t.activeSelf);
+            int Refused() => Seats("Image_Label").Count(l => l?.GetComponent<Image>().sprite?.name == "label_reject");
+            void Ask()
+            {
+                EngineHost.Click(RoomMore.Menu + "menuopen/menubg/roomexit");
+                Assert.True(Game.Until(() => Answered() == 2));
+            }
+            EngineHost.Click(RoomMore.Menu + "menutog");
+            Ask();
+            var panel = Room.Panel("JieSanPanel").transform;
+            Assert.Equal("rm-vote发起投票解散牌局", panel.Find("Image_BG/Text_Title").GetComponent<Text>().text);
+            Assert.False(panel.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable);
+            // The bot has agreed (two agrees); one refusal leaves the vote open, so the second is still counted and ends it.
+            Answer(0, 0);
+            Assert.True(Game.Until(() => Refused() == 1));
+            Answer(1, 0);
+            Assert.True(Game.Until(() => Refused() == 2));
+            Assert.True(Game.Until(() => Room.Panel("JieSanPanel") == null));
+            // Asked again, the bot agrees; resumed, the panel counts the asker and the bot once each and stays open.
+            Ask();
+            SocketMgr.room.CloseConnect();
+            Assert.True(Game.Until(() => Game.Get("lobbyCanvas/lobby", "LobbyController") != null));
+            EngineHost.Frame(2);
+            Room.Join(rid);
+            Assert.True(Game.Until(() => Answered() == 2));
+            EngineHost.Wait(1);
+            Assert.Equal(2, Answered());
+            // The third agree passes the vote, the other player unanswered.
+            Answer(0, 1);
+            Assert.True(Game.Until(() => Game.Get("lobbyCanvas/lobby", "LobbyController") != null, 15));
+            Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/TipMsgPanel/Text") == "投票通过，房间已解散"));
+        }
+        finally { foreach (var g in guests) g.Dispose(); }
     }
 
     /// <summary>A round played and recorded, the room dissolved; its replay from the lobby's records feeds one step a second

@@ -21,17 +21,6 @@ public class SocketTests
         return frame[5..];
     }
 
-    static void WriteFrame(Stream s, ROOM_MSG_ID cmdId, object body)
-    {
-        MemoryStream ms = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(ms, body);
-        byte[] frame = new byte[9 + ms.Length];
-        BinaryPrimitives.WriteInt32BigEndian(frame, 5 + (int)ms.Length);
-        BinaryPrimitives.WriteInt16BigEndian(frame.AsSpan(4), (short)cmdId);
-        ms.ToArray().CopyTo(frame, 9);
-        s.Write(frame);
-    }
-
     [Fact]
     public void RoomSocket_SendsAFramedMessage_AndRunsTheHandlerOfTheFramedReply()
     {
@@ -57,7 +46,7 @@ public class SocketTests
         Assert.Equal((short)ROOM_MSG_ID.C2S_ChatStr, cmdId);
         Assert.Equal("hello", ProtoBuf.Serializer.Deserialize<ProCtsChatStr>(new MemoryStream(body)).ChatStr);
 
-        WriteFrame(stream, ROOM_MSG_ID.ETYPE_STC_ACTION_FAILED, new ProStcActionFailed { ActionId = 2, FailedType = 1, FailedStr = "busy" });
+        Game.WriteFrame(stream, ROOM_MSG_ID.ETYPE_STC_ACTION_FAILED, new ProStcActionFailed { ActionId = 2, FailedType = 1, FailedStr = "busy" });
         Assert.True(EngineHost.RunUntil(() => { room.Update(); return reply != null; }));
         Assert.Equal("busy", reply.FailedStr);
 

@@ -241,7 +241,7 @@ namespace GameServer
         DestroyVoteInfo VoteInfo()
         {
             DestroyVoteInfo v = new DestroyVoteInfo { FireUid = voteFire, CountDown = voteFire != 0 ? 120 : 0 };
-            for (int i = 0; i < 4; i++) if (voteFire != 0 && Seats[i] != null && Seats[i].Vote >= 0) v.voteList.Add(new VoteSeatData { SeatId = i, Agree = Seats[i].Vote });
+            for (int i = 0; i < 4; i++) if (voteFire != 0 && Seats[i] != null && Seats[i].Vote >= 0 && Seats[i].Uid != voteFire) v.voteList.Add(new VoteSeatData { SeatId = i, Agree = Seats[i].Vote });
             return v;
         }
 
@@ -341,7 +341,6 @@ namespace GameServer
                     for (int i = 0; i < 4; i++) if (Seats[i] != null && Auto(i)) { int b = i; host.After(host.BotActMs, () => Vote(b, 1)); }
                     int fire = voteFire;
                     host.After(120000, () => { if (voteFire == fire && !Finished) Destroy("投票超时，房间已解散"); });
-                    CheckVote();
                     break;
                 case ROOM_MSG_ID.C2S_RespDestroyTable:
                     Vote(seat, GameServerHost.Parse<ProCtsRespDestroyTable>(body).Agree);
@@ -730,14 +729,16 @@ namespace GameServer
             CheckVote();
         }
 
+        /// <summary>Counts as the client's panel does (JieSanPanel.OnPlayerResponse): three agrees, the asker's among them, pass the
+        /// vote; a second refusal fails it. Bots and offline seats agree; with fewer than three seats taken, only the timeout ends the vote.</summary>
         void CheckVote()
         {
-            if (Seats.Any(x => x != null && x.Vote == 0))
+            if (Seats.Count(x => x != null && x.Vote == 0) > 1)
             {
                 voteFire = 0;
                 Broadcast((int)ROOM_MSG_ID.S2C_BroadRoomIsDestroy, new ProStcBroadRoomIsDestroy { IsDestroy = 0, TipStr = "有玩家拒绝解散，游戏继续" });
             }
-            else if (Seats.All(x => x == null || x.Vote == 1)) Destroy("投票通过，房间已解散");
+            else if (Seats.Count(x => x != null && x.Vote == 1) > 2) Destroy("投票通过，房间已解散");
         }
     }
 }
