@@ -113,6 +113,8 @@ namespace UnityEngine
         }
 
         public void Stop() => playing = false;
+
+        protected internal override string DumpState() => isPlaying ? "playing=" + clip.name + " volume=" + volume : null;
     }
 
     public struct AnimatorStateInfo

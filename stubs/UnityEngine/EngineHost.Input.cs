@@ -141,19 +141,30 @@ namespace UnityEngine
             field.text = text;
         }
 
-        /// <summary>The active object at the path, as GameObject.Find; "PATH#N": the N-th (from 1) of the active objects at
-        /// that path, in tree order, where same-named objects share it.</summary>
+        /// <summary>The active object at the path, as GameObject.Find; where a part is "NAME#N", the N-th (from 1) of the
+        /// active objects of that name at that place, in tree order ("Content/item(Clone)#2/button").</summary>
         public static GameObject FindForInput(string path)
         {
-            int mark = path.LastIndexOf('#');
-            GameObject go = mark > 0 && int.TryParse(path.Substring(mark + 1), out int n)
-                ? LiveObjects().Where(o => ("/" + PathOf(o)).EndsWith("/" + path.Substring(0, mark).Trim('/'))).Skip(n - 1).FirstOrDefault()
-                : GameObject.Find(path);
+            GameObject go = path.Contains('#') ? FindNth(path) : GameObject.Find(path);
             if (go == null) throw new InvalidOperationException("No active object at '" + path + "'.");
             return go;
         }
 
-        static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+        static GameObject FindNth(string path)
+        {
+            GameObject go = null;
+            List<GameObject> at = LiveObjects();
+            foreach (string part in path.Trim('/').Split('/'))
+            {
+                int mark = part.LastIndexOf('#');
+                int n = mark > 0 && int.TryParse(part.Substring(mark + 1), out int k) ? k : 0;
+                string name = n > 0 ? part.Substring(0, mark) : part;
+                go = at.Where(o => o.name == name).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+                if (go == null) return null;
+                at = go.transform.children.Select(c => c.gameObject).Where(o => o.activeInHierarchy).ToList();
+            }
+            return go;
+        }
 
         // The object and its parents, while active.
         static List<GameObject> Chain(GameObject go)
