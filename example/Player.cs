@@ -83,7 +83,8 @@ public static class Player
                 case "wait":
                     // Frames at the frame time in real time, as the screen runs them.
                     var clock = System.Diagnostics.Stopwatch.StartNew();
-                    for (int frame = 1; frame * EngineHost.FrameTime <= Num(arg) + 1e-4f && !EngineHost.QuitRequested; frame++)
+                    int frames = (int)Math.Round(Num(arg) / EngineHost.FrameTime);
+                    for (int frame = 1; frame <= frames && !EngineHost.QuitRequested; frame++)
                     {
                         EngineHost.Frame();
                         Thread.Sleep(Math.Max(0, (int)(frame * EngineHost.FrameTime * 1000 - clock.ElapsedMilliseconds)));

@@ -191,6 +191,11 @@ public class LobbyPanelTests
         Wait(() => At(shop + "TipMsgPanel/Text")?.GetComponent<UnityEngine.UI.Text>().text == "支付未完成", "unpaid");
         EngineHost.Platform = RuntimePlatform.WindowsPlayer;
         Assert.Equal("6", Game.Text(shop + "Image_Bg/Image_ShopWindow/moneybg/moneytxt"));
+
+        // The next lobby of a player with an inviter shows no referral button.
+        Game.Start(server.BaseUrl);
+        Game.Login("lp_shop", "pw-lp_shop");
+        Assert.Null(At("lobbyCanvas/lobby/rightTop/button_tuijianma"));
     }
 
     [Fact]
