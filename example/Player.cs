@@ -14,7 +14,8 @@ public static class Player
     {
         EngineHost.DefineScene("login", () =>
         {
-            EngineHost.Placeholder("LoginPanel");
+            // The register form's fields, read when it is sent.
+            foreach (string field in new[] { "usernameInputField", "pwdinputfield" }) EngineHost.Placeholder("LoginPanel/registerui/" + field);
             var main = Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("PCGameMain");
             new GameObject("Main").AddComponent(main);
         });
@@ -31,8 +32,25 @@ public static class Player
         EngineHost.DefineAsset("shoppanel", "shopitem", "img_tip_youhui");
         EngineHost.DefineType(typeof(Texture2D), "img_tip_youhui");
         EngineHost.DefineOn("createroom", "typeGroup/bleed", "mode/huansanzhang", "mode/hujiaozhuanyi", "mode/jiabei");
+        // Tabs in their groups, each panel's default tab on and the other tabs' views hidden; sound on, music track 1.
+        EngineHost.DefineGroups("lobbysetting", "Image_Bg/ToggleGroup", "Image_Bg/ViewGroup_Setting/ToggleGroup", "Image_Bg/ViewGroup_WanFa/toggroup");
+        EngineHost.DefineOn("lobbysetting", "Image_Bg/ToggleGroup/Toggle_Setting", "Image_Bg/ViewGroup_WanFa/toggroup/rule",
+            "Image_Bg/ViewGroup_Setting/ToggleGroup/Toggle1", "Image_Bg/ViewGroup_Setting/Text_YinXiao/Toggle_Effect", "Image_Bg/ViewGroup_Setting/Text_YinYue/Toggle_BG");
+        EngineHost.DefineHidden("lobbysetting", "Image_Bg/ViewGroup_WanFa", "Image_Bg/ViewGroup_FanKui",
+            "Image_Bg/ViewGroup_WanFa/view/fanview", "Image_Bg/ViewGroup_WanFa/view/jiesuanview", "Image_Bg/ViewGroup_WanFa/view/maimaview");
+        EngineHost.DefineGroups("shoppanel", "Image_Bg/Image_ShopWindow/ToggleGroup");
+        EngineHost.DefineOn("shoppanel", "Image_Bg/Image_ShopWindow/ToggleGroup/Toggle_YuanBao");
+        EngineHost.DefineGroups("huafeisaipanel", "Image_BG/ToggleGroup");
+        EngineHost.DefineOn("huafeisaipanel", "Image_BG/ToggleGroup/Toggle_Today");
+        EngineHost.DefineHidden("huafeisaipanel", "Image_BG/Scroll/Scroll_Tomorrow", "Image_BG/Scroll/Scroll_Rule");
+        EngineHost.DefineGroups("messagebox", "Image_Bg/ToggleGroup");
+        EngineHost.DefineOn("messagebox", "Image_Bg/ToggleGroup/Toggle_All");
+        // Shown only at their phase or by their button (the settlement panel is the one the placeholder canvas holds).
+        EngineHost.DefineHidden("room", "UI/Canvas/OperatePanel", "UI/Canvas/DingQuePanel", "UI/Canvas/Huan3ZhangPanel", "UI/Canvas/ReadyPanel",
+            "UI/Canvas/JieSuanPanel/InfoNode/WoDeMaiMaPanel");
         EngineHost.DefineAsset("myroom", "myroomitem");
         EngineHost.DefineAsset("huafeisaipanel", "huafeisaiitem", "TextGroup", "Image_BG_Rule_Text", "Image_BG_Rule_Phone");
+        EngineHost.DefineChildren("Image_BG_Rule_Phone", "InputField_Phone1", "InputField_Phone2");
         EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
         EngineHost.DefineAsset("hupaitip", "mjtipitem");
         foreach (var model in new[] { "Model/shou/nanshou01", "Model/shou/nvshou01" })

@@ -114,7 +114,7 @@ public class FrameworkDataTests
     }
 
     [Fact]
-    public void RichTextColours_AndDeviceConstants()
+    public void RichTextColours_NetMode_IndexLists_Imei_AndScreenFit()
     {
         EngineHost.Reset();
         Assert.Equal("<color='#FF0000'>5</color>", TextUtil.GetColorStr("5", "#FF0000"));
@@ -131,7 +131,7 @@ public class FrameworkDataTests
     }
 
     [Fact]
-    public void Json_UnityRules_AndTinyJson_EncodeAndDecode()
+    public void JsonHelperAndTinyJson_RoundTripAnObject()
     {
         Type helper = Game.Logic("JsonHelper");
         var probe = new JsonProbe { id = 3, nick = "ann", cards = new List<int> { 1, 2 } };

@@ -160,14 +160,16 @@ public class LobbyPanelTests
         string shop = Ui + "shoppanel/", content = shop + "Image_Bg/Image_ShopWindow/Scroll View/Viewport/Content";
         Wait(() => Rows(content).Length == 6, "gem packs");
         Assert.Equal("60元宝", Game.TextOf(Rows(content)[0], "Image_BG/Text_Title"));
+        // The offers' tag on both tabs: the bundle's texture, made a sprite.
+        string Tag(int row) => Rows(content)[row].transform.Find("Image_BG/Image_Tag").GetComponent<UnityEngine.UI.Image>().sprite.name;
+        Assert.Equal("img_tip_youhui", Tag(4));
         Assert.Equal("¥6", Game.TextOf(Rows(content)[0], "Image_BG/Button_Buy/Text"));
         EngineHost.Click(Rows(content)[0].transform.Find("Image_BG").gameObject);
         Assert.True(Game.Until(() => Tip() == "无法购买商品，请先绑定邀请码！"));
 
         EngineHost.Click(shop + "Image_Bg/Image_ShopWindow/ToggleGroup/Toggle_DaoJu");
         Wait(() => Rows(content).Length == 2 && Game.TextOf(Rows(content)[0], "Image_BG/Text_Title") == "喇叭", "props");
-        // The offer's tag: the bundle's texture, made a sprite.
-        Assert.Equal("img_tip_youhui", Rows(content)[1].transform.Find("Image_BG/Image_Tag").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal("img_tip_youhui", Tag(1));
         EngineHost.Click(Rows(content)[0].transform.Find("Image_BG").gameObject);
         EngineHost.Click(shop + "BuyPropPopWindow/Image_BG/Button_Add");
         Assert.Equal("4元宝", Game.Text(shop + "BuyPropPopWindow/Image_BG/Text_Price"));
@@ -372,6 +374,8 @@ public class LobbyPanelTests
     public void MyRoomsListsEntersShowsTheFullRoomTipAndDismissesAfterTheConfirm()
     {
         using var server = Game.Lobby("lp_rooms");
+        // Entering by a row takes the room info that the lobby's current-room lookup keeps.
+        Wait(() => Game.Field("RoleManager.ins.createRoominfo") != null, "the current-room lookup");
         int gone = Game.NewRoom(server, Me(), 1), full = Game.NewRoom(server, Me(), 2), mine = Game.NewRoom(server, Me(), 1);
         List<TcpClient> others = Game.SitDown(server, full, 4);
         try

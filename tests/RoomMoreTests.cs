@@ -142,6 +142,7 @@ public class RoomMoreTests
         var meld = Room.Kids("MaJiangPos/ExtraCardPos/ExtraCardPosSeat_1/ExtraCardPos");
         Assert.Equal(new[] { false, true, false }, meld.Select(t => (bool)Game.Get(t, "Card").GetType().GetField("isRotateExtraCard").GetValue(Game.Get(t, "Card"))).ToArray());
         Assert.True(GameObject.Find("UI/Canvas/OperatePanel/Btns/Btn_Peng").activeInHierarchy);
+        Assert.Null(GameObject.Find("UI/Canvas/ReadyPanel"));
         // Each seat's void-suit mark (mine tiao, server seat N's suit N).
         Assert.Equal(new[] { "tips_3", "tips_1", "tips_2", "tips_3" }, Room.Heads().Select(h => h.transform.Find("Image_XuanQue"))
             .Select(q => q.gameObject.activeSelf ? q.GetComponent<Image>().sprite.name : ""));
@@ -238,12 +239,13 @@ public class RoomMoreTests
         Assert.Equal(new[] { "+2", "对家买中" }, new[] { 5, 6 }.Select(i => row.Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal("+2", seat.Find("MaiMa/Text_MaiMa_Num").GetComponent<Text>().text);
         var horse = Room.Panel("JieSuanPanel").transform.Find("InfoNode/WoDeMaiMaPanel");
-        EngineHost.Click(horse.Find("Button_Close").gameObject);
         Assert.False(horse.gameObject.activeSelf);
         EngineHost.Click(seat.Find("MaiMa/Button").gameObject);
         Assert.True(horse.gameObject.activeInHierarchy);
         Assert.Equal(new[] { "胡(平胡)", "2番", "4分", "上家" }, new[] { 1, 2, 3, 4 }.Select(i => horse.Find("Scroll View/Viewport/Content").GetChild(0).Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal(new[] { "+4", "买中 下家" }, new[] { "Text_TotalNum", "Text_MaiZhong" }.Select(n => horse.Find(n).GetComponent<Text>().text));
+        EngineHost.Click(horse.Find("Button_Close").gameObject);
+        Assert.False(horse.gameObject.activeSelf);
     }
 
     /// <summary>The score log: the request, the panel of rounds with the net total, and its history button.</summary>
@@ -365,6 +367,7 @@ public class RoomMoreTests
     {
         using var server = RoomMore.Enter("rm-replay");
         Assert.True(Game.Until(() => GameObject.Find("UI/Canvas/Huan3ZhangPanel")?.activeInHierarchy == true, 20));
+        EngineHost.Frame();
         Assert.True(Game.Until(() => GameObject.Find("Zhuo/Timer/Sprite1").GetComponent<SpriteRenderer>().sprite?.name == "shumazi01_1"));
         EngineHost.Click("UI/Canvas/Huan3ZhangPanel/Image_BG/Button_OK");
         string[] suits = { "", "Wan", "Tong", "Tiao" };

@@ -174,8 +174,9 @@ public class RoomPlayTests
         Assert.Equal(56, Enumerable.Range(1, 4).Sum(i => Room.Kids("Zhuo/Dummy00" + i + "/PaiQiangPosSeat_" + i).Length));
 
         // Swap three: the suggestion (three of the fewest suit that has three), sent with OK; the new tiles come in.
-        Assert.True(Game.Until(() => Find("UI/Canvas/Huan3ZhangPanel").activeInHierarchy));
+        Assert.True(Game.Until(() => Find("UI/Canvas/Huan3ZhangPanel") != null));
         Assert.True(Game.Until(() => Find("Zhuo/Timer/Sprite1").GetComponent<SpriteRenderer>().sprite?.name == "shumazi01_1"));
+        EngineHost.Frame();
         EngineHost.Click("UI/Canvas/Huan3ZhangPanel/Image_BG/Button_OK");
         Assert.True(Game.Until(() => Room.Table(server).GetProperty("phase").GetString() == "que" && Room.Hand().Length == 13));
         var got = Room.Hand().ToList();

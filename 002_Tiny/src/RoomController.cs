@@ -144,6 +144,7 @@ public class RoomController
 		
 		if (mySelf.gameData.CardsCount > 0) {
 			roomConfig.IsPlaying = true;
+			mySelf.HideReadyView ();
 			paiQiangController.ResetToBegin ();
 			paiQiangController.InitPlayerPaiQiang ();
 			paiQiangController.SetPosOnTable ();

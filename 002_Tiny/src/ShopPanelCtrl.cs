@@ -206,8 +206,8 @@ class ShopPanelCtrl : BaseView
                 {
                     if (showstate > 1)
                     {
-                        Sprite stSp = ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "img_tip_youhui") as Sprite;
-                        itemG.transform.Find("Image_BG/Image_Tag").GetComponent<Image>().sprite = stSp;
+                        Texture2D stSp = ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "img_tip_youhui") as Texture2D;
+                        itemG.transform.Find("Image_BG/Image_Tag").GetComponent<Image>().sprite = Sprite.Create(stSp, new Rect(0, 0, stSp.width, stSp.height), new Vector2(0.5f,0.5f));
                     }
                 }
                 else

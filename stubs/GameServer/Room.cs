@@ -70,7 +70,7 @@ namespace GameServer
         int banker = -1, dice1, dice2, startSeat, startIndex, turn = -1;
         int lastDiscard, lastDiscardSeat = -1;
         bool claimOpen, pendingDraw;
-        DateTime pendingAt;
+        DateTime pendingAt, voteEnds;
         int pendingFrom, botToken, voteFire;
         readonly HashSet<int> waiting = new HashSet<int>();
         Record rec;
@@ -240,7 +240,7 @@ namespace GameServer
 
         DestroyVoteInfo VoteInfo()
         {
-            DestroyVoteInfo v = new DestroyVoteInfo { FireUid = voteFire, CountDown = voteFire != 0 ? 120 : 0 };
+            DestroyVoteInfo v = new DestroyVoteInfo { FireUid = voteFire, CountDown = voteFire != 0 ? Math.Max(0, (int)Math.Ceiling((voteEnds - DateTime.UtcNow).TotalSeconds)) : 0 };
             for (int i = 0; i < 4; i++) if (voteFire != 0 && Seats[i] != null && Seats[i].Vote >= 0 && Seats[i].Uid != voteFire) v.voteList.Add(new VoteSeatData { SeatId = i, Agree = Seats[i].Vote });
             return v;
         }
@@ -335,6 +335,7 @@ namespace GameServer
                 case ROOM_MSG_ID.C2S_ReqDestroyTable:
                     if (voteFire != 0) break;
                     voteFire = s.Uid;
+                    voteEnds = DateTime.UtcNow.AddSeconds(120);
                     foreach (Seat x in Seats) if (x != null) x.Vote = -1;
                     s.Vote = 1;
                     Broadcast((int)ROOM_MSG_ID.S2C_ReqDestroyTable, new ProStcReqDestroyTable { PlayerId = s.Uid });

@@ -42,6 +42,7 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = new GameObject(name, null) { placeholder = true, assetPath = path };
+                foreach (string child in EngineHost.Children(path)) go.transform.Find(child);
                 return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
             }
             Object asset = (Object)Activator.CreateInstance(type, true);

@@ -141,11 +141,12 @@ namespace UnityEngine
             field.text = text;
         }
 
-        /// <summary>The active object at the path, as GameObject.Find; where a part is "NAME#N", the N-th (from 1) of the
-        /// active objects of that name at that place, in tree order ("Content/item(Clone)#2/button").</summary>
+        /// <summary>The active object at the path, among those that exist (a placeholder makes none); where a part is
+        /// "NAME#N", the N-th (from 1) of the active objects of that name at that place, in tree order
+        /// ("Content/item(Clone)#2/button").</summary>
         public static GameObject FindForInput(string path)
         {
-            GameObject go = path.Contains('#') ? FindNth(path) : GameObject.Find(path);
+            GameObject go = FindNth(path);
             if (go == null) throw new InvalidOperationException("No active object at '" + path + "'.");
             return go;
         }

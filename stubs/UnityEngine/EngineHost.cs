@@ -26,6 +26,9 @@ namespace UnityEngine
         static readonly Dictionary<string, byte[]> assetBytes = new Dictionary<string, byte[]>();
         static readonly Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
         static readonly HashSet<string> togglesOn = new HashSet<string>();
+        static readonly HashSet<string> hidden = new HashSet<string>();
+        static readonly HashSet<string> toggleGroups = new HashSet<string>();
+        static readonly Dictionary<string, string[]> children = new Dictionary<string, string[]>();
         internal static int frameCount;
         // The thread that runs the frames (the engine's main thread).
         internal static int mainThread = -1;
@@ -72,6 +75,9 @@ namespace UnityEngine
             assetBytes.Clear();
             assetTypes.Clear();
             togglesOn.Clear();
+            hidden.Clear();
+            toggleGroups.Clear();
+            children.Clear();
             Resources.cache.Clear();
             frameCount = 0;
             Time.Reset();
@@ -124,11 +130,34 @@ namespace UnityEngine
             foreach (string path in toggles) togglesOn.Add(prefab + "/" + path);
         }
 
+        /// <summary>The objects of a missing prefab or scene that were saved hidden (paths under the prefab, or from the
+        /// scene's roots).</summary>
+        public static void DefineHidden(string art, params string[] paths)
+        {
+            foreach (string path in paths) hidden.Add(art + "/" + path);
+        }
+
+        /// <summary>The toggle groups of a missing prefab: the toggles under each object named here are linked to it.</summary>
+        public static void DefineGroups(string prefab, params string[] groups)
+        {
+            foreach (string path in groups) toggleGroups.Add(prefab + "/" + path);
+        }
+
+        /// <summary>Objects a missing prefab holds before the game looks for them (paths under the prefab): an input field
+        /// that the game reads only when its form is sent.</summary>
+        public static void DefineChildren(string prefab, params string[] paths) => children[prefab] = paths;
+
         internal static Type AssetType(string name) => assetTypes.TryGetValue(name, out Type t) ? t : null;
 
         internal static bool IsOn(string artPath) => artPath != null && togglesOn.Contains(artPath);
 
+        internal static bool IsHidden(string artPath) => artPath != null && hidden.Contains(artPath);
+
+        internal static bool IsGroup(string artPath) => artPath != null && toggleGroups.Contains(artPath);
+
         internal static byte[] AssetBytes(string name) => assetBytes.TryGetValue(name, out byte[] b) ? b : new byte[0];
+
+        internal static string[] Children(string prefab) => children.TryGetValue(prefab, out string[] c) ? c : new string[0];
 
         internal static string[] AssetParts(string path) => path != null && assetParts.TryGetValue(path, out string[] p) ? p : new string[0];
 

@@ -97,18 +97,22 @@ namespace UnityEngine
             {
                 Component made = AddComponent(type);
                 if (made is UI.Toggle toggle && EngineHost.IsOn(ArtPath())) toggle.m_IsOn = true;
+                if (made is UI.Toggle member && EngineHost.IsGroup(member.transform.parent?.gameObject.ArtPath()))
+                    member.group = member.transform.parent.GetComponent<UI.ToggleGroup>();
                 return made;
             }
             return null;
         }
 
-        // Where a placeholder stands in the art it was loaded from ("createroom/mode/jiabei").
-        string ArtPath()
+        // Where a placeholder stands in the art it was loaded from ("createroom/mode/jiabei"), or in its scene
+        // ("room/UI/Canvas/ReadyPanel").
+        internal string ArtPath()
         {
             string path = "";
             Transform t = transform;
             for (; t != null && t.gameObject.assetPath == null; t = t.parent) path = "/" + t.gameObject.name + path;
-            return t == null ? null : t.gameObject.assetPath + path;
+            if (t == null) return root.sceneName == null ? null : root.sceneName + path;
+            return t.gameObject.assetPath + path;
         }
 
         public Component GetComponent(string type)

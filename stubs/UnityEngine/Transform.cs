@@ -132,6 +132,7 @@ namespace UnityEngine
                     made.rectTransform.parentT = t;
                     t.children.Add(made.rectTransform);
                     next = made.rectTransform;
+                    if (EngineHost.IsHidden(made.ArtPath())) made.SetActive(false);
                 }
                 if (next == null) return null;
                 t = next;
