@@ -96,9 +96,11 @@ namespace UnityEngine
                 && type.Assembly.GetName().Name != "GameLogic")
             {
                 Component made = AddComponent(type);
-                if (made is UI.Toggle toggle && EngineHost.IsOn(ArtPath())) toggle.m_IsOn = true;
-                if (made is UI.Toggle member && EngineHost.IsGroup(member.transform.parent?.gameObject.ArtPath()))
-                    member.group = member.transform.parent.GetComponent<UI.ToggleGroup>();
+                if (made is UI.Toggle toggle)
+                {
+                    if (EngineHost.IsOn(ArtPath())) toggle.m_IsOn = true;
+                    if (EngineHost.IsGroup(transform.parent?.gameObject.ArtPath())) toggle.group = transform.parent.GetComponent<UI.ToggleGroup>();
+                }
                 return made;
             }
             return null;
