@@ -45,9 +45,15 @@ public static class Player
         EngineHost.DefineHidden("huafeisaipanel", "Image_BG/Scroll/Scroll_Tomorrow", "Image_BG/Scroll/Scroll_Rule");
         EngineHost.DefineGroups("messagebox", "Image_Bg/ToggleGroup");
         EngineHost.DefineOn("messagebox", "Image_Bg/ToggleGroup/Toggle_All");
-        // Shown only at their phase or by their button (the settlement panel is the one the placeholder canvas holds).
+        // Shown only at their phase, on their message or by their button (the settlement panel is the one the placeholder canvas holds).
         EngineHost.DefineHidden("room", "UI/Canvas/OperatePanel", "UI/Canvas/DingQuePanel", "UI/Canvas/Huan3ZhangPanel", "UI/Canvas/ReadyPanel",
-            "UI/Canvas/JieSuanPanel/InfoNode/WoDeMaiMaPanel");
+            "UI/Canvas/JieSuanPanel/InfoNode/WoDeMaiMaPanel", "UI/Canvas/TopBar/Button_MaiMa", "UI/Canvas/broadcastbg/Image_Bg",
+            "Zhuo/zhuo_004/zhuo_006_0", "Zhuo/zhuo_004/zhuo_006_1", "Zhuo/zhuo_004/zhuo_006_2", "Zhuo/zhuo_004/zhuo_006_3");
+        EngineHost.DefineHidden("Prefabs/Room/HeadIcon", "Image_YuYing", "Eff_HeadIcon", "Text_ Offline", "Image_MaiMa");
+        EngineHost.DefineHidden("roommenu", "RecordVoicePanel");
+        EngineHost.DefineHidden("shoppanel", "BuyPropPopWindow", "BuyYuanBaoPopWindow");
+        EngineHost.DefineHidden("sharepoppanel", "SecendPanel");
+        EngineHost.DefineHidden("tuijianmapanel", "Image_Help", "Image_bg/Image_TuiJianMa");
         EngineHost.DefineAsset("myroom", "myroomitem");
         EngineHost.DefineAsset("huafeisaipanel", "huafeisaiitem", "TextGroup", "Image_BG_Rule_Text", "Image_BG_Rule_Phone");
         EngineHost.DefineChildren("Image_BG_Rule_Phone", "InputField_Phone1", "InputField_Phone2");
