@@ -132,11 +132,12 @@ namespace UnityEngine
         // Slider: sets its value, as a drag of its handle ends).
         public static void Type(string path, string text)
         {
-            Dropdown[] dropdowns = FindForInput(path).GetComponents<Dropdown>();
+            GameObject go = FindForInput(path);
+            Dropdown[] dropdowns = go.GetComponents<Dropdown>();
             if (dropdowns.Length > 0) { dropdowns[0].value = int.Parse(text); return; }
-            Slider[] sliders = FindForInput(path).GetComponents<Slider>();
+            Slider[] sliders = go.GetComponents<Slider>();
             if (sliders.Length > 0) { sliders[0].value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture); return; }
-            InputField field = FindForInput(path).GetComponent<InputField>();
+            InputField field = go.GetComponent<InputField>();
             if (field == null) throw new InvalidOperationException("Type: the object at '" + path + "' has no InputField.");
             field.text = text;
         }
