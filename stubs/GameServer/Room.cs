@@ -396,10 +396,8 @@ namespace GameServer
             Round++;
             Playing = true;
             phase = "deal";
-            wall.Clear();
-            for (int suit = 1; suit <= 3; suit++) for (int rank = 1; rank <= 9; rank++) for (int k = 0; k < 4; k++) wall.Add(suit * 16 + rank);
-            for (int i = wall.Count - 1; i > 0; i--) { int j = host.Rnd.Next(i + 1); int t = wall[i]; wall[i] = wall[j]; wall[j] = t; }
-            if (host.NextWall != null) { wall = new List<int>(host.NextWall); host.NextWall = null; }
+            wall = host.NextWall != null ? new List<int>(host.NextWall) : host.ShuffledWall();
+            host.NextWall = null;
             banker = Round == 1 ? Math.Max(0, SeatOf(Owner)) : (banker + 1) % 4;
             dice1 = host.Rnd.Next(1, 7);
             dice2 = host.Rnd.Next(1, 7);

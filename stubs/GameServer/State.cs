@@ -98,6 +98,15 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>The 108 tiles (tile = suit*16 + rank), shuffled: a deal's wall.</summary>
+        internal List<int> ShuffledWall()
+        {
+            List<int> wall = new List<int>();
+            for (int suit = 1; suit <= 3; suit++) for (int rank = 1; rank <= 9; rank++) for (int k = 0; k < 4; k++) wall.Add(suit * 16 + rank);
+            for (int i = wall.Count - 1; i > 0; i--) { int j = Rnd.Next(i + 1); int t = wall[i]; wall[i] = wall[j]; wall[j] = t; }
+            return wall;
+        }
+
         // ---- JSON helpers ----
 
         /// <summary>A JSON object from key/value pairs: O("result", 0, "msg", "ok").</summary>

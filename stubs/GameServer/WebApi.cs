@@ -445,9 +445,7 @@ namespace GameServer
             foreach (JsonData round in q["rounds"])
             {
                 long[] scores = Enumerable.Range(0, 4).Select(i => (long)(int)round[i]).ToArray();
-                Playback p = new Playback();
-                for (int suit = 1; suit <= 3; suit++) for (int rank = 1; rank <= 9; rank++) for (int k = 0; k < 4; k++) p.Wall.Add(suit * 16 + rank);
-                p.Wall = p.Wall.OrderBy(x => Rnd.Next()).ToList();
+                Playback p = new Playback { Wall = ShuffledWall() };
                 for (int i = 0; i < 4; i++) p.Hands[i] = p.Wall.GetRange(i * 13, 13);
                 r.Rounds.Add(scores);
                 r.Playbacks.Add(p);
