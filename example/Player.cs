@@ -36,6 +36,7 @@ public static class Player
         EngineHost.DefineGroups("lobbysetting", "Image_Bg/ToggleGroup", "Image_Bg/ViewGroup_Setting/ToggleGroup", "Image_Bg/ViewGroup_WanFa/toggroup");
         EngineHost.DefineOn("lobbysetting", "Image_Bg/ToggleGroup/Toggle_Setting", "Image_Bg/ViewGroup_WanFa/toggroup/rule",
             "Image_Bg/ViewGroup_Setting/ToggleGroup/Toggle1", "Image_Bg/ViewGroup_Setting/Text_YinXiao/Toggle_Effect", "Image_Bg/ViewGroup_Setting/Text_YinYue/Toggle_BG");
+        EngineHost.DefineOn("setting", "Toggle_Effect", "Toggle_BG");
         EngineHost.DefineHidden("lobbysetting", "Image_Bg/ViewGroup_WanFa", "Image_Bg/ViewGroup_FanKui",
             "Image_Bg/ViewGroup_WanFa/view/fanview", "Image_Bg/ViewGroup_WanFa/view/jiesuanview", "Image_Bg/ViewGroup_WanFa/view/maimaview");
         EngineHost.DefineGroups("shoppanel", "Image_Bg/Image_ShopWindow/ToggleGroup");
