@@ -9,6 +9,10 @@ using UnityEngine;
 
 public static class Player
 {
+    /// <summary>A type of the game's logic, from the GameLogic.dll that the player loads (Assembly.LoadFile gives one copy for
+    /// each path, the one PCGameMain runs).</summary>
+    public static Type Logic(string name) => Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(name);
+
     /// <summary>The scenes as the player holds them: each scene's named roots (blank placeholders).</summary>
     public static void DefineScenes()
     {
@@ -16,8 +20,7 @@ public static class Player
         {
             // The register form's fields, read when it is sent.
             foreach (string field in new[] { "usernameInputField", "pwdinputfield" }) EngineHost.Placeholder("LoginPanel/registerui/" + field);
-            var main = Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("PCGameMain");
-            new GameObject("Main").AddComponent(main);
+            new GameObject("Main").AddComponent(Logic("PCGameMain"));
         });
         EngineHost.DefineScene("lobby", "lobbyCanvas/lobby");
         EngineHost.DefineScene("room", "UI/Canvas", "GameController", "Orth/Camera_Orth", "Orth/HandCardPosSeat_1",
@@ -77,8 +80,7 @@ public static class Player
         Common.server_ip = serverUrl.EndsWith("/") ? serverUrl : serverUrl + "/";
         // The login screen's server choices (GAME_SERVERS: entry 0 and entry 1, comma-separated): this server by default.
         string servers = Environment.GetEnvironmentVariable("GAME_SERVERS") ?? Common.server_ip + "," + Common.server_ip;
-        Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType("LoginController").GetField("sers_array")
-            .SetValue(null, servers.Split(',', StringSplitOptions.TrimEntries));
+        Logic("LoginController").GetField("sers_array").SetValue(null, servers.Split(',', StringSplitOptions.TrimEntries));
         DefineScenes();
         EngineHost.LoadFirstScene("login");
         EngineHost.Frame();

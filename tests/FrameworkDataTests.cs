@@ -133,14 +133,14 @@ public class FrameworkDataTests
     [Fact]
     public void JsonHelperAndTinyJson_RoundTripAnObject()
     {
-        Type helper = Game.Logic("JsonHelper");
+        Type helper = Player.Logic("JsonHelper");
         var probe = new JsonProbe { id = 3, nick = "ann", cards = new List<int> { 1, 2 } };
         string json = (string)helper.GetMethod("Encode").Invoke(null, new object[] { probe });
         var back = (JsonProbe)helper.GetMethod("Decode").MakeGenericMethod(typeof(JsonProbe)).Invoke(null, new object[] { json });
         Assert.Equal("ann", back.nick);
         Assert.Equal(new List<int> { 1, 2 }, back.cards);
 
-        Type tiny = Game.Logic("Tiny.Json");
+        Type tiny = Player.Logic("Tiny.Json");
         string tjson = (string)tiny.GetMethod("Encode").Invoke(null, new object[] { probe, false });
         var tback = (JsonProbe)tiny.GetMethod("Decode").MakeGenericMethod(typeof(JsonProbe)).Invoke(null, new object[] { tjson });
         Assert.Equal(3, tback.id);

@@ -237,14 +237,14 @@ public class FrameworkUiTests
     {
         Game.Start();
         GameObject coins = new GameObject("coins");
-        Component coinNum = coins.AddComponent(Game.Logic("CoinNum"));
-        Game.Logic("CoinNum").GetMethod("SetCoinNum").Invoke(coinNum, new object[] { -120 });
+        Component coinNum = coins.AddComponent(Player.Logic("CoinNum"));
+        Player.Logic("CoinNum").GetMethod("SetCoinNum").Invoke(coinNum, new object[] { -120 });
         Assert.Equal(new[] { "sub_num_10", "sub_num_1", "sub_num_2", "sub_num_0" },
             Enumerable.Range(0, coins.transform.childCount).Select(i => coins.transform.GetChild(i).GetComponent<Image>().sprite.name));
 
         EngineHost.DefineAsset("Model/lobby/player", "idle02", "idle03");
         GameObject model = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Model/lobby/player"));
-        model.AddComponent(Game.Logic("LobbyPlayerAnim"));
+        model.AddComponent(Player.Logic("LobbyPlayerAnim"));
         EngineHost.Frame();
         model.SendMessage("OnPlayerIdleAnimEvent", null); // the idle clip's animation event
         AnimatorStateInfo state = model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);

@@ -37,8 +37,8 @@ static class Game
     static void NewRun()
     {
         const BindingFlags statics = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
-        Logic("ConfigManager").GetField("instance", statics).SetValue(null, null);
-        Logic("PlaybackManager").GetField("ins", statics).SetValue(null, null);
+        Player.Logic("ConfigManager").GetField("instance", statics).SetValue(null, null);
+        Player.Logic("PlaybackManager").GetField("ins", statics).SetValue(null, null);
         typeof(AudioManager).GetField("instance", statics).SetValue(null, null);
         foreach (SocketMgr socket in new[] { SocketMgr.lobby, SocketMgr.room })
         {
@@ -47,10 +47,11 @@ static class Game
         }
     }
 
-    /// <summary>The stand-in servers on free ports, and the game started against them.</summary>
-    public static GameServer.GameServerHost Serve()
+    /// <summary>The stand-in servers on free ports (set up by setup before the game starts), and the game started against them.</summary>
+    public static GameServer.GameServerHost Serve(Action<GameServer.GameServerHost> setup = null)
     {
         var server = GameServer.GameServerHost.Start();
+        setup?.Invoke(server);
         Start(server.BaseUrl);
         return server;
     }
@@ -83,12 +84,10 @@ static class Game
         Until(() => Text("lobbyCanvas/lobby/namebg/nametxt") == account);
     }
 
-    /// <summary>The servers (set up by setup before the game starts), the game, and a new account logged in to the lobby.</summary>
+    /// <summary>The servers (as Serve sets them up), the game, and a new account logged in to the lobby.</summary>
     public static GameServer.GameServerHost Lobby(string account = "player1", Action<GameServer.GameServerHost> setup = null)
     {
-        var server = GameServer.GameServerHost.Start();
-        setup?.Invoke(server);
-        Start(server.BaseUrl);
+        var server = Serve(setup);
         RegisterAndLogin(account, "pw-" + account);
         return server;
     }
@@ -118,9 +117,6 @@ static class Game
         return logs;
     }
 
-    /// <summary>A GameLogic type by name (GameLogic is PCGameMain's Assembly.LoadFile copy).</summary>
-    public static Type Logic(string name) => Assembly.LoadFile(Application.dataPath + "/Dlls/GameLogic.dll").GetType(name);
-
     const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
     /// <summary>A static field or property of a GameLogic type, or a member of it on a path ("RoomController.mySelf.gameData").</summary>
@@ -128,7 +124,7 @@ static class Game
     {
         string[] p = path.Split('.');
         object o = null;
-        Type t = Logic(p[0]);
+        Type t = Player.Logic(p[0]);
         for (int i = 1; i < p.Length; i++)
         {
             var f = t.GetField(p[i], All);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text;
 using System.Text.Json;
 using UnityEngine;
@@ -15,25 +14,14 @@ static class RoomMore
     static readonly StringBuilder log = new StringBuilder();
 
     /// <summary>A room created from the lobby (Room, tests/RoomPlayTests.cs), my seat in it; bots join botJoinMs after I am ready.</summary>
-    public static GameServer.GameServerHost Enter(string account, int botJoinMs = 100, bool swapThree = true, bool chat = false)
+    public static GameServer.GameServerHost Enter(string account, int botJoinMs = 100, bool swapThree = true)
     {
         if (!(Console.Out is Tee)) Console.SetOut(new Tee(Console.Out));
-        var server = chat ? ChatLobby(account) : Room.Lobby(account);
+        var server = Room.Lobby(account);
         server.BotJoinMs = botJoinMs;
-        Assert.True(Game.Until(() => Room.State(server).Contains("{\"socket\":\"lobby\",\"userId\":" + Room.Uid + "}")));
+        Assert.True(Game.Until(() => Game.Online(server)));
         Room.Create(swapThree);
         Assert.True(Game.Until(() => Room.Heads().Any() && Room.Names().Contains(account) && Game.Text(Menu + "wifibg/roomnum") != "房号 : "));
-        return server;
-    }
-
-    /// <summary>As Room.Lobby, with the chat panel's items (faces, phrases) in the roommenu bundle.</summary>
-    static GameServer.GameServerHost ChatLobby(string account)
-    {
-        var server = GameServer.GameServerHost.Start();
-        Game.Start(server.BaseUrl);
-        EngineHost.DefineAsset("roommenu", "headchatitem", "faceicon", "worditem");
-        Game.Until(() => (bool)Room.Get("ConfigManager.ins.isLoadAssert"));
-        Game.RegisterAndLogin(account, "pw-" + account);
         return server;
     }
 
@@ -44,20 +32,11 @@ static class RoomMore
         typeof(App2UnityController).GetMethod("Start", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(App2UnityController.instance, null);
     }
 
-    public static GameObject Find(string name) => GameObject.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-
     public static int Rid(GameServer.GameServerHost server) => Room.Table(server).GetProperty("rid").GetInt32();
 
     /// <summary>How many times the client has logged sending that room message id since the log was cleared.</summary>
     public static int Sent(int id) { lock (log) return log.ToString().Split("SEND SOCKET:_").Skip(1).Count(x => x.StartsWith(id + "_")); }
 
-    /// <summary>The stand-in's lobby socket sends me that message (control/send).</summary>
-    public static void SendLobby(GameServer.GameServerHost server, object msgId, object fields)
-    {
-        string json = JsonSerializer.Serialize(new { socket = "lobby", userId = Room.Uid, msgId, fields });
-        using var http = new HttpClient();
-        Assert.Contains("\"result\":0", http.PostAsync(server.BaseUrl + "control/send", new StringContent(json, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result);
-    }
     public static void ClearLog() { lock (log) log.Clear(); }
     public static string Log() { lock (log) return log.ToString(); }
 
@@ -70,8 +49,6 @@ static class RoomMore
         public override void Write(string value) { lock (log) log.Append(value); }
         public override void WriteLine(string value) { lock (log) log.Append(value).Append('\n'); }
     }
-
-    static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;
 }
 
 public class RoomMoreTests
@@ -92,18 +69,18 @@ public class RoomMoreTests
         Assert.True(Game.Until(() => Bar(0).Equals(Color.red) && Bar(1).a < 0.1f && Bar(2).a < 0.1f && Bar(3).a < 0.1f));
         // The rules panel, the invite through the phone, help and settings.
         EngineHost.Click("UI/Canvas/TopBar/Image_Round");
-        Assert.True(Game.Until(() => RoomMore.Find("wanfapanel")?.transform.Find("Image_BG/Image_1/Text_Content").GetComponent<Text>().text == "血流成河 换三张 呼叫转移 "));
+        Assert.True(Game.Until(() => GameObject.Find("wanfapanel")?.transform.Find("Image_BG/Image_1/Text_Content").GetComponent<Text>().text == "血流成河 换三张 呼叫转移 "));
         RoomMore.Phone();
         EngineHost.Click("UI/Canvas/TopBar/Button_WeChatInvite");
         Assert.Contains(EngineHost.NativeCalls, c => c.Contains("sendWechatInvitation") && c.Contains("房间号:" + RoomMore.Rid(server)) && c.Contains("share/invitation.php?rid="));
         EngineHost.Click(menu + "menutog");
         Assert.Null(GameObject.Find(menu + "wifibg"));
         EngineHost.Click(menu + "menuopen/menubg/roomhelp");
-        Assert.True(Game.Until(() => Game.Get(RoomMore.Find("help"), "HelpCtrl") != null));
+        Assert.True(Game.Until(() => Game.Get(GameObject.Find("help"), "HelpCtrl") != null));
         EngineHost.Click(menu + "menuopen/menubg/roomset");
-        Assert.True(Game.Until(() => Game.Get(RoomMore.Find("setting"), "SettingCtrl") != null));
+        Assert.True(Game.Until(() => Game.Get(GameObject.Find("setting"), "SettingCtrl") != null));
         EngineHost.Frame();
-        RoomMore.Find("setting").transform.Find("mSlider").GetComponent<Slider>().value = 0.3f;
+        GameObject.Find("setting").transform.Find("mSlider").GetComponent<Slider>().value = 0.3f;
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("Setting_Volume_Value"), 3);
         // With no heartbeat replies for more than five beats the room socket closes and the game goes back to the lobby.
         server.AnswerHeart = false;
@@ -119,12 +96,12 @@ public class RoomMoreTests
         using var server = RoomMore.Enter("rm-resume", 60000);
         int rid = RoomMore.Rid(server);
         string other = JsonSerializer.Serialize(new { GameType = 0, IsChangeCard = true, IsForwardCall = true, IsOneNine = false, IsSkyEarth = false,
-            IsMenQing = false, IsJiangDui = false, IsZhongZhang = false, MaxMulti = 3, Rid = rid, WheelMax = 2, Uid = Room.Uid, LeftTime = 3600, BuyHorseTime = 0, TouchCardType = 0 });
+            IsMenQing = false, IsJiangDui = false, IsZhongZhang = false, MaxMulti = 3, Rid = rid, WheelMax = 2, Uid = Game.Uid, LeftTime = 3600, BuyHorseTime = 0, TouchCardType = 0 });
         object Bot(int seat) => new { Uid = 90001 + seat, SeatId = seat, Name = "b" + seat, Sex = 2, PicUrl = "2", PlayerState = 6, CheckType = seat, CardsCount = 13, Extend = "", CardOut = new[] { 0x20 + seat } };
         var snapshot = new
         {
             SeatId = 0, TableId = rid, TableOther = other, TableState = 1, CardCount = 60, DealSeatId = 0, CurrentGameCount = 1, CurrentBetSeatId = 1, PreBetSeatId = 1, PreCard = 0x21,
-            Users = new object[] { new { Uid = Room.Uid, SeatId = 0, Name = "rm-resume", Sex = 1, PicUrl = "1", PlayerState = 6, CheckType = 3, CardsCount = 10, Extend = "",
+            Users = new object[] { new { Uid = Game.Uid, SeatId = 0, Name = "rm-resume", Sex = 1, PicUrl = "1", PlayerState = 6, CheckType = 3, CardsCount = 10, Extend = "",
                 CardHands = new[] { 0x11, 0x12, 0x13, 0x16, 0x17, 0x18, 0x21, 0x21, 0x26, 0x27 }, CardOut = new[] { 0x39 },
                 SelfDuiInfoList = new[] { new { Card = 0x15 } }, PengInfoList = new[] { new { Card = 0x15, Uid = 90003 } },
                 WaitActionList = new[] { new { WaitActionType = 11, WaitActionCard = 0x21 } } }, Bot(1), Bot(2), Bot(3) },
@@ -132,7 +109,7 @@ public class RoomMoreTests
         };
         Room.Send(server, 70, snapshot);
         Room.Send(server, 70, snapshot);
-        Assert.True(Game.Until(() => Room.Hand().Length == 10 && Room.Heads().Length == 4 && Room.Panel("JieSanPanel") != null));
+        Assert.True(Game.Until(() => Room.Hand().Length == 10 && Room.Heads().Length == 4 && Game.Panel("JieSanPanel") != null));
         EngineHost.Frame();
         Assert.Equal(4, Room.Kids("Shou").Length);
         Assert.Equal(new[] { 0x11, 0x12, 0x13, 0x16, 0x17, 0x18, 0x21, 0x21, 0x26, 0x27 }, Room.Hand());
@@ -156,25 +133,25 @@ public class RoomMoreTests
     [Fact]
     public void ChatFacesPhrasesAndGesturesShowOnTheSendersSeat()
     {
-        using var server = RoomMore.Enter("rm-chat", 60000, chat: true);
+        using var server = RoomMore.Enter("rm-chat", 60000);
         EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
-        Assert.True(Game.Until(() => RoomMore.Find("faceicon5") != null));
-        EngineHost.Click(RoomMore.Find("faceicon5"));
+        Assert.True(Game.Until(() => GameObject.Find("faceicon5") != null));
+        EngineHost.Click(GameObject.Find("faceicon5"));
         string bubble = "UI/Canvas/HeadIcon/HeadIcon(Clone)/headchatitem(Clone)";
         Assert.True(Game.Until(() => Room.Kids(bubble).Any(k => k.name == "icon" && k.activeSelf)));
         Assert.Equal(1, RoomMore.Sent(17));
         // A hand gesture plays on my seat's hand model.
         EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
-        Assert.True(Game.Until(() => RoomMore.Find("Button_Anim_52") != null));
+        Assert.True(Game.Until(() => GameObject.Find("Button_Anim_52") != null));
         RoomMore.ClearLog();
-        EngineHost.Click(RoomMore.Find("Button_Anim_52"));
+        EngineHost.Click(GameObject.Find("Button_Anim_52"));
         Assert.True(Game.Until(() => RoomMore.Log().Contains("=> 52\n")));
         Assert.Equal(1, RoomMore.Sent(17));
         // A quick phrase shows its text in the bubble.
         EngineHost.Click(RoomMore.Menu + "chatvoice/chatbtn");
         EngineHost.Click(RoomMore.Menu + "chatpanel/tog/wordtog");
-        Assert.True(Game.Until(() => RoomMore.Find("worditem28") != null));
-        EngineHost.Click(RoomMore.Find("worditem28"));
+        Assert.True(Game.Until(() => GameObject.Find("worditem28") != null));
+        EngineHost.Click(GameObject.Find("worditem28"));
         Assert.True(Game.Until(() => Game.Text(bubble + "/chat/Text") == Common.wordlist[1]));
     }
 
@@ -203,9 +180,9 @@ public class RoomMoreTests
     public void MarqueeShowsTheLobbysBroadcastsAndChatsInTheRoom()
     {
         using var server = RoomMore.Enter("rm-marquee", 60000);
-        RoomMore.SendLobby(server, "SERVER_Broadcast", new { type = 0, msg = "今晚维护" });
+        Game.Send(server, "lobby", "SERVER_Broadcast", new { type = 0, msg = "今晚维护" });
         Assert.True(Game.Until(() => Game.Text("UI/Canvas/broadcastbg/Image_Mask/Text") == "【系统】:今晚维护"));
-        RoomMore.SendLobby(server, "SERVER_Chat", new { result = "GENERAL_SUCCESS", content = "来一局", userName = "小明" });
+        Game.Send(server, "lobby", "SERVER_Chat", new { result = "GENERAL_SUCCESS", content = "来一局", userName = "小明" });
         Assert.True(Game.Until(() => Game.Text("UI/Canvas/broadcastbg/Image_Mask/Text") == "【小明】:来一局"));
         EngineHost.Wait(10);
         Assert.False(GameObject.Find("UI/Canvas/broadcastbg/Image_Bg")?.activeInHierarchy ?? false);
@@ -232,13 +209,13 @@ public class RoomMoreTests
             Records = new[] { new { WinType = 2, WinLossChip = 6, OtherSeatId = new[] { -1 }, CardType = 1, WinLossMulti = 1, BuyHorseSeatId = new[] { 2 } } },
             BuyHorseInfo = new { BuyHorseCard = 0x15, BuyHorseSeatId = 1, Records = new[] { new { WinType = 1, WinLossChip = 4, OtherSeatId = new[] { 3 }, CardType = 1, WinLossMulti = 2 } } },
         });
-        Assert.True(Game.Until(() => Room.Panel("JieSuanPanel") != null));
-        var seat = Room.Panel("JieSuanPanel").transform.Find("InfoNode/Image_Seat_0");
+        Assert.True(Game.Until(() => Game.Panel("JieSuanPanel") != null));
+        var seat = Game.Panel("JieSuanPanel").transform.Find("InfoNode/Image_Seat_0");
         Assert.Equal("第5张", seat.Find("Image_Pai_BG/Text").GetComponent<Text>().text);
         var row = seat.Find("Scroll View/Viewport/Content").GetChild(0);
         Assert.Equal(new[] { "+2", "对家买中" }, new[] { 5, 6 }.Select(i => row.Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal("+2", seat.Find("MaiMa/Text_MaiMa_Num").GetComponent<Text>().text);
-        var horse = Room.Panel("JieSuanPanel").transform.Find("InfoNode/WoDeMaiMaPanel");
+        var horse = Game.Panel("JieSuanPanel").transform.Find("InfoNode/WoDeMaiMaPanel");
         Assert.False(horse.gameObject.activeSelf);
         EngineHost.Click(seat.Find("MaiMa/Button").gameObject);
         Assert.True(horse.gameObject.activeInHierarchy);
@@ -255,7 +232,7 @@ public class RoomMoreTests
         using var server = RoomMore.Enter("rm-log", 60000);
         RoomMore.ClearLog();
         EngineHost.Click("UI/Canvas/TopBar/Button_DuiJu");
-        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") != null));
+        Assert.True(Game.Until(() => Game.Panel("DuiJuJieLiuShuiPanel") != null));
         Assert.Equal(1, RoomMore.Sent(33));
         Room.Send(server, 113, new { Records = new[] {
             new { WinType = 1, WinLossChip = 4, OtherSeatId = new[] { 1 }, CardType = 1, WinLossMulti = 2 },
@@ -268,10 +245,10 @@ public class RoomMoreTests
         Assert.Equal("+2", Game.Text(panel + "TopLabel/Text_DanQianShuYin"));
         // Closed and opened again, its buttons still answer.
         EngineHost.Click(panel + "Button_Close");
-        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") == null));
+        Assert.True(Game.Until(() => Game.Panel("DuiJuJieLiuShuiPanel") == null));
         EngineHost.Click("UI/Canvas/TopBar/Button_DuiJu");
-        Assert.True(Game.Until(() => Room.Panel("DuiJuJieLiuShuiPanel") != null));
-        EngineHost.Click(Room.Panel("DuiJuJieLiuShuiPanel").transform.Find("Image_BG/TopLabel/Button_LiShiJieSuan").gameObject);
+        Assert.True(Game.Until(() => Game.Panel("DuiJuJieLiuShuiPanel") != null));
+        EngineHost.Click(Game.Panel("DuiJuJieLiuShuiPanel").transform.Find("Image_BG/TopLabel/Button_LiShiJieSuan").gameObject);
         Assert.True(Game.Until(() => Game.Text("UI/Canvas/TipMsgPanel/Text") == "暂无数据"));
         Assert.Equal(1, RoomMore.Sent(31));
     }
@@ -283,12 +260,12 @@ public class RoomMoreTests
         using var server = RoomMore.Enter("rm-leave", 60000);
         EngineHost.Click(RoomMore.Menu + "menutog");
         EngineHost.Click(RoomMore.Menu + "menuopen/menubg/roomexit");
-        Assert.True(Game.Until(() => Room.Panel("PopWindowSmallPanel")?.transform.Find("Image_BG/Button_OK/Text").GetComponent<Text>().text == "解散房间"));
-        EngineHost.Click(Room.Panel("PopWindowSmallPanel").transform.Find("Image_BG/Button_OK").gameObject);
+        Assert.True(Game.Until(() => Game.Panel("PopWindowSmallPanel")?.transform.Find("Image_BG/Button_OK/Text").GetComponent<Text>().text == "解散房间"));
+        EngineHost.Click(Game.Panel("PopWindowSmallPanel").transform.Find("Image_BG/Button_OK").gameObject);
         Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-leave"));
-        Assert.DoesNotContain("\"rid\"", Room.State(server).Substring(Room.State(server).IndexOf("\"rooms\"")));
+        Assert.DoesNotContain("\"rid\"", Game.State(server).Substring(Game.State(server).IndexOf("\"rooms\"")));
         EngineHost.Click("lobbyCanvas/lobby/roomop/create");
-        Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
+        Assert.True(Game.Until(() => Game.Panel("CreateRoomCtrl") != null));
     }
 
     /// <summary>After the last round the settlement's button leaves the room; the lobby works again.</summary>
@@ -300,12 +277,12 @@ public class RoomMoreTests
         {
             Assert.True(Game.Until(() => Room.Hand().Length == 13 && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == round, 20));
             Room.Send(server, 97, new { PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = 0 }).ToArray() });
-            Assert.True(Game.Until(() => Room.Panel("JieSuanPanel") != null));
-            EngineHost.Click(Room.Panel("JieSuanPanel").transform.Find("InfoNode/Button_Continue").gameObject);
+            Assert.True(Game.Until(() => Game.Panel("JieSuanPanel") != null));
+            EngineHost.Click(Game.Panel("JieSuanPanel").transform.Find("InfoNode/Button_Continue").gameObject);
         }
         Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-last"));
         EngineHost.Click("lobbyCanvas/lobby/roomop/create");
-        Assert.True(Game.Until(() => Room.Panel("CreateRoomCtrl") != null));
+        Assert.True(Game.Until(() => Game.Panel("CreateRoomCtrl") != null));
     }
 
     /// <summary>Leaving during play becomes the vote, counted as the panel counts it (the asker is the first agree), with two
@@ -323,8 +300,8 @@ public class RoomMoreTests
             server.BotJoinMs = 100;
             foreach (var g in guests) Game.WriteFrame(g.GetStream(), protobean.ROOM_MSG_ID.C2S_Ready, new protobean.ProCtsReady());
             Assert.True(Game.Until(() => Room.Table(server).GetProperty("playing").GetBoolean() && Game.Text("UI/Canvas/TopBar/Image_Round/Text") == "1/2 局"));
-            void Answer(int guest, int agree) => Game.WriteFrame(guests[guest].GetStream(), protobean.ROOM_MSG_ID.C2S_RespDestroyTable, new protobean.ProCtsRespDestroyTable { Agree = agree, FireUid = Room.Uid });
-            GameObject[] Seats(string part) => Enumerable.Range(0, 4).Select(i => Room.Panel("JieSanPanel")?.transform.Find("Image_BG/Item_Seat_" + i + "/" + part).gameObject).ToArray();
+            void Answer(int guest, int agree) => Game.WriteFrame(guests[guest].GetStream(), protobean.ROOM_MSG_ID.C2S_RespDestroyTable, new protobean.ProCtsRespDestroyTable { Agree = agree, FireUid = Game.Uid });
+            GameObject[] Seats(string part) => Enumerable.Range(0, 4).Select(i => Game.Panel("JieSanPanel")?.transform.Find("Image_BG/Item_Seat_" + i + "/" + part).gameObject).ToArray();
             int Answered() => Seats("Text_XuanZeing").Count(t => t != null && !t.activeSelf);
             int Refused() => Seats("Image_Label").Count(l => l?.GetComponent<Image>().sprite?.name == "label_reject");
             void Ask()
@@ -334,7 +311,7 @@ public class RoomMoreTests
             }
             EngineHost.Click(RoomMore.Menu + "menutog");
             Ask();
-            var panel = Room.Panel("JieSanPanel").transform;
+            var panel = Game.Panel("JieSanPanel").transform;
             Assert.Equal("rm-vote发起投票解散牌局", panel.Find("Image_BG/Text_Title").GetComponent<Text>().text);
             Assert.False(panel.Find("Image_BG/Button_Accept").GetComponent<Button>().interactable);
             // The bot has agreed (two agrees); one refusal leaves the vote open, so the second is still counted and ends it.
@@ -342,7 +319,7 @@ public class RoomMoreTests
             Assert.True(Game.Until(() => Refused() == 1));
             Answer(1, 0);
             Assert.True(Game.Until(() => Refused() == 2));
-            Assert.True(Game.Until(() => Room.Panel("JieSanPanel") == null));
+            Assert.True(Game.Until(() => Game.Panel("JieSanPanel") == null));
             // Asked again, the bot agrees; resumed, the panel counts the asker and the bot once each and stays open.
             Ask();
             SocketMgr.room.CloseConnect();
@@ -383,42 +360,32 @@ public class RoomMoreTests
         Room.Send(server, 110, new { IsDestroy = 1, TipStr = "房间已解散" });
         Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-replay", 15));
         EngineHost.Click("lobbyCanvas/lobby/bottom/zhanji");
-        Assert.True(Game.Until(() => RoomMore.Find("zhanjiitem(Clone)") != null));
+        Assert.True(Game.Until(() => GameObject.Find("zhanjiitem(Clone)") != null));
         EngineHost.Frame();
-        EngineHost.Click(RoomMore.Find("zhanjiitem(Clone)"));
-        Assert.True(Game.Until(() => RoomMore.Find("btn_replay") != null));
+        EngineHost.Click(GameObject.Find("zhanjiitem(Clone)"));
+        Assert.True(Game.Until(() => GameObject.Find("btn_replay") != null));
         EngineHost.Frame();
-        try
-        {
-            EngineHost.Click(RoomMore.Find("btn_replay"));
-            Assert.True(Game.Until(() => Room.Panel("PlaybackBehaviour") != null && Room.Hand().Length == 13, 15));
-            // The table as it was played: no ready marks, the tiles left counted from the replay's 56.
-            Assert.Empty(Room.Ready());
-            Assert.InRange(int.Parse(Game.Text("UI/Canvas/TopBar/Image_Remain/Text_Remain")), 50, 56);
-            // Steps come one a second: my draw, then my discard lands on the table.
-            Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1").Length == 1, 15));
-            var ui = RoomMore.Find("playBackPanel(Clone)") ?? RoomMore.Find("playBackPanel");
-            EngineHost.Click(ui.transform.Find("btnAdd").gameObject);
-            Assert.Equal(2f, Time.timeScale);
-            EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
-            EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
-            Assert.Equal(0.5f, Time.timeScale);
-            EngineHost.Click(ui.transform.Find("btnPause").gameObject);
-            Assert.Equal(0f, Time.timeScale);
-            EngineHost.Click(ui.transform.Find("btnUnPause").gameObject);
-            Assert.Equal(0.5f, Time.timeScale);
-            EngineHost.Click(ui.transform.Find("btnRestore ").gameObject);
-            EngineHost.Frame();
-            Assert.Empty(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
-            Assert.Equal(4, Room.Kids("Shou").Length);
-        }
-        finally
-        {
-            // The replay mode outlives the room (a static of the game), as after a replay in the player.
-            var pm = Room.Get("PlaybackManager.Ins");
-            pm.GetType().GetField("isPlaybackMode").SetValue(pm, false);
-            Time.timeScale = 1;
-        }
+        EngineHost.Click(GameObject.Find("btn_replay"));
+        Assert.True(Game.Until(() => Game.Panel("PlaybackBehaviour") != null && Room.Hand().Length == 13, 15));
+        // The table as it was played: no ready marks, the tiles left counted from the replay's 56.
+        Assert.Empty(Room.Ready());
+        Assert.InRange(int.Parse(Game.Text("UI/Canvas/TopBar/Image_Remain/Text_Remain")), 50, 56);
+        // Steps come one a second: my draw, then my discard lands on the table.
+        Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1").Length == 1, 15));
+        var ui = GameObject.Find("playBackPanel(Clone)") ?? GameObject.Find("playBackPanel");
+        EngineHost.Click(ui.transform.Find("btnAdd").gameObject);
+        Assert.Equal(2f, Time.timeScale);
+        EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
+        EngineHost.Click(ui.transform.Find("btnReduce").gameObject);
+        Assert.Equal(0.5f, Time.timeScale);
+        EngineHost.Click(ui.transform.Find("btnPause").gameObject);
+        Assert.Equal(0f, Time.timeScale);
+        EngineHost.Click(ui.transform.Find("btnUnPause").gameObject);
+        Assert.Equal(0.5f, Time.timeScale);
+        EngineHost.Click(ui.transform.Find("btnRestore ").gameObject);
+        EngineHost.Frame();
+        Assert.Empty(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
+        Assert.Equal(4, Room.Kids("Shou").Length);
     }
 
     static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;

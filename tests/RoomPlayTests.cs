@@ -8,10 +8,6 @@ using Xunit;
 /// control path to send that player room messages.</summary>
 internal static class Room
 {
-    public static Type Logic(string name) => Game.Logic(name);
-
-    public static object Get(string path) => Game.Field(path);
-
     /// <summary>The servers (with short bot and claim timings) and the game; an account logged in to the lobby.</summary>
     public static GameServer.GameServerHost Lobby(string account) => Game.Lobby(account, server =>
     {
@@ -33,19 +29,19 @@ internal static class Room
     public static void Join(int rid)
     {
         EngineHost.Click("lobbyCanvas/lobby/roomop/join");
-        Assert.True(Game.Until(() => Panel("JoinRoomController") != null));
-        foreach (char d in rid.ToString()) EngineHost.Click(Panel("JoinRoomController").transform.Find("Button" + d).gameObject);
-        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room" && Get("RoomController.mySelf.gameData") != null));
+        Assert.True(Game.Until(() => Game.Panel("JoinRoomController") != null));
+        foreach (char d in rid.ToString()) EngineHost.Click(Game.Panel("JoinRoomController").transform.Find("Button" + d).gameObject);
+        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room" && Game.Field("RoomController.mySelf.gameData") != null));
     }
 
     public static void Create(bool swapThree = true)
     {
         EngineHost.Click("lobbyCanvas/lobby/roomop/create");
-        Assert.True(Game.Until(() => Panel("CreateRoomCtrl") != null));
-        var swap = Panel("CreateRoomCtrl").transform.Find("mode/huansanzhang").GetComponent<UnityEngine.UI.Toggle>();
+        Assert.True(Game.Until(() => Game.Panel("CreateRoomCtrl") != null));
+        var swap = Game.Panel("CreateRoomCtrl").transform.Find("mode/huansanzhang").GetComponent<UnityEngine.UI.Toggle>();
         if (swap.isOn != swapThree) EngineHost.Click(swap.gameObject);
-        EngineHost.Click(Panel("CreateRoomCtrl").transform.Find("createbtn").gameObject);
-        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room" && Get("RoomController.mySelf.gameData") != null));
+        EngineHost.Click(Game.Panel("CreateRoomCtrl").transform.Find("createbtn").gameObject);
+        Assert.True(Game.Until(() => SceneManager.GetActiveScene().name == "room" && Game.Field("RoomController.mySelf.gameData") != null));
     }
 
     /// <summary>The names on the seats' head badges, and the shown ready marks.</summary>
@@ -58,8 +54,6 @@ internal static class Room
         var t = GameObject.Find(path)?.transform;
         return t == null ? new GameObject[0] : Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).ToArray();
     }
-
-    public static GameObject Panel(string type) => Game.Panel(type);
 
     /// <summary>A wall for the stand-in's next deal: 13 tiles for each seat from server seat 0, then the draws, then
     /// the rest of the 108 tiles.</summary>
@@ -90,16 +84,12 @@ internal static class Room
 
     /// <summary>The stand-in's state of my room as JSON.</summary>
     public static System.Text.Json.JsonElement Table(GameServer.GameServerHost server) =>
-        System.Text.Json.JsonDocument.Parse(State(server)).RootElement.GetProperty("rooms")[0];
+        System.Text.Json.JsonDocument.Parse(Game.State(server)).RootElement.GetProperty("rooms")[0];
     public static int[] ServerHand(GameServer.GameServerHost server, int seat = 0) =>
         Table(server).GetProperty("seats")[seat].GetProperty("hand").EnumerateArray().Select(e => e.GetInt32()).OrderBy(x => x).ToArray();
 
-    public static int Uid => Game.Uid;
-
     /// <summary>POST control/send: the stand-in sends me (the logged-in player) that room message, built from fields.</summary>
     public static string Send(GameServer.GameServerHost server, object msgId, object fields) => Game.Send(server, "room", msgId, fields);
-
-    public static string State(GameServer.GameServerHost server) => Game.State(server);
 }
 
 public class RoomPlayTests
@@ -121,7 +111,7 @@ public class RoomPlayTests
         Assert.Equal("换三张 · 3番封顶", Find("Zhuo/Text_RoomNum").GetComponent<TextMesh>().text);
         Assert.Equal(new[] { "enter1" }, Room.Names());
         Assert.True(Find("UI/Canvas/TopBar/Button_WeChatInvite").activeSelf);
-        Assert.Contains("\"ready\":true", Room.State(server));
+        Assert.Contains("\"ready\":true", Game.State(server));
 
         // Another player comes (server seat 2 = my Seat_3), gets ready, goes offline and back, leaves.
         Room.Send(server, 71, new { PlayerInfo = new { Uid = 555, SeatId = 2, Coin = 12, Sex = 2, Name = "guest", PicUrl = "2", PlayerState = 1, Extend = "" } });
@@ -140,7 +130,7 @@ public class RoomPlayTests
         // The same account logs in to the room elsewhere: the tip, and this socket is closed.
         Room.Send(server, 67, new { });
         Assert.True(Game.Until(() => Game.Text("UI/Canvas/TipMsgPanel/Text") == "异地登录！"));
-        Assert.True(Game.Until(() => !Room.State(server).Contains("\"socket\":\"room\"")));
+        Assert.True(Game.Until(() => !Game.State(server).Contains("\"socket\":\"room\"")));
         EngineHost.Wait(2);
         Assert.Equal("room", SceneManager.GetActiveScene().name);
 
@@ -150,7 +140,7 @@ public class RoomPlayTests
         Game.Login("enter1", "pw-enter1");
         Room.Create();
         Assert.True(Game.Until(() => Room.Names().Contains("enter1")));
-        Assert.True(Game.Until(() => Room.State(server).Contains("{\"socket\":\"room\",\"userId\":" + Game.Uid + "}")));
+        Assert.True(Game.Until(() => Game.State(server).Contains("{\"socket\":\"room\",\"userId\":" + Game.Uid + "}")));
     }
     [Fact]
     public void DealDiceWallSwapThreeDingQueDrawDiscardBigTipAndTimer()
@@ -158,8 +148,8 @@ public class RoomPlayTests
         using var server = Room.Lobby("deal1");
         // The lobby's "出牌放大" switch on (its settings panel).
         EngineHost.Click("lobbyCanvas/lobby/bottom/systemset");
-        Assert.True(Game.Until(() => Room.Panel("LobbySettingCtrl") != null));
-        EngineHost.Click(Room.Panel("LobbySettingCtrl").transform.Find("Image_Bg/ViewGroup_Setting/Toggle").gameObject);
+        Assert.True(Game.Until(() => Game.Panel("LobbySettingCtrl") != null));
+        EngineHost.Click(Game.Panel("LobbySettingCtrl").transform.Find("Image_Bg/ViewGroup_Setting/Toggle").gameObject);
         server.NextWall = Room.Wall(new[] { 0x11, 0x12, 0x13, 0x14, 0x15, 0x16, 0x17, 0x21, 0x22, 0x23, 0x24, 0x31, 0x32 },
             new[] { 0x18, 0x19, 0x19, 0x25, 0x25, 0x26, 0x26, 0x27, 0x33, 0x33, 0x34, 0x34, 0x35 },
             new[] { 0x11, 0x12, 0x13, 0x27, 0x28, 0x28, 0x29, 0x29, 0x35, 0x36, 0x36, 0x37, 0x37 },
@@ -285,7 +275,7 @@ public class RoomPlayTests
         Assert.True(Game.Until(() => Offered("Gang")));
         EngineHost.Click("UI/Canvas/OperatePanel/Btns/Btn_Gang");
         Assert.True(Game.Until(() => Meld(1).Length == 4 && Room.Hand().Length == 8));
-        Assert.Contains("\"gangs\":[33,21]", Room.State(server));
+        Assert.Contains("\"gangs\":[33,21]", Game.State(server));
 
         // Pass on seat 2's discard; the table goes on.
         Room.Play(0x16);
@@ -302,7 +292,7 @@ public class RoomPlayTests
         Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/HuCardPos/HuCardPosSeat_1").Contains(0x39)));
         Assert.True(Game.Until(() => !Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_4").Contains(0x39)));
         Assert.Equal("7", Room.Heads()[0].transform.Find("Text_Coin").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Contains("\"won\":true", Room.State(server));
+        Assert.Contains("\"won\":true", Game.State(server));
 
         // The network drops; back in the lobby, joining the room by its number again restores the table from the
         // snapshot: the added kong rebuilt, and robbed: its sideways tile goes, a peng stays.
@@ -366,7 +356,7 @@ public class RoomPlayTests
     }
 
     static bool Rule(string name, params int[] tiles) =>
-        (bool)Room.Logic("CheckHu").GetMethod(name).Invoke(null, new object[] { tiles.OrderBy(x => x).ToList() });
+        (bool)Player.Logic("CheckHu").GetMethod(name).Invoke(null, new object[] { tiles.OrderBy(x => x).ToList() });
 
     [Fact]
     public void CheckHuOneSuitIsTheSameSuitAndJiangDuiIsAllTwoFiveEight()
