@@ -111,6 +111,22 @@ public class FrameworkDataTests
         Assert.Equal("1天1时1分1秒", DateUtil.formatActivities(90061));
         Assert.Equal("1时", DateUtil.formatOneCount(3700));
         Assert.Equal("1时1分", DateUtil.FormatThreeCount(3700));
+
+        // On a device east of UTC the stamps still count from 1970-01-01 UTC.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            Assert.Equal(1483199999, DateUtil.GetDateTimeYMDHMS(2016, 12, 31));
+            Assert.Equal(1483199999, DateUtil.GetDateTimeYMDHMS("2016-12-31 23:59:59"));
+            Assert.InRange(DateUtil.DateTimeTotalSeconds() - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 0);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]

@@ -50,9 +50,38 @@ public class FrameworkNetTests
         Thread receive = (Thread)typeof(UDPSocket).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(udp);
         udp.Clear();
         Assert.False(receive.IsAlive);
+
+        udp.Connect(); // a reconnect after Clear
+        udp.SendMsg(91, null);
+        Assert.Equal(91, BytesUtil.Byte2Short(server.Receive(ref from)[2..4]));
+        udp.Clear();
     }
 
-    // Serves one file with Range support, as a download server does.
+    [Fact]
+    public void UdpChannel_KeepsReceivingAfterItsPeerWasUnreachable()
+    {
+        UdpClient gone = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+        int port = ((IPEndPoint)gone.Client.LocalEndPoint).Port;
+        gone.Close();
+        NetHander handler = new NetHander();
+        bool got = false;
+        handler.AddHander(90, (id, msg) => got = true);
+        UDPSocket udp = new UDPSocket(7, "127.0.0.1", port, handler);
+        udp.Connect();
+        udp.SendMsg(90, null); // nobody listens yet: the receive reports the port unreachable
+        Thread.Sleep(200);
+
+        using UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+        server.Client.ReceiveTimeout = 5000;
+        udp.SendMsg(90, null);
+        IPEndPoint from = null;
+        server.Receive(ref from);
+        server.Send(BytesUtil.Short2Byte(90), 2, from);
+        Assert.True(SpinWait.SpinUntil(() => { udp.Update(); return got; }, 5000));
+        udp.Clear();
+    }
+
+    // Serves one file with Range support, gzipped when the client asks for it, as a download server does.
     static HttpListener FileServer(byte[] content, out string url)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -71,9 +100,17 @@ public class FrameworkNetTests
                 try { ctx = http.GetContext(); } catch (Exception) { return; }
                 string range = ctx.Request.Headers["Range"];
                 int from = range == null ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
+                byte[] body = content[from..];
+                if ((ctx.Request.Headers["Accept-Encoding"] ?? "").Contains("gzip"))
+                {
+                    MemoryStream packed = new MemoryStream();
+                    using (GZipStream gz = new GZipStream(packed, CompressionMode.Compress)) gz.Write(body);
+                    body = packed.ToArray();
+                    ctx.Response.AddHeader("Content-Encoding", "gzip");
+                }
                 ctx.Response.StatusCode = range == null ? 200 : 206;
-                ctx.Response.ContentLength64 = content.Length - from;
-                ctx.Response.OutputStream.Write(content, from, content.Length - from);
+                ctx.Response.ContentLength64 = body.Length;
+                ctx.Response.OutputStream.Write(body);
                 ctx.Response.Close();
             }
         }) { IsBackground = true }.Start();
@@ -97,6 +134,12 @@ public class FrameworkNetTests
         Assert.Equal(content, File.ReadAllBytes(save));
         EngineHost.Frame();
         Assert.Null(GameObject.Find("HttpTool"));
+
+        result = null;
+        File.WriteAllBytes(save, new byte[0]); // an empty file, the size not given
+        HttpTool.ins.Load(new HttpTool.Data(url, save), null, o => result = "done", e => result = e);
+        Assert.True(EngineHost.RunUntil(() => result != null));
+        Assert.Equal(content, File.ReadAllBytes(save));
 
         result = null;
         http.Stop();

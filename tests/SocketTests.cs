@@ -1,5 +1,6 @@
 using System;
 using System.Buffers.Binary;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -52,6 +53,23 @@ public class SocketTests
 
         room.CloseConnect();
         listener.Stop();
+    }
+
+    [Fact]
+    public void AHandlerRemovingItselfOrAllHandlersOfItsMessage_LetsTheOthersRunOnce()
+    {
+        SocketMgr room = SocketMgr.room;
+        ROOM_MSG_ID failed = ROOM_MSG_ID.ETYPE_STC_ACTION_FAILED;
+        var ran = new List<int>();
+        Action<int, NetMessage> first = null;
+        first = (id, msg) => { ran.Add(1); room.removeHander(failed, first); };
+        room.AddHander(failed, first);
+        room.AddHander(failed, (id, msg) => { ran.Add(2); room.ClearHander(failed); });
+        room.AddHander(failed, (id, msg) => ran.Add(3));
+
+        room.ExecuteMessage((short)failed, new byte[0]);
+        room.ExecuteMessage((short)failed, new byte[0]);
+        Assert.Equal(new[] { 1, 2, 3 }, ran);
     }
 
     [Fact]

@@ -18,12 +18,12 @@ public class DateUtil {
 
     public static int GetDateTimeYMDHMS(int year, int month, int day) {
         System.DateTime dataTimeA = new DateTime(year, month, day, 23, 59, 59);
-        return (int)(dataTimeA - System.DateTime.Parse("1970-1-1")).TotalSeconds;
+        return (int)(dataTimeA.ToUniversalTime() - System.DateTime.Parse("1970-1-1")).TotalSeconds;
     }
 
     public static int GetDateTimeYMDHMS(string time) {
         System.DateTime dataTimeA = System.DateTime.Parse(time);
-        return (int)(dataTimeA - System.DateTime.Parse("1970-1-1")).TotalSeconds;
+        return (int)(dataTimeA.ToUniversalTime() - System.DateTime.Parse("1970-1-1")).TotalSeconds;
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public class DateUtil {
     /// </summary>
     public static int DateTimeTotalSeconds() {
         System.DateTime dataTimeA = DateTime.Parse("01/01/1970");
-        return (int)(System.DateTime.Now - dataTimeA).TotalSeconds;
+        return (int)(System.DateTime.UtcNow - dataTimeA).TotalSeconds;
     }
     /// <summary>
     /// 得到格式化时间

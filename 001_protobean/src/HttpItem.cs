@@ -84,7 +84,7 @@ public class HttpItem {
                 saveStream.Close();
                 saveStream = new FileStream(saveFile, FileMode.Create);
                 startPos = 0;
-            } else if (Mathf.Abs(size - startPos) < 100) {
+            } else if (startPos > 0 && Mathf.Abs(size - startPos) < 100) {
                 saveStream.Close();
                 state = HttpItem.STATE.END;
                 return;
@@ -98,7 +98,7 @@ public class HttpItem {
             myRequest = (HttpWebRequest)HttpWebRequest.Create(url);
             myRequest.KeepAlive = true;
 			myRequest.AllowAutoRedirect = true;
-            myRequest.Headers.Add("Accept-Encoding","gzip, deflate");
+            myRequest.Headers.Add("Accept-Encoding","identity");
             if (startPos > 0) {
                 myRequest.AddRange((int)startPos);
             }

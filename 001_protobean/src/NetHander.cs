@@ -31,10 +31,12 @@ public class NetHander {
         if (msgHandler.ContainsKey(message.cmdId))
         {
             Loger.Log(string.Format("S--->C [MSG_ID:0x{0:X}] ", message.cmdId));
-            for (int i = 0; i < msgHandler[message.cmdId].Count; ++i)
+            // A copy, so a handler may remove itself or the command's handlers while it runs.
+            List<Action<int, NetMessage>> handlers = new List<Action<int, NetMessage>>(msgHandler[message.cmdId]);
+            for (int i = 0; i < handlers.Count; ++i)
             {
                 Loger.Log(string.Format("S--->C [MSG_ID:0x{0:X}] : {1}", message.cmdId, message.ToString()));
-                msgHandler[message.cmdId][i].Invoke(message.cmdId, message);
+                handlers[i].Invoke(message.cmdId, message);
             }
         }
     }

@@ -99,11 +99,13 @@ public class UDPSocket
             // the client ends the Receive and the loop returns.
             client.Close();
             thread.Join();
+            thread = null;
         }
 
         if (client != null)
         {
             client.Close();
+            client = null;
         }
     }
 
@@ -126,7 +128,7 @@ public class UDPSocket
 
                 IPEndPoint remote = null;
                 byte[] data;
-                try { data = client.Receive(ref remote); } catch (System.Exception) when (isStop) { return; }
+                try { data = client.Receive(ref remote); } catch (System.Exception) when (isStop) { return; } catch (SocketException) { continue; }
                 // Packets shorter than the 2-byte command header are skipped.
                 if (data == null || data.Length < 2)
                 {
