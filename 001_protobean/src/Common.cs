@@ -232,13 +232,9 @@ public class Common
 				mac = adapter.GetPhysicalAddress().ToString();
 				break;
 			}
-			else
+			else if (mac == "")
 			{
 				mac = adapter.GetPhysicalAddress().ToString();
-				if (mac != "")
-				{
-					break;
-				}
 			}
 		}
 		return mac;

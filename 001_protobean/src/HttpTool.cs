@@ -106,6 +106,7 @@ public class HttpTool:MonoBehaviour {
         this.onComplete = onComplete;
         this.callBack = callBack;
         this.errorCallBack = errorCallBack;
+        state = HttpItem.STATE.LOADING;
         thread = new Thread(this.Run);
         thread.Start();
     }

@@ -19,7 +19,7 @@ public static class SerializeHelper
             return null;
         }
 
-        var fr = File.Open(filePath, FileMode.Open);
+        var fr = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
         if (fr == null)
         {
             return null;
@@ -123,7 +123,7 @@ public static class SerializeHelper
         // A missing file yields default(T), which is null for reference types.
         if (File.Exists(filePath) == false) return default(T);
 
-        var fr = File.Open(filePath, FileMode.Open);
+        var fr = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
         if (fr == null)
         {
             return default(T);
