@@ -200,6 +200,7 @@ public class FrameworkUiTests
         Shadow outline = label.gameObject.AddComponent<Outline>();
         outline.effectColor = new Color(0.3f, 0.6f, 0.9f);
 
+        GamePool.SetGrayMaterial(etc); // each kind of material is kept apart for one texture
         UIGray.SetGrayState(GameObject.Find("btn"), true);
         Assert.Equal("MyShaderGray(Clone)", png.material.name);
         Assert.Equal("MyHalfShaderGray(Clone)", etc.material.name);
@@ -215,6 +216,8 @@ public class FrameworkUiTests
         GamePool.SetChangeImgColor(png, new Color32(255, 0, 0, 255));
         Assert.Equal("ChangeImgColor(Clone)", png.material.name);
         Assert.Equal(Color.red, png.material.color);
+        GamePool.SetChangeImgColor(png, new Color32(0, 0, 255, 255));
+        Assert.Equal(new Color(0, 0, 1), png.material.color);
         GamePool.SetChangeImgColor(etc, new Color32(0, 0, 255, 255));
         Assert.Equal("ChangeImgColorHalf(Clone)", etc.material.name);
 
@@ -222,6 +225,10 @@ public class FrameworkUiTests
         Material etcMat = GamePool.GetETCMaterial(alpha);
         Assert.Same(etcMat, GamePool.GetETCMaterial(alpha));
         Assert.Same(alpha, etcMat.GetTexture("_AlphaTex"));
+        Assert.Equal("ColorUIETC(Clone)", GamePool.GetColorETCMaterial(alpha).name);
+        Assert.Equal("UIETC(Clone)", GamePool.GetETCMaterial(etc.sprite.texture).name);
+        GamePool.DestroyMaterial(alpha);
+        Assert.NotSame(etcMat, GamePool.GetETCMaterial(alpha));
         Assert.Equal("Sprites-Default", GamePool.GetBaShader(png.sprite.texture).name);
         Assert.Null(GamePool.GetHalfMaterial(png.sprite));
 

@@ -457,8 +457,7 @@ public class BaseView : MonoBehaviour {
 
     public void SetButtonGary(string btnName,bool interactable=false)
     {
-        // The interactable argument is not forwarded; false is always passed.
-        SetButtonGary(GetButton(btnName),false);
+        SetButtonGary(GetButton(btnName),interactable);
     }
 
     public void SetButtonGary(Button btn, bool interactable = false)

@@ -5,6 +5,9 @@ public class GamePool {
 
     static  Dictionary<Texture2D, Material> mtDic = new Dictionary<Texture2D, Material>();
     static  Dictionary<Texture2D, Material> mtGrayDic = new Dictionary<Texture2D, Material>();
+    static  Dictionary<Texture2D, Material> mtColorDic = new Dictionary<Texture2D, Material>();
+    static  Dictionary<Texture2D, Material> mtHalfDic = new Dictionary<Texture2D, Material>();
+    static  Dictionary<Texture2D, Material> mtHalfGrayDic = new Dictionary<Texture2D, Material>();
    
 
     //变色
@@ -25,12 +28,12 @@ public class GamePool {
     }
 
     public static Material GetColorETCMaterial(Texture2D _alphaTexture) {
-        if (mtDic.ContainsKey(_alphaTexture)) {
-            return mtDic[_alphaTexture];
+        if (mtColorDic.ContainsKey(_alphaTexture)) {
+            return mtColorDic[_alphaTexture];
         }
         Material m = GameObject.Instantiate(GetMaterial("shader/ColorUIETC"));
         m.SetTexture("_AlphaTex", _alphaTexture);
-        mtDic[_alphaTexture] = m;
+        mtColorDic[_alphaTexture] = m;
         return m;
     }
 
@@ -41,11 +44,11 @@ public class GamePool {
         if (halfTexture.name.IndexOf("etc") == -1) {
             return Resources.Load<Material>("shader/Sprites-Default");
         }
-        if (mtDic.ContainsKey(halfTexture)) {
-            return mtDic[halfTexture];
+        if (mtHalfDic.ContainsKey(halfTexture)) {
+            return mtHalfDic[halfTexture];
         }
         Material m = halfMt = GameObject.Instantiate(GetMaterial("shader/HALF"));
-        mtDic[halfTexture] = m;
+        mtHalfDic[halfTexture] = m;
         return m;
     }
 
@@ -53,11 +56,11 @@ public class GamePool {
         if (halfTexture.name.IndexOf("etc") == -1) {
             return null;
         }
-        if (mtDic.ContainsKey(halfTexture)) {
-            return mtDic[halfTexture];
+        if (mtHalfDic.ContainsKey(halfTexture)) {
+            return mtHalfDic[halfTexture];
         }
         Material m = halfMt = GameObject.Instantiate(GetMaterial("shader/HALF"));
-        mtDic[halfTexture] = m;
+        mtHalfDic[halfTexture] = m;
         return m;
     }
 
@@ -108,11 +111,11 @@ public class GamePool {
     /// 得到半角走转灰色
     /// </summary>
     public static Material GetHalfGrayMaterial(Texture2D halfTexture) {
-        if (mtGrayDic.ContainsKey(halfTexture)) {
-            return mtGrayDic[halfTexture];
+        if (mtHalfGrayDic.ContainsKey(halfTexture)) {
+            return mtHalfGrayDic[halfTexture];
         }
         Material m = GameObject.Instantiate(GetMaterial("shader/MyHalfShaderGray"));
-        mtGrayDic[halfTexture] = m;
+        mtHalfGrayDic[halfTexture] = m;
         return m;
     }
 
@@ -149,7 +152,7 @@ public class GamePool {
             return ;
 
         Texture2D t = image.sprite.texture;
-        if (mtChangeColorDic.ContainsKey(image.sprite.texture)) {
+        if (mtChangeColorDic.ContainsKey(image.sprite.texture) && mtChangeColorDic[image.sprite.texture].color == color) {
             image.material = mtChangeColorDic[image.sprite.texture];
         }
         else {
@@ -227,13 +230,12 @@ public class GamePool {
     }
 
     public static bool DestroyMaterial(Texture2D texture) {
-        if (texture != null && mtDic.ContainsKey(texture)) {
-            Material m = mtDic[texture];
-            GameObject.DestroyImmediate(m, true);
-        }
-        if (texture != null && mtGrayDic.ContainsKey(texture)) {
-            Material m = mtGrayDic[texture];
-            GameObject.DestroyImmediate(m, true);
+        foreach (Dictionary<Texture2D, Material> dic in new[] { mtDic, mtColorDic, mtHalfDic, mtGrayDic, mtHalfGrayDic }) {
+            if (texture != null && dic.ContainsKey(texture)) {
+                Material m = dic[texture];
+                GameObject.DestroyImmediate(m, true);
+                dic.Remove(texture);
+            }
         }
         return false;
     }

@@ -49,7 +49,7 @@ public class TextUtil
     public static Color32 RED_32 = new Color32(245, 39, 39, 255);
     public static Color32 ORANGE_32 = new Color32(245, 136, 39, 255);
     public static Color32 ORANGE_DEEP_32 = new Color32(190, 110, 0, 255);
-    public static Color32 YELLOW_32 = new Color32(245, 228, 39, 255);
+    public static Color32 YELLOW_32 = new Color32(255, 234, 0, 255);
     public static Color32 YELLOW_LIGHT_32 = new Color32(255, 253, 191, 255);
     public static Color32 GOLD_32 = new Color32(245, 228, 39, 255);
     public static Color32 GREEN_32 = new Color32(0, 255, 132, 255);

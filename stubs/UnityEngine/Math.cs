@@ -141,6 +141,10 @@ namespace UnityEngine
 
         static byte ToByte(float f) => (byte)Math.Round(Mathf.Clamp(f, 0, 1) * 255);
 
+        public static bool operator ==(Color a, Color b) => a.Equals(b);
+
+        public static bool operator !=(Color a, Color b) => !a.Equals(b);
+
         public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
