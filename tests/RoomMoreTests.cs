@@ -382,10 +382,14 @@ public class RoomMoreTests
         Assert.Equal(0f, Time.timeScale);
         EngineHost.Click(ui.transform.Find("btnUnPause").gameObject);
         Assert.Equal(0.5f, Time.timeScale);
+        // The other hands lie face up as the replay began, once restarted too.
+        var seat2 = GameObject.Find("MaJiangPos/HandCardPosSeat_2").transform;
+        double faceUp = Math.Round(seat2.localRotation.eulerAngles.x);
         EngineHost.Click(ui.transform.Find("btnRestore ").gameObject);
         EngineHost.Frame();
         Assert.Empty(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
         Assert.Equal(4, Room.Kids("Shou").Length);
+        Assert.Equal(faceUp, Math.Round(seat2.localRotation.eulerAngles.x));
     }
 
     static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;

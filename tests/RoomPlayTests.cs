@@ -205,6 +205,10 @@ public class RoomPlayTests
         // The next seat's discard is shown large instead.
         Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_2").Length == 1));
         Assert.Equal(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_2"), Room.Tiles("Orth/OutCardTipPos/OutCardTipPosSeat_2"));
+        // Keys pressed on the PC player leave the game as it is.
+        EngineHost.Key(KeyCode.C);
+        EngineHost.Frame(2);
+        Assert.Contains(0x24, Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
     }
     static object Offer(params int[] typeCard) =>
         new { ActionList = Enumerable.Range(0, typeCard.Length / 2).Select(i => new { WaitActionType = typeCard[2 * i], WaitActionCard = typeCard[2 * i + 1], ActionSubType = 0 }).ToArray() };

@@ -129,9 +129,13 @@ public class PlaybackBehaviour : MonoBehaviour
 
     public void RePlay()
     {
-        // The table is cleared and index set to -1 before Start runs again, so the next tick runs
-        // step 0.
+        // The table is cleared, the other hands turned back and index set to -1 before Start runs
+        // again, so the next tick runs step 0 and the hands are turned face up once.
         RoomGameController.instance.roomController.ResetGameTable();
+        for (int i = 1; i < 4; i++)
+        {
+            RoomGameController.instance.handCardTransformSeats[i].Rotate(Vector3.right, 90f);
+        }
         index = -1;
         Start();
     }

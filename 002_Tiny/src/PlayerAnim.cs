@@ -229,19 +229,18 @@ public class PlayerAnim : MonoBehaviour
 	public void OnOutCardAddToTableAnim2Event()
 	{
 		// Runs the plain discard event first, which shows the tile, clears the bone and plays the
-		// sound. The sound is then played a second time below.
+		// sound.
 		OnOutCardAddToTableAnimEvent();
 		if (theOnTableCard != null)
 		{
-			// x is negated and z is not, so the tile moves back by (0.6, 0, 1.2). The hand below
+			// Both axes are negated, so the tile moves back by (0.6, 0, -1.2). The hand below
 			// moves on swapped axes (x by 1.2, z by 0.6) because the hand model is rotated
 			// relative to the tile row.
-			iTween.MoveBy(theOnTableCard, iTween.Hash("x", -outCardMoveDelta.x, "z", outCardMoveDelta.z, "islocal", true
+			iTween.MoveBy(theOnTableCard, iTween.Hash("x", -outCardMoveDelta.x, "z", -outCardMoveDelta.z, "islocal", true
 				, "time", 0.2f, "delay", 0.3f, "easetype", iTween.EaseType.linear));
 			iTween.MoveBy(player.shouObject, iTween.Hash("x", outCardMoveDelta.z, "z", -outCardMoveDelta.x, "islocal", true
 				, "time", 0.2f, "delay", 0.3f, "easetype", iTween.EaseType.linear));
 		}
-		AudioManager.ins.PlayCommon("108_outcard");
 	}
 
 	/// <summary>

@@ -129,11 +129,12 @@ public class RoomGameController : MonoBehaviour
 
     /// <summary>
     /// Debug keys below fire test scenarios against live room state; they assume all four players
-    /// already exist.
+    /// already exist, so they are built into the editor only.
     /// </summary>
     int i = 0;
     void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.L))
         {
             List<int> a = new List<int>();
@@ -354,7 +355,7 @@ public class RoomGameController : MonoBehaviour
          }
         
 
-
+#endif
     }
 
     /// <summary>
@@ -548,15 +549,14 @@ public class RoomGameController : MonoBehaviour
 
     /// <summary>
     /// If the app stays paused more than 110 seconds, the room socket is closed on resume.
-    /// pauseTime is only set on pause, so a resume with no prior pause measures from DateTime's
-    /// default value and always closes.
+    /// pauseTime is only set on pause, so a resume with no prior pause closes nothing.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         Debug.Log("OnApplicationPause--------" + pauseStatus);
         if (pauseStatus == false)
         {
-            if ((DateTime.Now - pauseTime).TotalSeconds > 110)
+            if (pauseTime != default(DateTime) && (DateTime.Now - pauseTime).TotalSeconds > 110)
             {
                 SocketMgr.room.CloseConnect();
             }
