@@ -698,7 +698,7 @@ public class LobbyController : BaseView
         {
             // After more than 180 s in the background the lobby socket is closed; for example a
             // 200 s pause closes it, a 120 s pause keeps it.
-            if ((DateTime.Now - pauseTime).TotalSeconds > 180)
+            if (pauseTime != default(DateTime) && (DateTime.Now - pauseTime).TotalSeconds > 180)
             {
                 SocketMgr.lobby.CloseConnect();
             }
