@@ -34,6 +34,14 @@ public class FrameworkRuntimeTests
         audio.BgVolume = 0.2f;
         Assert.Equal(0.2f, bg.volume);
         Assert.True(audio.IsPlayingBgMusic());
+        // Music from bundles loading at once: each plays its own bundle's clip; the camera's follows the volume.
+        new GameObject("loadScene");
+        audio.PlayBG(AudioResConst.ROOM_BG);
+        audio.PlayLoginBG(AudioResConst.LOGIN_BG);
+        Assert.True(Game.Until(() => camera.GetComponent<AudioSource>() != null && GameObject.Find("loadScene").GetComponent<AudioSource>() != null));
+        Assert.Same(AssetBundle.LoadFromFile(Common.GetAssetsPath("audio/102_room_bg.assetbundle")).LoadAsset<AudioClip>("102_room_bg"), camera.GetComponent<AudioSource>().clip);
+        audio.BgVolume = 0.3f;
+        Assert.Equal(0.3f, camera.GetComponent<AudioSource>().volume);
         audio.StopCommonBG();
         EngineHost.Frame();
         Assert.False(audio.IsPlayingBgMusic());
@@ -46,6 +54,9 @@ public class FrameworkRuntimeTests
         Assert.All(outs.Take(3), s => Assert.False(s.gameObject.activeSelf));
         Assert.Contains(audio.Play(AudioResConst.OUT_CARD), outs);
 
+        // Cleared before the voice bundle comes: a call-out finds no clip and plays nothing.
+        audio.Clear();
+        audio.PlayRoom("peng", 2);
         // The voice bundle that the login screen preloads (its clips named by the start): each goes to the man's or the
         // woman's pool by name.
         audio.SetLocalAudio(AssetBundle.LoadFromFile(Common.GetAssetsPath("audio/sc.assetbundle")));

@@ -116,8 +116,9 @@ public class AudioManager
 		if (!playSoundBG || bgMuiscName == null)
 			return;
 		Transform bgTrans = backgroundGo.transform.Find(bgMuiscName);
+		// Music that PlayBG started has no child here: it plays on the camera's own source.
 		if (bgTrans == null)
-			return;
+			bgTrans = Camera.main.transform;
 		AudioSource AS = bgTrans.gameObject.GetComponent<AudioSource>();
 		if (AS != null)
 		{
@@ -157,19 +158,20 @@ public class AudioManager
 		}
 		loadingList.Add(fileName);
 		string bundlePath = Common.GetAssetsPath("audio/" + fileName + ".assetbundle");
-		www = new WWW(bundlePath);
+		// The request is kept here too, since the shared field may meanwhile hold another load's.
+		WWW load = www = new WWW(bundlePath);
 
-		yield return www;
+		yield return load;
 
 		// The downloaded bytes are saved before the bundle is opened. The clip is handed over
 		// before Unload(false), so the clip stays usable.
-		Util.WriteDownLoadedFile(www.url, www.bytes);
-		AssetBundle asset = www.assetBundle;
+		Util.WriteDownLoadedFile(load.url, load.bytes);
+		AssetBundle asset = load.assetBundle;
 
 		AudioClip clip = asset.LoadAsset<AudioClip>(fileName);
 		cb(clip);
 		asset.Unload(false);
-		www.Dispose();
+		load.Dispose();
 		loadingList.Remove(fileName);
 	}
 	#endregion
@@ -400,8 +402,8 @@ public class AudioManager
 			man.Clear();
 		if (woman != null)
 			woman.Clear();
-		man = null;
-		woman = null;
+		man = new LocalAudioPool(0);
+		woman = new LocalAudioPool(1);
 	}
 
 	public AudioSource PlayLogin(string path)
@@ -553,6 +555,8 @@ public class AudioManager
 
 	public AudioSource CreateAudio(AudioClip clip, Transform emitter)
 	{
+		if (clip == null)
+			return null;
 		AudioSource AS = null;
 		string key = "Audio:" + clip.name;
 		if (audioPool.ContainsKey(key) && audioPool[key].Count > 0)

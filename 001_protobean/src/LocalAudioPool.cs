@@ -151,10 +151,10 @@ public class LocalAudioPool
 
 	/// <summary>
 	/// Steps through the list in order and wraps, e.g. with three clips successive calls return 0,
-	/// 1, 2, 0; a single-clip list always returns that clip.
+	/// 1, 2, 0; a single-clip list always returns that clip, and an empty one null.
 	/// </summary>
 	private AudioClip GetRandomInList(List<AudioClip> au){
-		if (au != null) {
+		if (au != null && au.Count > 0) {
 			if (au.Count > 1) {
 				if (!pos.ContainsKey (au)) {
 					pos [au] = 0;
