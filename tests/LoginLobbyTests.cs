@@ -56,13 +56,16 @@ public class LoginLobbyTests
     }
 
     [Fact] // jobs 2 and 3
-    public void RegisterAndLogin_ShowTheServersMsg_AnEmptyFieldIsCheckedFirst_ThenTheLobbyShowsIdAndNick()
+    public void RegisterAndLogin_ShowTheServersMsg_AnEmptyFieldIsCheckedFirst_ThenTheLobbyShowsIdAndNick_AndTheNextStartFillsInTheSavedPassword()
     {
         using var server = Game.Serve();
         Assert.True(Game.Until(() => GameObject.Find(Login + "registerButton") != null));
         Game.Register("ll_carol", "pw-carol");
         Assert.True(Game.Until(() => GameObject.Find(Login + "usernameInputField") != null));
         Assert.Equal("ll_carol", GameObject.Find(Login + "usernameInputField").GetComponent<InputField>().text);
+        Assert.Equal("pw-carol", GameObject.Find(Login + "pwdinputfield").GetComponent<InputField>().text);
+        string saved = PlayerPrefs.GetString("password"); // kept enciphered
+        Assert.DoesNotContain("pw-carol", saved);
 
         EngineHost.Type(Login + "usernameInputField", "");
         EngineHost.Click(Login + "loginButton");
@@ -79,8 +82,11 @@ public class LoginLobbyTests
         Assert.True(Game.Until(() => Game.Text("LoginPanel/lblTip") == "账号已存在"));
         Assert.NotNull(GameObject.Find("LoginPanel/registerui"));
 
-        Game.Start(server.BaseUrl);
-        Game.Login("ll_carol", "pw-carol");
+        // The next start fills in the saved account and password.
+        Game.Start(server.BaseUrl, () => { PlayerPrefs.SetString("account", "ll_carol"); PlayerPrefs.SetString("password", saved); });
+        Assert.True(Game.Until(() => (bool)Game.Field("ConfigManager.ins.isLoadAssert")));
+        EngineHost.Click(Login + "loginButton");
+        Assert.True(Game.Until(() => Game.Text(Lobby + "namebg/nametxt") == "ll_carol"));
         Assert.NotNull(Game.Get(Lobby.TrimEnd('/'), "LobbyController"));
         Assert.Contains("\"uid\":" + Game.Uid + ",\"account\":\"ll_carol\"", Game.State(server));
     }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using UnityEngine;
 
 public class LoginController : BaseView
@@ -87,8 +88,48 @@ public class LoginController : BaseView
         }
         if (PlayerPrefs.GetString("password") != null)
         {
-            pwd = str = PlayerPrefs.GetString("password");
+            pwd = str = OpenPassword(PlayerPrefs.GetString("password"));
             GetInputField("loginui/pwdinputfield").text = str;
+        }
+    }
+
+    // The saved password is kept enciphered (AES, with a key made from this device's identifier), never in plain text.
+    static string SealPassword(string password)
+    {
+        using (Aes aes = Aes.Create())
+        {
+            aes.Key = PasswordKey();
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(password);
+            byte[] sealedData = aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length);
+            return System.Convert.ToBase64String(aes.IV) + ":" + System.Convert.ToBase64String(sealedData);
+        }
+    }
+
+    // Nothing saved, or a value not sealed on this device, gives an empty password.
+    static string OpenPassword(string saved)
+    {
+        try
+        {
+            string[] parts = saved.Split(':');
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = PasswordKey();
+                aes.IV = System.Convert.FromBase64String(parts[0]);
+                byte[] data = System.Convert.FromBase64String(parts[1]);
+                return System.Text.Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+        catch (System.Exception)
+        {
+            return "";
+        }
+    }
+
+    static byte[] PasswordKey()
+    {
+        using (SHA256 sha = SHA256.Create())
+        {
+            return sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(SystemInfo.deviceUniqueIdentifier));
         }
     }
 
@@ -189,7 +230,7 @@ public class LoginController : BaseView
         userName = GetInputField("loginui/usernameInputField").text;
         pwd = GetInputField("loginui/pwdinputfield").text;
         PlayerPrefs.SetString("account", userName);
-        PlayerPrefs.SetString("password", pwd);
+        PlayerPrefs.SetString("password", SealPassword(pwd));
         PlayerPrefs.SetString("uid", userName);
         if (string.IsNullOrEmpty(userName))
         {
@@ -348,7 +389,7 @@ public class LoginController : BaseView
                 {
                     S2CCreateAccount ca = JsonHelper.Decode<S2CCreateAccount>(registerWWW.text);
                     PlayerPrefs.SetString("account", ca.account);
-                    PlayerPrefs.SetString("password", pwd);
+                    PlayerPrefs.SetString("password", SealPassword(pwd));
                     PlayerPrefs.SetString("uid", ca.uid);
                     Loger.Log( ca.msg);
                     ReadPrefabs();
