@@ -19,6 +19,7 @@ public class LoginLobbyTests
         Environment.SetEnvironmentVariable("GAME_SERVERS", "http://127.0.0.1:9/," + server.BaseUrl);
         try { Game.Start(server.BaseUrl); }
         finally { Environment.SetEnvironmentVariable("GAME_SERVERS", null); }
+        // The player has no manifest bundle ("StreamingAssets"): its download fails, and the preload goes on without it.
         var steps = new List<float>();
         GameObject.Find("LoginPanel/Slider").GetComponent<Slider>().onValueChanged.AddListener(steps.Add);
         Assert.True(Game.Until(() => GameObject.Find("LoginPanel/Button_WechatLogin") != null));

@@ -608,8 +608,7 @@ public class LoginController : BaseView
                 {
                     Loger.Log(preloadArray[i],"未加载完成");
                 }
-
-                if (preloadArray[i] == UIConst.MANIFEST_RES_URL)
+                else if (preloadArray[i] == UIConst.MANIFEST_RES_URL)
                 {
                     AssetBundleManifest abm = www.assetBundle.LoadAsset("AssetBundleManifest") as AssetBundleManifest;
                     UIManager.ins.InitManifest(abm);

@@ -36,8 +36,8 @@ namespace UnityEngine
         public string text => done && data != null ? Encoding.UTF8.GetString(data).TrimStart('\uFEFF') : "";
 
         // A bundle cannot be read without the engine, and a missing one is missing art: either way it is a blank one. Bytes
-        // that are not a bundle (a scrambled one) give none.
-        public AssetBundle assetBundle => done && AssetBundle.IsBundle(data) ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
+        // that are not a bundle (a scrambled one) give none, and so does a failed download, as in the engine.
+        public AssetBundle assetBundle => done && err == null && AssetBundle.IsBundle(data) ? bundle ?? (bundle = AssetBundle.FromUrl(url)) : null;
 
         // The picture is not decoded: a blank texture of the picture's size (read from a PNG or JPEG header).
         public Texture2D texture
