@@ -147,8 +147,8 @@ public class AssetBundleWrapper {
 
     public Sprite LoadSprite(string name)
     {
-        if (assetDic != null && assetDic.ContainsKey(prefabPrefix + name))
-            return assetDic[prefabPrefix + name] as Sprite;
+        if (assetDic != null && assetDic.ContainsKey(resPrefix + name))
+            return assetDic[resPrefix + name] as Sprite;
         else if (asset != null)
         {
             var o = asset.LoadAsset<Sprite>(name);

@@ -4,15 +4,14 @@ using protobean;
 
 
 /// <summary>
-/// Holds the product list reply; ins is an instance property, so a ShopDataLogic is needed to read
-/// it.
+/// Holds the product list reply; ins gives the one shared ShopDataLogic.
 /// </summary>
 class ShopDataLogic
 {
     private static ShopDataLogic instance;
     public S2CGetProducts products = null;
     private ShopDataLogic() { }
-    public ShopDataLogic ins
+    public static ShopDataLogic ins
     {
         get
         {
