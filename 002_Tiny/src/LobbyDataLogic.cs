@@ -89,7 +89,7 @@ public class LobbyDataLogic
     public void StartGameServer()
     {
         Init();
-        string serverIP = RoleManager.ins.roleInfo.imip;
+        string serverIP = RoleManager.ins.roleInfo.imip ?? "";
         serverIP = Regex.Replace(serverIP, "http://", "");
         Loger.Log(serverIP);
         if (string.IsNullOrEmpty(serverIP))

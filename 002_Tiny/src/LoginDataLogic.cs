@@ -33,7 +33,7 @@ public class LoginDataLogic
     public void StartGameServer()
     {
         //拿到imip
-        string imip = RoleManager.ins.roleInfo.imip;
+        string imip = RoleManager.ins.roleInfo.imip ?? "";
         imip= Regex.Replace(imip, "http://", "");
 
         Loger.Log(imip);
