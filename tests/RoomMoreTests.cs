@@ -356,6 +356,9 @@ public class RoomMoreTests
         int[] mine = Room.Hand();
         Room.Play(mine.Any(t => t / 16 == que) ? mine.First(t => t / 16 == que) : mine[mine.Length - 1]);
         Assert.True(Game.Until(() => Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_2").Length == 1, 20));
+        // Server seat 1 declares a concealed kong of its highest tile.
+        int[] kongHand = Room.ServerHand(server, 1);
+        Room.Send(server, 88, new { SeatId = 1, Card = kongHand.Last(), Type = 3, OtherSeatId = 1 });
         Room.Send(server, 97, new { PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = 0 }).ToArray() });
         Room.Send(server, 110, new { IsDestroy = 1, TipStr = "房间已解散" });
         Assert.True(Game.Until(() => Game.Text("lobbyCanvas/lobby/namebg/nametxt") == "rm-replay", 15));
@@ -390,6 +393,9 @@ public class RoomMoreTests
         Assert.Empty(Room.Tiles("MaJiangPos/OutCardPos/OutCardPosSeat_1"));
         Assert.Equal(4, Room.Kids("Shou").Length);
         Assert.Equal(faceUp, Math.Round(seat2.localRotation.eulerAngles.x));
+        // The replayed kong takes its own tiles out of that seat's open hand (Seat_2), not the leftmost ones.
+        Assert.True(Game.Until(() => Room.Kids("MaJiangPos/ExtraCardPos/ExtraCardPosSeat_2").Length == 1, 30));
+        Assert.Equal(kongHand.Where(t => t != kongHand.Last()), Room.Tiles("MaJiangPos/HandCardPosSeat_2").OrderBy(t => t));
     }
 
     static Color Bar(int i) => GameObject.Find(RoomMore.Menu + "wifibg/wifi/wifi" + i).GetComponent<Image>().color;

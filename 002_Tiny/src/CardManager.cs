@@ -582,6 +582,7 @@ public class CardManager
 				handCardsObjectList.Remove (lastGrabCardObject);
 				handCardsObjectList.Insert (oldIndex - 1, lastGrabCardObject);
 				player.playerAnim.OnLiPaiAnimStart (lastGrabCardObject, targetPos);
+				lastGrabCardObject = null;
 			} else {
 				handCardsObjectList.Remove (lastGrabCardObject);
 				GameObject.Destroy (lastGrabCardObject);
@@ -786,7 +787,7 @@ public class CardManager
 	
 		ShowCardEffect (pos);
 
-		if (seatType == SeatType.Seat_1) {
+		if (seatType == SeatType.Seat_1 || PlaybackManager.Ins.isPlaybackMode) {
 			for (int i = 0; i < opData.handCardsToDeleteTable.Count; i++) {
 				for (int j = 0; j < handCardsObjectList.Count; j++) {
 					if (opData.handCardsToDeleteTable [i] == handCardsObjectList [j].GetComponent<Card> ().cardValue) {
@@ -844,7 +845,7 @@ public class CardManager
 				if (createCard != null) {
 					extraCardsValueList [i].cardsObject.Add (createCard);
 				}
-				if (seatType == SeatType.Seat_1) {
+				if (seatType == SeatType.Seat_1 || PlaybackManager.Ins.isPlaybackMode) {
 					if ((lastGrabCardObject != null) && (opData.cardValue == lastGrabCardObject.GetComponent<Card> ().cardValue)) {
 						handCardsObjectList.Remove (lastGrabCardObject);
 						GameObject.Destroy (lastGrabCardObject);
