@@ -24,13 +24,14 @@ public class HuPaiTipPanel : BaseView {
     public void RefreshItems(List<HuPaiTipItemData> data)
     {
         // An empty list hides the panel instead of clearing it, so the old items stay under a
-        // hidden object.
+        // hidden object; a list shows it again.
         if(data.Count < 1)
         {
             gameObject.SetActive(false);
         }
         else
         {
+            gameObject.SetActive(true);
             if (bg == null)
             {
                 bg = GetGameObject("bg");

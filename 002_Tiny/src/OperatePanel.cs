@@ -189,14 +189,15 @@ public class OperatePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The tile buttons do not hide the panel after sending. A tile button whose index is at or
-    /// past the end of gangValueList throws when clicked.
+    /// The tile buttons hide the panel after sending, as the claim buttons do. A tile button whose
+    /// index is at or past the end of gangValueList throws when clicked.
     /// </summary>
     public void OnGangViewButtonClicked0()
     {
         if (gangValueList != null)
         {
             RoomController.mySelf.RequestOperateGang(gangValueList[0]);
+            HideOperatePanel();
         }
 
     }
@@ -207,6 +208,7 @@ public class OperatePanel : MonoBehaviour
         if (gangValueList != null)
         {
             RoomController.mySelf.RequestOperateGang(gangValueList[1]);
+            HideOperatePanel();
         }
     }
 
@@ -215,6 +217,7 @@ public class OperatePanel : MonoBehaviour
         if (gangValueList != null)
         {
             RoomController.mySelf.RequestOperateGang(gangValueList[2]);
+            HideOperatePanel();
         }
     }
 

@@ -56,10 +56,14 @@ public class Player
             RequestReady();
         }
 
-        // Sex values below 2 use the male hand model; all others keep the default female model.
+        // Sex values below 2 use the male hand model; all others the female model.
         if (gameData.Sex< 2)
         {
             modelName = "Model/shou/nanshou01";
+        }
+        else
+        {
+            modelName = "Model/shou/nvshou01";
         }
 
         // A seat entered again (a second snapshot, a replay restarted) keeps one hand model.
@@ -427,11 +431,15 @@ public class Player
 
 
     //请求进行操作
-    public void RequestTakeOperate(OperateValue ov, int cardValue = -1)
+    public void RequestTakeOperate(OperateValue ov, int cardValue = 0)
     {
-        // cardValue and ov are not sent; the message is the same as the one for passing.
-        ProCtsLostCard ctsMsg = new ProCtsLostCard();
-        SocketMgr.room.SendMsg(ROOM_MSG_ID.MSG_LOST_CTS, ctsMsg);
+        // Each claim goes out as its own request; cardValue is the kong's tile (0: none chosen).
+        if (ov == OperateValue.kOpeHu)
+            RequestOperateHu();
+        else if (ov == OperateValue.kOpeGang)
+            RequestOperateGang(cardValue);
+        else if (ov == OperateValue.kOpePeng)
+            RequestOperatePeng();
 
     }
 
