@@ -394,6 +394,7 @@ public class RoomMoreTests
         Assert.Equal(4, Room.Kids("Shou").Length);
         Assert.Equal(faceUp, Math.Round(seat2.localRotation.eulerAngles.x));
         // The replayed kong takes its own tiles out of that seat's open hand (Seat_2), not the leftmost ones.
+        for (int i = 0; i < 3; i++) EngineHost.Click(ui.transform.Find("btnAdd").gameObject);
         Assert.True(Game.Until(() => Room.Kids("MaJiangPos/ExtraCardPos/ExtraCardPosSeat_2").Length == 1, 30));
         Assert.Equal(kongHand.Where(t => t != kongHand.Last()), Room.Tiles("MaJiangPos/HandCardPosSeat_2").OrderBy(t => t));
     }
