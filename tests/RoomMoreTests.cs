@@ -95,7 +95,7 @@ public class RoomMoreTests
     {
         using var server = RoomMore.Enter("rm-resume", 60000);
         int rid = RoomMore.Rid(server);
-        string other = JsonSerializer.Serialize(new { GameType = 0, IsChangeCard = true, IsForwardCall = true, IsOneNine = false, IsSkyEarth = false,
+        string other = JsonSerializer.Serialize(new { GameType = 4, IsChangeCard = true, IsForwardCall = true, IsOneNine = false, IsSkyEarth = false,
             IsMenQing = false, IsJiangDui = false, IsZhongZhang = false, MaxMulti = 3, Rid = rid, WheelMax = 2, Uid = Game.Uid, LeftTime = 3600, BuyHorseTime = 0, TouchCardType = 0 });
         object Bot(int seat) => new { Uid = 90001 + seat, SeatId = seat, Name = "b" + seat, Sex = 2, PicUrl = "2", PlayerState = 6, CheckType = seat, CardsCount = 13, Extend = "", CardOut = new[] { 0x20 + seat } };
         var snapshot = new
@@ -127,6 +127,9 @@ public class RoomMoreTests
         RoomMore.ClearLog();
         EngineHost.Wait(4);
         Assert.Equal(1, RoomMore.Sent(26));
+        // The rules panel names the game type as the type table does (type 4: 血战到底).
+        EngineHost.Click("UI/Canvas/TopBar/Image_Round");
+        Assert.True(Game.Until(() => GameObject.Find("wanfapanel")?.transform.Find("Image_BG/Image_1/Text_Content").GetComponent<Text>().text == "血战到底 换三张 呼叫转移 "));
     }
 
     /// <summary>A face, a quick phrase and a hand gesture picked in the chat panel go to the table and come back on my seat.</summary>
@@ -223,6 +226,16 @@ public class RoomMoreTests
         Assert.Equal(new[] { "+4", "买中 下家" }, new[] { "Text_TotalNum", "Text_MaiZhong" }.Select(n => horse.Find(n).GetComponent<Text>().text));
         EngineHost.Click(horse.Find("Button_Close").gameObject);
         Assert.False(horse.gameObject.activeSelf);
+        // A later settlement on the open panel: records naming no other seat, and only its own horse row.
+        Room.Send(server, 97, new
+        {
+            PlayerInfoList = new[] { 0, 1, 2, 3 }.Select(i => new { SeatId = i, WinLossChip = 0 }).ToArray(),
+            Records = new[] { new { WinType = 1, WinLossChip = 2, OtherSeatId = new int[0], CardType = 1, WinLossMulti = 1 } },
+            BuyHorseInfo = new { BuyHorseCard = 0x15, BuyHorseSeatId = 1, Records = new[] { new { WinType = 1, WinLossChip = 3, OtherSeatId = new int[0], CardType = 1, WinLossMulti = 1 } } },
+        });
+        var content = horse.Find("Scroll View/Viewport/Content");
+        Assert.True(Game.Until(() => content.childCount == 1 && content.GetChild(0).Find("Text_3").GetComponent<Text>().text == "3分"));
+        Assert.Equal("", seat.Find("Scroll View/Viewport/Content").GetChild(0).Find("Text_4").GetComponent<Text>().text);
     }
 
     /// <summary>The score log: the request, the panel of rounds with the net total, and its history button.</summary>
@@ -235,13 +248,15 @@ public class RoomMoreTests
         Assert.True(Game.Until(() => Game.Panel("DuiJuJieLiuShuiPanel") != null));
         Assert.Equal(1, RoomMore.Sent(33));
         Room.Send(server, 113, new { Records = new[] {
+            new { WinType = 1, WinLossChip = 0, OtherSeatId = new int[0], CardType = 1, WinLossMulti = 1 },
             new { WinType = 1, WinLossChip = 4, OtherSeatId = new[] { 1 }, CardType = 1, WinLossMulti = 2 },
             new { WinType = 2, WinLossChip = -2, OtherSeatId = new[] { -1 }, CardType = 1, WinLossMulti = 1 } } });
         string panel = "UI/Canvas/DuiJuPanel/Image_BG/";
-        Assert.True(Game.Until(() => Room.Kids(panel + "Scroll View/Viewport/Content").Count(k => k.activeInHierarchy) == 2));
+        Assert.True(Game.Until(() => Room.Kids(panel + "Scroll View/Viewport/Content").Count(k => k.activeInHierarchy) == 3));
         var rows = Room.Kids(panel + "Scroll View/Viewport/Content");
         Assert.Equal(new[] { "被自摸(平胡)", "1番", "-2分", "三家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[0].transform.Find("Text_" + i).GetComponent<Text>().text));
         Assert.Equal(new[] { "胡(平胡)", "2番", "4分", "下家" }, new[] { 1, 2, 3, 4 }.Select(i => rows[1].transform.Find("Text_" + i).GetComponent<Text>().text));
+        Assert.Equal("", rows[2].transform.Find("Text_4").GetComponent<Text>().text);
         Assert.Equal("+2", Game.Text(panel + "TopLabel/Text_DanQianShuYin"));
         // Closed and opened again, its buttons still answer.
         EngineHost.Click(panel + "Button_Close");

@@ -126,9 +126,9 @@ public class DuiJuJieLiuShuiPanel : BaseView
             item.transform.Find("Text_2").GetComponent<Text>().text = record.WinLossMulti + "番";
             item.transform.Find("Text_3").GetComponent<Text>().text = record.WinLossChip + "分";
             string otherEDesc = "";
-            // Three opponents, or a negative first seat id, is shown as all three others.
-            // OtherSeatId is indexed at 0 here and below, so an empty list throws.
-            if(record.OtherSeatId.Count == 3 || record.OtherSeatId[0] < 0)
+            // Three opponents, or a negative first seat id, is shown as all three others; an
+            // empty OtherSeatId names no one.
+            if(record.OtherSeatId.Count == 3 || record.OtherSeatId.Count > 0 && record.OtherSeatId[0] < 0)
             {
                 otherEDesc = "三家";
             }
@@ -158,7 +158,7 @@ public class DuiJuJieLiuShuiPanel : BaseView
                     }
                 }
             }
-            else
+            else if (record.OtherSeatId.Count == 1)
             {
                 SeatType otherType = (SeatType)Tools.ConvertServerSeatToClientSeat(record.OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
                 if (otherType == SeatType.Seat_2)

@@ -273,9 +273,9 @@ public class JieSuanPanel : BaseView
             goItem.transform.Find("Text_3").GetComponent<Text>().text = data.Records[i].WinLossChip + "分";
 
             string otherStr = "";
-            // Three opponents, or a negative first id, mean "all three others". Evaluation
-            // short-circuits, so an empty OtherSeatId list throws here on index 0.
-            if (data.Records[i].OtherSeatId.Count == 3 || data.Records[i].OtherSeatId[0] < 0)
+            // Three opponents, or a negative first id, mean "all three others". An empty
+            // OtherSeatId list names no one.
+            if (data.Records[i].OtherSeatId.Count == 3 || data.Records[i].OtherSeatId.Count > 0 && data.Records[i].OtherSeatId[0] < 0)
             {
                 otherStr = "三家";
             }
@@ -305,7 +305,7 @@ public class JieSuanPanel : BaseView
                     }
                 }
             }
-            else
+            else if (data.Records[i].OtherSeatId.Count == 1)
             {
                 SeatType serverSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
 
@@ -411,9 +411,9 @@ public class JieSuanPanel : BaseView
             var records = data.BuyHorseInfo.Records;
             if (records != null)
             {
-                // This content is not cleared before adding, unlike the main list. Rows from
-                // earlier calls remain.
+                // Cleared before adding, as the main list is, so no rows of an earlier round remain.
                 Transform buyHorseContent = transform.Find("InfoNode/WoDeMaiMaPanel/Scroll View/Viewport/Content");
+                Tools.RemoveAndDestroyAllChildren(buyHorseContent);
 
                 long total_win_loss_chip = 0;
                 for (int j = 0; j < records.Count; j++)
@@ -516,8 +516,8 @@ public class JieSuanPanel : BaseView
 
                     string otherStr = "";
 
-                    // Same rule as the main list: an empty OtherSeatId throws on index 0.
-                    if (records[j].OtherSeatId.Count == 3 || records[j].OtherSeatId[0] < 0)
+                    // Same rule as the main list: an empty OtherSeatId names no one.
+                    if (records[j].OtherSeatId.Count == 3 || records[j].OtherSeatId.Count > 0 && records[j].OtherSeatId[0] < 0)
                     {
                         otherStr = "三家";
 
@@ -578,11 +578,14 @@ public class JieSuanPanel : BaseView
 
                 transform.Find("InfoNode/WoDeMaiMaPanel/Text_TotalNum").GetComponent<Text>().text = total_win_loss_chip > 0 ? "+" + (total_win_loss_chip).ToString() : (total_win_loss_chip).ToString();
 
-                // Only the negative case sets the font, so a non-negative total keeps the prefab's
-                // font.
+                // A negative total uses jiesuan_1_1, any other jiesuan_2_1, as the seats' totals do.
                 if (total_win_loss_chip < 0)
                 {
                     transform.Find("InfoNode/WoDeMaiMaPanel/Text_TotalNum").GetComponent<Text>().font = ABManager.ins.LoadPrefab(UIConst.FONTS_URL, "jiesuan_1_1") as Font;
+                }
+                else
+                {
+                    transform.Find("InfoNode/WoDeMaiMaPanel/Text_TotalNum").GetComponent<Text>().font = ABManager.ins.LoadPrefab(UIConst.FONTS_URL, "jiesuan_2_1") as Font;
                 }
 
                 transform.Find("InfoNode/Image_Seat_0/MaiMa/Button/Text").GetComponent<Text>().text = total_win_loss_chip > 0 ? "+" + (total_win_loss_chip).ToString() : (total_win_loss_chip).ToString();

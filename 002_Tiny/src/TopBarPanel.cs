@@ -113,8 +113,8 @@ public class TopBarPanel : BaseView
         data = new WanFaData();
         StringBuilder strMode = new StringBuilder();
         StringBuilder strModeR = new StringBuilder();
-        // A game type of 1 is shown as 血战到底. Every other value is shown as 血流成河.
-        strMode.Append(RoomController.roomConfig.Gametype == 1 ? "血战到底 " : "血流成河 ");
+        // The game type is named as in RoomController.tableTypeName.
+        strMode.Append(RoomController.tableTypeName[RoomController.roomConfig.Gametype] + " ");
         if (RoomController.roomConfig.IsChangeCard)
         {
             strMode.Append("换三张 ");
