@@ -244,6 +244,14 @@ public class LoginLobbyTests
         Assert.True(Game.Until(() => Game.Text(Lobby + "broadcastbg/Image_Mask/Text") == "【ll_gus】:大家好"));
         Assert.Contains(box.Find("Image_Bg/Scroll View/Viewport/Content").GetComponentsInChildren<Text>(false), t => t.text == "【ll_gus】:大家好");
         Assert.True(Game.Until(() => box.Find("Image_Bg/Button_Send/Text").GetComponent<Text>().text == "(4)"));
+        // Opened again, the stored messages are listed downward from the top, as live ones are.
+        Game.Send(server, "lobby", "SERVER_Chat", new { result = "GENERAL_SUCCESS", content = "来一局", userName = "小明" });
+        EngineHost.Click(box.Find("Image_Bg/Button_Close").gameObject);
+        Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl") == null));
+        EngineHost.Click(Lobby + "broadcastbg");
+        Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl")?.transform.Find("Image_Bg/Scroll View/Viewport/Content").childCount == 2));
+        var rows = Game.Panel("MessageBoxCtrl").transform.Find("Image_Bg/Scroll View/Viewport/Content");
+        Assert.Equal(new[] { 0f, -100f }, new[] { 0, 1 }.Select(i => rows.GetChild(i).GetComponent<RectTransform>().anchoredPosition.y));
     }
 
     [Fact] // job 10

@@ -120,9 +120,9 @@ class MessageBoxCtrl : BaseView
             {
                 go.GetComponent<Text>().text = "【系统】:" + LobbyDataLogic.Instance.messageDataList[i].msg;
             }
-            // Here the offset goes up by each row's height, but AddATextItem lowers it. Rows added
+            // Each row is placed one row's height lower, as AddATextItem does. Rows added
             // after a refresh are stacked from this running value.
-            contentYPos += go.GetComponent<RectTransform>().sizeDelta.y;
+            contentYPos -= go.GetComponent<RectTransform>().sizeDelta.y;
         }
         // 0 is the bottom of the scroll range, so the newest messages show.
         scrollRect.verticalNormalizedPosition = 0;

@@ -240,8 +240,7 @@ public class RoomPanelUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call makes a new popup. OnInitInfo runs only when the prefab has no PopWindowSmallPanel
-    /// of its own.
+    /// Each call makes a new popup, given a PopWindowSmallPanel when the prefab has none of its own.
     /// </summary>
     public void ShowPopupWindowSmallPanel(string content, System.Action okAction, string okBtnString, System.Action cancelAction = null, string cancelBtnString = null, string title = "提示")
     {
@@ -250,8 +249,8 @@ public class RoomPanelUIManager : MonoBehaviour
         if (popup == null)
         {
             popup = go.AddComponent<PopWindowSmallPanel>();
-            popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
         }
+        popup.OnInitInfo(content, okAction, okBtnString, cancelAction, cancelBtnString, title);
     }
 
     /// <summary>
