@@ -58,8 +58,8 @@ public class HeadFaceIcon : BaseView
     {
         bg.SetActive(true);
         text.text = value;
-        // Every call schedules another Clear. An earlier timer can hide a newer bubble before its
-        // own 3 seconds are up.
+        // Each call drops the earlier Clear, so a newer bubble shows its own 3 seconds.
+        CancelInvoke("Clear");
         Invoke("Clear", 3);
     }
 
@@ -70,6 +70,7 @@ public class HeadFaceIcon : BaseView
     {
         ABManager.ins.SetModuleIcon(icon, UIConst.ROOM_MENT_RES_URL + ".assetbundle", "faceicon" + value.ToString());
         icon.gameObject.SetActive(true);
+        CancelInvoke("Clear");
         Invoke("Clear", 3);
 		isShowing = true;
         //音乐

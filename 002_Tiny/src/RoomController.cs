@@ -56,6 +56,9 @@ public class RoomController
 		SocketMgr.room.OnDisConn = null;
 		
 		EC.RemoveListener (EventList.REQUESTLOGOUTROOM);
+		EC.RemoveListener (EventList.ROOM_HU_Tip_BTN_CLICKED);
+		EC.RemoveListener (EventList.ROOM_SHOW_HU_PAI_TI_SHI);
+		EC.RemoveListener (EventList.ROOM_HIDE_HU_PAI_TI_SHI);
 		mySelf = null;
 		if (leftCards != null) {
 			leftCards.Clear ();

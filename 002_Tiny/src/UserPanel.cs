@@ -181,7 +181,7 @@ public class UserPanel
         xuanQueIcon = null;
         if(readyLabel != null)
         {
-            Object.Destroy(readyLabel);
+            Object.Destroy(readyLabel.gameObject);
             readyLabel = null;
         }
     }

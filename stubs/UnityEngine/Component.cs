@@ -97,6 +97,7 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) => EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, at = Time.time + time });
+        public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName);
     }
 
     public class YieldInstruction { }
