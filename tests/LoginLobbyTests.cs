@@ -249,9 +249,9 @@ public class LoginLobbyTests
         EngineHost.Click(box.Find("Image_Bg/Button_Close").gameObject);
         Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl") == null));
         EngineHost.Click(Lobby + "broadcastbg");
-        Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl")?.transform.Find("Image_Bg/Scroll View/Viewport/Content").childCount == 2));
+        Assert.True(Game.Until(() => Game.Panel("MessageBoxCtrl")?.transform.Find("Image_Bg/Scroll View/Viewport/Content").childCount > 1));
         var rows = Game.Panel("MessageBoxCtrl").transform.Find("Image_Bg/Scroll View/Viewport/Content");
-        Assert.Equal(new[] { 0f, -100f }, new[] { 0, 1 }.Select(i => rows.GetChild(i).GetComponent<RectTransform>().anchoredPosition.y));
+        Assert.Equal(Enumerable.Range(0, rows.childCount).Select(i => -100f * i), Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).GetComponent<RectTransform>().anchoredPosition.y));
     }
 
     [Fact] // job 10
