@@ -67,13 +67,12 @@ public class MyRoomItem : BaseView
 		var bg = ABManager.ins.LoadPrefab(UIConst.POPWINDOWSMALLPANEL, "popwindowsmallpanel") as GameObject;
 		var poppanel = GameObject.Instantiate(bg, UIManager.ins.uiLayer.transform);
 		var pop = poppanel.GetComponent<PopWindowSmallPanel>();
-		// The text and callbacks are set only when the prefab has no PopWindowSmallPanel of its
-		// own.
+		// The prefab is given a PopWindowSmallPanel when it has none of its own.
 		if (pop == null)
 		{
 			pop = poppanel.AddComponent<PopWindowSmallPanel>();
-			pop.OnInitInfo("是否解散房间？", okFun, "确定", closeFun, "取消", "提示");
 		}
+		pop.OnInitInfo("是否解散房间？", okFun, "确定", closeFun, "取消", "提示");
 	}
 
 	IEnumerator JieSanRoom(string rid)

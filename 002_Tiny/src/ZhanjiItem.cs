@@ -187,13 +187,12 @@ public class ZhanjiItem : BaseView
             GameObject prefab = ABManager.ins.LoadPrefab(UIConst.POPWINDOWSMALLPANEL, "popwindowsmallpanel") as GameObject;
             GameObject go = Instantiate(prefab, UIManager.ins.uiLayer.transform) as GameObject;
             PopWindowSmallPanel ppwsp = go.GetComponent<PopWindowSmallPanel>();
-            // The confirm text and buttons are only set when the prefab has no PopWindowSmallPanel
-            // of its own.
+            // The prefab is given a PopWindowSmallPanel when it has none of its own.
             if(ppwsp == null)
             {
                 ppwsp = go.AddComponent<PopWindowSmallPanel>();
-                ppwsp.OnInitInfo("删除战绩将无法恢复，是否删除？",delAction,"确定",noAction,"取消","提示");   
             }
+            ppwsp.OnInitInfo("删除战绩将无法恢复，是否删除？",delAction,"确定",noAction,"取消","提示");   
         }
     }
 
