@@ -29,6 +29,17 @@ public class HandAnalysisTests
     }
 
     [Fact]
+    public void ScorersGivenOnlyTheConcealedTiles_WaitWithoutMelds()
+    {
+        static List<Vo_pai> Tiles(params int[] ids) => ids.Select(n => new Vo_pai { type_id = n }).ToList();
+        I_hu_pai ping = new Is_ping_hu(), jin = new Is_jin_gg();
+        ping.set_data(Tiles(17, 18, 19, 20, 21, 22, 23, 24, 25, 33, 33, 34, 35));
+        jin.set_data(Tiles(21));
+        Assert.Equal(new[] { 33, 36 }, ping.get_waste_pai_arr().Single().ting_pai_vo_arr.Select(t => t.hu_pai));
+        Assert.Equal(21, jin.get_waste_pai_arr().Single().ting_pai_vo_arr.Single().hu_pai);
+    }
+
+    [Fact]
     public void HandStillHoldingTheMissingSuit_HasNoWait()
     {
         Assert.Null(Main_maJiang_ting_pai.instance.TestData(new List<int> { 17, 18, 19, 20, 21, 22, 23, 24, 25, 33, 34, 35, 49 }, new List<List<int>>(), 2, 0));
@@ -39,8 +50,22 @@ public class HandAnalysisTests
     {
         // 123万 78万 123筒 999筒 11条: every set holds a 1 or a 9, so winning on 9万 is 带幺九 (x4), on 6万 it is not.
         Assert.Equal(new[] { "-1>22x1 正常胡>>", "-1>25x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 18, 19, 23, 24, 33, 34, 35, 41, 41, 41, 49, 49 }, new List<List<int>>(), -1, 0));
+        // 111万 23万 11233筒 999筒: on 2筒 it is 11万 123万 123筒 123筒 999筒, all terminal, though splits tried before it were not.
+        Assert.Equal(new[] { "-1>34x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 17, 17, 18, 19, 33, 33, 34, 35, 35, 41, 41, 41 }, new List<List<int>>(), 2, 0));
         // 111万 999万 111筒 99筒 45筒: waits on 3筒 and 6筒, neither a terminal, and 6筒 keeps no name from 3筒.
         Assert.Equal(new[] { "-1>35x1 正常胡>>", "-1>38x1 正常胡>>" }, Waits(new List<int> { 17, 17, 17, 25, 25, 25, 33, 33, 33, 36, 37, 41, 41 }, new List<List<int>>(), 2, 0));
+    }
+
+    static int Fan(params int[] tiles) =>
+        (int)Player.Logic("CheckHu").GetMethod("GetFanShu").Invoke(null, new object[] { tiles.ToList(), new List<int>(), false });
+
+    [Fact]
+    public void HuTipFan_TerminalsInEverySet()
+    {
+        // 带幺九 (2) with a triplet of 1s: 111万 123筒 789筒 999条 11条; else a closed hand (1).
+        Assert.Equal(2, Fan(17, 17, 17, 33, 34, 35, 39, 40, 41, 57, 57, 57, 49, 49));
+        // 11万 222万 888万 999万 123筒: 222万 and 888万 hold no 1 or 9.
+        Assert.Equal(1, Fan(17, 17, 18, 18, 18, 24, 24, 24, 25, 25, 25, 33, 34, 35));
     }
 
     [Fact]

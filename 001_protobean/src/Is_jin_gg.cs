@@ -59,8 +59,8 @@ public class Is_jin_gg : I_hu_pai
         List<Vo_pai> bet_pai_arr = new List<Vo_pai>();
         List<Vo_pai> tmp_arr;
         string name;
-        // bet_arr is not null-checked here, so callers must pass a list even though the default is
-        // null.
+        // No melds given: every tile is concealed.
+        bet_arr = bet_arr ?? new List<List<Vo_pai>>();
         foreach (List<Vo_pai> item in bet_arr)
         {
             bet_pai_arr.AddRange(item.ToArray());

@@ -55,6 +55,8 @@ public class Is_ping_hu : I_hu_pai
         bool is_two = false;
         int ting_pai_zu = 0; //如果听的牌是由一对牌里面的一张牌，则ting_pai_zu会等于它
         List<Vo_pai> tmp_arr = vo_pai_arr;
+        // No melds given: every tile is concealed.
+        bet_arr = bet_arr ?? new List<List<Vo_pai>>();
         // Only hands with more than three concealed tiles are examined. A count of 3n+2 means a
         // discard is still due, and any other count is scored as it stands with type -1.
         if (vo_pai_arr.Count > 3)
@@ -109,10 +111,10 @@ public class Is_ping_hu : I_hu_pai
         List<Vo_pai> tmp_arr = null;
         for (int i = 0; i < dl_item_arr.Count; i++)
         {
-            // The terminal flag is re-armed for each start index. Later steps can only clear it.
-            _is_yao_jiu = true;
             for (int j = 0; j < 3; j++)
             {
+                // The terminal flag is re-armed for each split tried. Later steps can only clear it.
+                _is_yao_jiu = true;
                 List<Vo_pai> clone_arr = new List<Vo_pai>(dl_item_arr.ToArray());
                 // j = 0 takes one tile, j = 1 takes two tiles next to each other, and j = 2 uses
                 // get_a_arr, which takes tiles out of clone_arr itself.
@@ -147,6 +149,7 @@ public class Is_ping_hu : I_hu_pai
                         List<int> loca_arr = get_zu(clone_arr);
                         for (int k = 0; k < loca_arr.Count; k++)
                         {
+                            _is_yao_jiu = true;
                             List<Vo_pai> tmp_clone = new List<Vo_pai>(clone_arr.ToArray());
                             Vo_pai the_cp = tmp_clone[loca_arr[k]];
 

@@ -256,8 +256,8 @@ public class CheckHu
 		var li = new List<int>(list);
 		DeepRemove (ref li);//二步处理
 		
-		// After all terminal runs are stripped, exactly a pair must be left, and it must itself be
-		// a 1 or 9.
+		// After all terminal runs and triplets are stripped, exactly a pair must be left, and it must
+		// itself be a 1 or 9.
 		if (li.Count != 2 || li [0] != li [1]) {
 			return false;
 		}
@@ -295,6 +295,15 @@ public class CheckHu
 							dic.Add (i, value);
 							break;
 						}
+					}
+				}
+				// Without a run the 1 or 9 drops its lone partner, and a triplet of it is the set.
+				if (dic.Count < 3) {
+					dic.Clear ();
+					if (list.FindAll (n => n == value).Count >= 3) {
+						dic.Add (i, value);
+						dic.Add (i + 1, value);
+						dic.Add (i + 2, value);
 					}
 				}
 				if (dic.Count == 3) {
