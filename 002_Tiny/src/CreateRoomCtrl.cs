@@ -52,25 +52,26 @@ public class CreateRoomCtrl : BaseView
 
         //游戏模式
         huansanzhang = GetToggle("mode/huansanzhang");
-        huansanzhang.onValueChanged.AddListener(OnHuanSanZhangToggleChanged);
         hujiaozhuanyi = GetToggle("mode/hujiaozhuanyi");
-        hujiaozhuanyi.onValueChanged.AddListener(OnHuJiaoZhuangYiToggleChanged);
         tiandihu = GetToggle("mode/tiandihu");
-        tiandihu.onValueChanged.AddListener(OnTianDiHuToggleChanged);
         jiangdui = GetToggle("mode/jiangdui");
-        jiangdui.onValueChanged.AddListener(OnJiangDuiToggleChanged);
         daiyaojiu = GetToggle("mode/daiyaojiu");
-        daiyaojiu.onValueChanged.AddListener(OnDaiYaoJiuToggleChanged);
         menqing = GetToggle("mode/menqing");
-        menqing.onValueChanged.AddListener(OnMenQingChanged);
         zhongzhang = GetToggle("mode/zhongzhang");
-        zhongzhang.onValueChanged.AddListener(OnZhongZhangeChanged);
 
         jiadi = GetToggle("mode/jiadi");
         jiabei = GetToggle("mode/jiabei");
         huansanzhang.isOn = true;
         hujiaozhuanyi.isOn = true;
         tiandihu.isOn = jiangdui.isOn = daiyaojiu.isOn =menqing.isOn=zhongzhang.isOn=false;
+        // The defaults are set before the listeners, so they do not overwrite the saved choices.
+        huansanzhang.onValueChanged.AddListener(OnHuanSanZhangToggleChanged);
+        hujiaozhuanyi.onValueChanged.AddListener(OnHuJiaoZhuangYiToggleChanged);
+        tiandihu.onValueChanged.AddListener(OnTianDiHuToggleChanged);
+        jiangdui.onValueChanged.AddListener(OnJiangDuiToggleChanged);
+        daiyaojiu.onValueChanged.AddListener(OnDaiYaoJiuToggleChanged);
+        menqing.onValueChanged.AddListener(OnMenQingChanged);
+        zhongzhang.onValueChanged.AddListener(OnZhongZhangeChanged);
 
         GameObject modeObj = GetGameObject("mode");
         modeGroup = modeObj.AddComponent<ToggleGroup>();

@@ -60,6 +60,7 @@ public class CreateRoomDataLogic
         {
             Loger.Log(www.error);
         }
+        www.Dispose();
     }
 
     private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)

@@ -30,6 +30,8 @@ public class HuaFeiSaiPanel : BaseView {
     /// and append a second copy.
     /// </summary>
     private bool rulePage = false;
+    // Set while the rule request is out, so a second visit to the tab does not send another.
+    private bool ruleAsking = false;
     /// <summary>
     /// Set once today's ranking has been built; nothing in this panel reads it.
     /// </summary>
@@ -91,8 +93,9 @@ public class HuaFeiSaiPanel : BaseView {
             scrollTomorrow.gameObject.SetActive(false);
             scrollRule.gameObject.SetActive(true);
             // The rule content is fetched lazily, on the first visit to the rule tab.
-            if(!rulePage)
+            if(!rulePage && !ruleAsking)
             {
+                ruleAsking = true;
                 StartCoroutine(GetRuleInfo());
             }
         }
@@ -335,6 +338,7 @@ public class HuaFeiSaiPanel : BaseView {
         {
             Loger.Log(www.error);
         }
+        ruleAsking = false;
     }
 
     /// <summary>

@@ -34,11 +34,12 @@ public class JoinRoomController : BaseView
 		// Keypad buttons are named "Button0".."Button9", so dropping the six-character "Button"
 		// prefix leaves the single digit pressed.
 		string index = source.name.Remove (0, 6);
-		// Input is capped at six digits; further presses are ignored but still refresh the
-		// display.
+		// Input is capped at six digits; further presses are ignored.
 		if (roomNum.Length < 6)
+		{
 			roomNum.Append(index);
-		RefreshNums ();
+			RefreshNums ();
+		}
 	}
 
 	void RefreshNums()

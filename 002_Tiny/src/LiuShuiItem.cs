@@ -89,6 +89,7 @@ public class LiuShuiItem :BaseView
 		} else {
 			EC.dispatch (EventList.LOBBY_SHOW_MSG, www.error);
 		}
+		www.Dispose ();
 	}
 
 		private void SceneManager_sceneLoaded(UnityEngine.SceneManagement.Scene arg0, UnityEngine.SceneManagement.LoadSceneMode arg1)

@@ -155,8 +155,8 @@ class LobbySettingCtrl : BaseView
 
     /// <summary>
     /// Callback after a local file is chosen. Files that do not end in ".mp3" (any case) are
-    /// rejected with a message. When the fifth option is already selected, the new file starts
-    /// playing at once.
+    /// rejected with a message, and their path is not kept. When the fifth option is already
+    /// selected, the new file starts playing at once.
     /// </summary>
     public void RefreshLocalMusicFileName()
     {
@@ -165,6 +165,7 @@ class LobbySettingCtrl : BaseView
         {
             if (!localfile.EndsWith(".mp3", true, CultureInfo.CurrentCulture))
             {
+                PlayerPrefs.DeleteKey("backgroundmusic");
                 EC.dispatch(EventList.LOBBY_SHOW_MSG, "请选择MP3音频文件");
             }
             else
