@@ -52,6 +52,8 @@ public class HandAnalysisTests
         Assert.Equal(new[] { "-1>22x1 正常胡>>", "-1>25x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 18, 19, 23, 24, 33, 34, 35, 41, 41, 41, 49, 49 }, new List<List<int>>(), -1, 0));
         // 111万 23万 11233筒 999筒: on 2筒 it is 11万 123万 123筒 123筒 999筒, all terminal, though splits tried before it were not.
         Assert.Equal(new[] { "-1>34x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 17, 17, 18, 19, 33, 33, 34, 35, 35, 41, 41, 41 }, new List<List<int>>(), 2, 0));
+        // 111万 23万 77筒 888筒 999筒: on 7筒 a split with 777筒 888筒 is found first, then the all-terminal 789筒 ×3.
+        Assert.Equal(new[] { "-1>17x2 正常胡>>加杠上胡", "-1>20x1 正常胡>>", "-1>39x4 正常胡>>带幺九" }, Waits(new List<int> { 17, 17, 17, 18, 19, 39, 39, 40, 40, 40, 41, 41, 41 }, new List<List<int>>(), 2, 0));
         // 111万 999万 111筒 99筒 45筒: waits on 3筒 and 6筒, neither a terminal, and 6筒 keeps no name from 3筒.
         Assert.Equal(new[] { "-1>35x1 正常胡>>", "-1>38x1 正常胡>>" }, Waits(new List<int> { 17, 17, 17, 25, 25, 25, 33, 33, 33, 36, 37, 41, 41 }, new List<List<int>>(), 2, 0));
     }

@@ -190,7 +190,7 @@ public class Is_ping_hu : I_hu_pai
 
     /// <summary>
     /// Records a Ting_pai_vo for each winning tile in tingPai. A winning tile already present in
-    /// _bet_vo is not added again, so the first multiplier found for it is kept.
+    /// _bet_vo is not added again; it keeps the highest multiplier found for it.
     /// </summary>
     private void tingPai_a(int bet_type, List<Vo_pai> dl_item_arr, List<List<Vo_pai>> bet_arr, List<Vo_pai> ting_pai_zu, int gang)
     {
@@ -301,6 +301,12 @@ public class Is_ping_hu : I_hu_pai
                 if (k.hu_pai == hupai)
                 {
                     is_in_war = true;
+                    // A later split that scores higher for this winning tile replaces the entry.
+                    if (cpt > k.bei_lv)
+                    {
+                        k.bei_lv = cpt;
+                        k.name = name;
+                    }
                     break;
                 }
             }
