@@ -128,16 +128,16 @@ public class DateUtil {
     /// 根据秒返回时间
     /// </summary>
     public static string formatActivities(int totalSeconds) {
-        int allday = (int)totalSeconds / 86400;
-        int day = (totalSeconds - allday * 24 * 3600) / 3600;
-        int fen = (totalSeconds - (allday * 24 * 3600 + day * 3600)) / 60;
-        int miao = (totalSeconds - day * 3600) % 60;
+        int allday = totalSeconds / 86400;
+        int hour = (totalSeconds - allday * 24 * 3600) / 3600;
+        int fen = (totalSeconds - (allday * 24 * 3600 + hour * 3600)) / 60;
+        int miao = (totalSeconds - hour * 3600) % 60;
         string times = "";
         if (allday > 0) {
             times = times + allday + "天";
         }
-        if (day > 0) {
-            times = times + day + "时";
+        if (hour > 0) {
+            times = times + hour + "时";
         }
         if (fen > 0) {
             times = times + fen + "分";
@@ -155,17 +155,17 @@ public class DateUtil {
     /// 根据秒返回时间
     /// </summary>
     public static string formatOneCount(int totalSeconds) {
-        int allday = (int)totalSeconds / 86400;
-        int day = (totalSeconds - allday * 24 * 3600) / 3600;
-        int fen = (totalSeconds - (allday * 24 * 3600 + day * 3600)) / 60;
-        int miao = (totalSeconds - day * 3600) % 60;
+        int allday = totalSeconds / 86400;
+        int hour = (totalSeconds - allday * 24 * 3600) / 3600;
+        int fen = (totalSeconds - (allday * 24 * 3600 + hour * 3600)) / 60;
+        int miao = (totalSeconds - hour * 3600) % 60;
         string times = "";
 
         if (allday > 0) {
             times = times + allday + "天";
             return times;
-        } else if (day > 0) {
-            times = times + day + "时";
+        } else if (hour > 0) {
+            times = times + hour + "时";
             return times;
         } else if (fen > 0) {
             times = times + fen + "分";
@@ -180,15 +180,15 @@ public class DateUtil {
     }
 
     public static string FormatThreeCount(int totalSeconds) {
-        int allday = (int)totalSeconds / 86400;
-        int day = (totalSeconds - allday * 24 * 3600) / 3600;
-        int fen = (totalSeconds - (allday * 24 * 3600 + day * 3600)) / 60;
+        int allday = totalSeconds / 86400;
+        int hour = (totalSeconds - allday * 24 * 3600) / 3600;
+        int fen = (totalSeconds - (allday * 24 * 3600 + hour * 3600)) / 60;
         string times = "";
 
         if (allday > 0) {
             times = times + allday + "天";
-        } if (day > 0) {
-            times = times + day + "时";
+        } if (hour > 0) {
+            times = times + hour + "时";
         } if (fen > 0) {
             times = times + fen + "分";
         }
@@ -197,24 +197,24 @@ public class DateUtil {
     }
 
     public static string FormatDH(int totalSeconds) {
-        int allday = (int)totalSeconds / 86400;
-        int day = (totalSeconds - allday * 24 * 3600) / 3600;
-        int fen = (totalSeconds - (allday * 24 * 3600 + day * 3600)) / 60;
+        int allday = totalSeconds / 86400;
+        int hour = (totalSeconds - allday * 24 * 3600) / 3600;
+        int fen = (totalSeconds - (allday * 24 * 3600 + hour * 3600)) / 60;
         string times = "";
 
         if (allday > 0) {
             times = times + allday + "天";
-        } if (day > 0) {
-            times = times + day + "时";
+        } if (hour > 0) {
+            times = times + hour + "时";
         }
 
         return times;
     }
 
     public static string formatTime(int totalSeconds) {
-        int hour = (int)totalSeconds / 3600;
-        int cnum = (totalSeconds - hour * 3600) / 60;
-        int dnum = (totalSeconds - hour * 3600) % 60;
+        int hour = totalSeconds / 3600;
+        int fen = (totalSeconds - hour * 3600) / 60;
+        int miao = (totalSeconds - hour * 3600) % 60;
         string times = "";
         if (hour > 0 && hour < 10) {
             times = times + "0" + hour + ":";
@@ -222,30 +222,30 @@ public class DateUtil {
             times = times + hour + ":";
         }
 
-        if (cnum < 10) {
-            times = times + "0" + cnum;
+        if (fen < 10) {
+            times = times + "0" + fen;
         }
         else {
-            times = times + cnum;
+            times = times + fen;
         }
 
-        if (dnum < 10) {
-            times = times + ":0" + dnum;
+        if (miao < 10) {
+            times = times + ":0" + miao;
         }
         else {
-            times = times + ":" + dnum;
+            times = times + ":" + miao;
         }
         return times;
     }
 
     public static string formatDayTime(int totalSeconds) {
-        int day = (int)totalSeconds / 86400;
+        int day = totalSeconds / 86400;
         totalSeconds = totalSeconds - 86400 * day;
-        int hour = (int)totalSeconds / 3600;
+        int hour = totalSeconds / 3600;
         totalSeconds = totalSeconds - 3600 * hour;
 
-        int cnum = (int)totalSeconds / 60;
-        int dnum = totalSeconds % 60;
+        int fen = totalSeconds / 60;
+        int miao = totalSeconds % 60;
         string times = "";
         if (day > 0) {
             times = times + day + "天 ";
@@ -257,18 +257,18 @@ public class DateUtil {
             times = times + hour + ":";
         }
 
-        if (cnum < 10) {
-            times = times + "0" + cnum;
+        if (fen < 10) {
+            times = times + "0" + fen;
         }
         else {
-            times = times + cnum;
+            times = times + fen;
         }
 
-        if (dnum < 10) {
-            times = times + ":0" + dnum;
+        if (miao < 10) {
+            times = times + ":0" + miao;
         }
         else {
-            times = times + ":" + dnum;
+            times = times + ":" + miao;
         }
 
         return times;
