@@ -75,10 +75,10 @@ public class UDPSocket
         // Datagram layout: a 2-byte id, then a 2-byte command id, then the protobuf body. A null
         // message sends a 4-byte header with an empty body.
         byte[] newBytes = new byte[sendBytes.Length + 4];
-        byte[] cmdBytes = BytesUtil.Short2Byte((short)id);
-        byte[] typeBytes = BytesUtil.Short2Byte((short)cmdId);
-        cmdBytes.CopyTo(newBytes, 0);
-        typeBytes.CopyTo(newBytes, 2);
+        byte[] idBytes = BytesUtil.Short2Byte((short)id);
+        byte[] cmdBytes = BytesUtil.Short2Byte((short)cmdId);
+        idBytes.CopyTo(newBytes, 0);
+        cmdBytes.CopyTo(newBytes, 2);
         sendBytes.CopyTo(newBytes, 4);
         client.Send(newBytes, newBytes.Length);
     }
