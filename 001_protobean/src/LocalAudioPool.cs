@@ -35,16 +35,16 @@ public class LocalAudioPool
 		AudioClip clip = null;
 		switch (soundName) {
 		case "hu":
-			clip = GetRandomInList (hu);
+			clip = GetNextInList (hu);
 			break;
 		case "peng":
-			clip = GetRandomInList (peng);
+			clip = GetNextInList (peng);
 			break;
 		case "gang":
-			clip = GetRandomInList (gang);
+			clip = GetNextInList (gang);
 			break;
 		case "zimo":
-			clip = GetRandomInList (zimo);
+			clip = GetNextInList (zimo);
 			break;
 		}
 
@@ -59,13 +59,13 @@ public class LocalAudioPool
 		// wanAudio[5]. Keys outside 0x10 to 0x3F give null.
 		if (key >= 0x10 && key < 0x20) {
 			//万
-			if(wanAudio.ContainsKey(key - 0x10)) return GetRandomInList (wanAudio [key - 0x10]);
+			if(wanAudio.ContainsKey(key - 0x10)) return GetNextInList (wanAudio [key - 0x10]);
 			return null;
 		} else if (key >= 0x20 && key < 0x30) {
-			if(tongAudio.ContainsKey(key - 0x20))return GetRandomInList (tongAudio [key - 0x20]);
+			if(tongAudio.ContainsKey(key - 0x20))return GetNextInList (tongAudio [key - 0x20]);
 			return null;
 		} else if (key >= 0x30 && key < 0x40) {
-			if(tiaoAudio.ContainsKey(key - 0x30))return GetRandomInList (tiaoAudio [key - 0x30]);
+			if(tiaoAudio.ContainsKey(key - 0x30))return GetNextInList (tiaoAudio [key - 0x30]);
 			return null;
 		}
 		return null;
@@ -97,8 +97,8 @@ public class LocalAudioPool
 		string str = "";
 
 		for(int i=0; i<ac.Length; i++){
-			var ac1 = ac[i];
-			var fileName = ac1.name;
+			var clip = ac[i];
+			var fileName = clip.name;
 			// Suit names are tested before action names, so a name containing both goes to the
 			// suit.
 			if(regwan.IsMatch(fileName)){
@@ -111,7 +111,7 @@ public class LocalAudioPool
 				if(!wanAudio.ContainsKey(index)){
 					wanAudio[index] = new List<AudioClip>();
 				}
-				wanAudio[index].Add(ac1);
+				wanAudio[index].Add(clip);
 			}else if(regtong.IsMatch(fileName)){
 				fileNames = fileName.Split(new char[]{'_'});
 				str = fileNames[1];
@@ -120,7 +120,7 @@ public class LocalAudioPool
 				if(!tongAudio.ContainsKey(index)){
 					tongAudio[index] = new List<AudioClip>();
 				}
-				tongAudio[index].Add(ac1);
+				tongAudio[index].Add(clip);
 			}else if(regtiao.IsMatch(fileName)){
 				fileNames = fileName.Split(new char[]{'_'});
 				str = fileNames[1];
@@ -129,21 +129,21 @@ public class LocalAudioPool
 				if(!tiaoAudio.ContainsKey(index)){
 					tiaoAudio[index] = new List<AudioClip>();
 				}
-				tiaoAudio[index].Add(ac1);
+				tiaoAudio[index].Add(clip);
 			}else{
 				if(reghu.IsMatch(fileName)){
-					hu.Add(ac1);
+					hu.Add(clip);
 				}else if(regpeng.IsMatch(fileName)){
-					peng.Add(ac1);
+					peng.Add(clip);
 				}else if(reggang.IsMatch(fileName)){
-					gang.Add(ac1);
+					gang.Add(clip);
 				}else if(regzimo.IsMatch(fileName)){
-					zimo.Add(ac1);
+					zimo.Add(clip);
 				}else{
 					// Removes every occurrence of the voice prefix plus '_'; a later clip with the
 					// same resulting key replaces the earlier one.
-					string str1 = Regex.Replace(fileName, TYPE+"_", "");
-					other[str1] = ac1;
+					string key = Regex.Replace(fileName, TYPE+"_", "");
+					other[key] = clip;
 				}
 			}
 		}
@@ -153,7 +153,7 @@ public class LocalAudioPool
 	/// Steps through the list in order and wraps, e.g. with three clips successive calls return 0,
 	/// 1, 2, 0; a single-clip list always returns that clip, and an empty one null.
 	/// </summary>
-	private AudioClip GetRandomInList(List<AudioClip> au){
+	private AudioClip GetNextInList(List<AudioClip> au){
 		if (au != null && au.Count > 0) {
 			if (au.Count > 1) {
 				if (!pos.ContainsKey (au)) {
