@@ -180,7 +180,7 @@ public class AudioManager
 	{
 		AudioSource AS = Camera.main.gameObject.GetComponent<AudioSource>();
 		AS.Stop();
-		Debug.Log("Stop bm_PlayClipkground music");
+		Debug.Log("Stop background music");
 
 	}
 
@@ -423,7 +423,7 @@ public class AudioManager
 		CoroutineManager.ins.StartLoader(Loads(fileName, PlayLoginBg));
 	}
 
-	private void PlayLoginBg(AudioClip cb)
+	private void PlayLoginBg(AudioClip clip)
 	{
 		if (PlayerPrefs.HasKey(SoundBGMute))
 		{
@@ -439,7 +439,7 @@ public class AudioManager
 		}
 		if (AS == null)
 			return;
-		AS.clip = cb;
+		AS.clip = clip;
 		AS.volume = BgVolume;
 		AS.loop = true;
 		AS.Play();
@@ -475,9 +475,9 @@ public class AudioManager
 
 	}
 
-	public void PlayPlayerVoice(AudioClip cb, Action callBack)
+	public void PlayPlayerVoice(AudioClip clip, Action callBack)
 	{
-		if (!playSoundEffect || cb == null)
+		if (!playSoundEffect || clip == null)
 		{
 			return;
 		}
@@ -486,7 +486,7 @@ public class AudioManager
 		gb.transform.position = Vector3.zero;
 		gb.transform.SetParent(Camera.main.gameObject.transform);
 		AudioSource source = gb.AddComponent<AudioSource>();
-		source.clip = cb;
+		source.clip = clip;
 		source.volume = effectVolume;
 		source.Play();
 		// One-off player voices are destroyed after playing, not pooled, and the callback fires on
