@@ -206,8 +206,7 @@ public class App2UnityController : MonoBehaviour
             {
                 // The duration comes from the Unity-side timestamps, not from the file. A start at
                 // 3.0 s and a stop at 8.5 s gives "5.5".
-                var temp = stopRecordTime - startRecordTime;
-                onAndroidRecordVoiceCallback(file, temp.TotalSeconds.ToString());
+                onAndroidRecordVoiceCallback(file, (stopRecordTime - startRecordTime).TotalSeconds.ToString());
             }
         }
     }

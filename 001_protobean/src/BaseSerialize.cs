@@ -71,8 +71,7 @@ public class BaseSerialize
         GZipOutputStream gpStream = new GZipOutputStream(ms);
         gpStream.Write(data, 0, data.Length);
         gpStream.Close();
-        byte[] buffer = ms.ToArray();
-        return buffer;
+        return ms.ToArray();
     }
     /// <summary>
     /// GZip解压
@@ -102,8 +101,7 @@ public class BaseSerialize
                 re.Write(buff1, 0, count);
             }
 
-            byte[] bytes = re.ToArray();
-            return bytes;
+            return re.ToArray();
 
         }
 

@@ -8,8 +8,7 @@ public class HttpTool:MonoBehaviour {
         get {
             if (instance == null) {
                 GameObject go = new GameObject("HttpTool");
-                HttpTool obj = go.AddComponent<HttpTool>();
-                instance = obj;
+                instance = go.AddComponent<HttpTool>();
             }
 
             return instance;

@@ -22,8 +22,7 @@ public class MySerialize : BaseSerialize
 	{
 		// data must not be null, since MemoryStream throws on null.
 		using (MemoryStream memStream = new MemoryStream(data)) {
-			T obj = ProtoBuf.Serializer.Deserialize<T>(memStream);
-			return obj;
+			return ProtoBuf.Serializer.Deserialize<T>(memStream);
 		}
 	}
 
@@ -50,8 +49,7 @@ public class MySerialize : BaseSerialize
 
 	public override byte[] uncomp (byte[] data, int len)
 	{
-		var data1 = base.uncomp (data, len);
-		return data1;
+		return base.uncomp (data, len);
 	}
 
 	public override WWW GetWWW (string path)

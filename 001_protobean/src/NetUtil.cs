@@ -73,8 +73,7 @@ public class NetUtil
         {
             y = hit.point.y + offset;
         }
-        Vector3 p = new Vector3(position.x, y, position.z); 
-        return p;
+        return new Vector3(position.x, y, position.z);
     }
 
     public static Vector3 FixSize(Vector2 size, FIX_SIZE fix)

@@ -143,8 +143,7 @@ public static class SerializeHelper
         xml.Serialize(stream, o);
         // The XML declaration written by XmlSerializer says utf-8, so the bytes are decoded as
         // UTF-8 to match it.
-        string str = Encoding.UTF8.GetString(stream.ToArray());
-        return str;
+        return Encoding.UTF8.GetString(stream.ToArray());
     }
 
     public static T xml2obj<T>(string xml)
@@ -159,8 +158,7 @@ public static class SerializeHelper
         // or documents.
         settings.DtdProcessing = DtdProcessing.Prohibit;
         settings.XmlResolver = null;
-        object o2 = xml2.Deserialize(XmlReader.Create(stream, settings));
-        return (T)o2;
+        return (T)xml2.Deserialize(XmlReader.Create(stream, settings));
     }
 
     #endregion

@@ -417,8 +417,7 @@ public class Util
         {
             tempCharArray[i] = (char)Convert.ToInt32(trimText.Substring(i * 4, 4), 16);
         }
-        string desStr = new string(tempCharArray);
-        return desStr;
+        return new string(tempCharArray);
     }
 
 
