@@ -32,11 +32,11 @@ public class Loader : EventDispatcher
     private int version;
     private int errorTime = 0;
 
-	public Loader(string _url, int version1 =0)
+	public Loader(string _url, int _version =0)
 	{
 		name = "loader_" + (instanceNum++);
 		url = _url;
-        version = version1;
+        version = _version;
 	}
 
 	public IEnumerator Load()
