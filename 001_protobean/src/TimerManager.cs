@@ -45,8 +45,8 @@ public class TimerManager : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        // Once a frame, by the frame's unscaled time (FixedUpdate ran per fixed step and added a whole
-        // frame each time), so timers keep real time when Time.timeScale is 0 or changed.
+        // Once a frame, by the frame's unscaled time, so timers keep real time when Time.timeScale
+        // is 0 or changed.
         float time = Time.unscaledDeltaTime;
         // Keys are copied so the dictionary can change while timers run without breaking
         // enumeration. ContainsKey skips timers removed earlier in this pass.
