@@ -293,14 +293,14 @@ public class Is_ping_hu : I_hu_pai
             {
                 cpt *= 2;
             }
-            var is_in_war = false;
+            var is_in_arr = false;
 
 
             foreach (Ting_pai_vo k in _bet_vo.ting_pai_vo_arr)
             {
                 if (k.hu_pai == hupai)
                 {
-                    is_in_war = true;
+                    is_in_arr = true;
                     // A later split that scores higher for this winning tile replaces the entry.
                     if (cpt > k.bei_lv)
                     {
@@ -310,7 +310,7 @@ public class Is_ping_hu : I_hu_pai
                     break;
                 }
             }
-            if (!is_in_war)
+            if (!is_in_arr)
             {
                 Ting_pai_vo ting_pai = new Ting_pai_vo();
                 ting_pai.name = name;
@@ -752,7 +752,7 @@ public class Is_ping_hu : I_hu_pai
                 if (flag)
 				{
                     Boolean is_remove = false;
-                    Boolean istep2 = false;
+                    Boolean has_yao_jiu = false;
 					
 					foreach(var item3 in a_arr)
 					{
@@ -766,7 +766,7 @@ public class Is_ping_hu : I_hu_pai
 								// check, not only the tiles removed.
 								if(item1.type_type == 1 || item1.type_type == 9)
 								{
-                                    istep2 = true;
+                                    has_yao_jiu = true;
 								}
 							    if(item1.type_id == item3.type_id)
 								{
@@ -777,7 +777,7 @@ public class Is_ping_hu : I_hu_pai
 							}
 						}
 					}
-                    if (!istep2)
+                    if (!has_yao_jiu)
                     {
                         _is_yao_jiu = false;
                     }
