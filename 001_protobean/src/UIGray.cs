@@ -45,24 +45,24 @@ public class UIGray : MonoBehaviour
     public void SetGray(bool includeChildren = true)
     {
         Image[] images = includeChildren ? GetComponentsInChildren<Image>(true) : GetComponents<Image>();
-        foreach (Image group in images)
+        foreach (Image image in images)
         {
-            GamePool.SetHalfGrayMaterial(group);
+            GamePool.SetHalfGrayMaterial(image);
         }
 
         Text[] ts = includeChildren ? GetComponentsInChildren<Text>(true) : GetComponents<Text>();
-        foreach (Text group in ts)
+        foreach (Text text in ts)
         {
             // Only the first SetGray records a colour. Otherwise a repeated call would save the
             // grey as the original, and CancelGray could not restore it.
-            if (!txtContainer.ContainsKey(group))
+            if (!txtContainer.ContainsKey(text))
             {
-                txtContainer.Add(group, group.color);
-                group.color = GetGrayColor(group.color);
+                txtContainer.Add(text, text.color);
+                text.color = GetGrayColor(text.color);
             }
 
             // GetComponents<Shadow> also returns Outline, which derives from Shadow.
-            Shadow[] shadows = group.GetComponents<Shadow>();
+            Shadow[] shadows = text.GetComponents<Shadow>();
             if (shadows != null)
             {
                 foreach (Shadow shadow in shadows)
@@ -85,16 +85,16 @@ public class UIGray : MonoBehaviour
         // Always resets every Image among the children, whatever includeChildren was given to
         // SetGray.
         Image[] images = GetComponentsInChildren<Image>(true);
-        foreach (Image group in images)
+        foreach (Image image in images)
         {
-            GamePool.SetHalfMaterial(group);
+            GamePool.SetHalfMaterial(image);
             // SetHalfMaterial restores only "etc" textures; a "png" one, greyed with the grey
             // material, gets the default back.
-            if (group.sprite != null && group.sprite.texture != null
-                && group.sprite.texture.name.IndexOf("etc") == -1
-                && group.sprite.texture.name.IndexOf("png") != -1)
+            if (image.sprite != null && image.sprite.texture != null
+                && image.sprite.texture.name.IndexOf("etc") == -1
+                && image.sprite.texture.name.IndexOf("png") != -1)
             {
-                group.material = null;
+                image.material = null;
             }
         }
 
