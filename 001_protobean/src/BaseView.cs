@@ -123,8 +123,7 @@ public class BaseView : MonoBehaviour {
              // No null check here: an unknown name throws NullReferenceException, unlike GetText
              // and GetImage, which return null.
              GameObject go = GetGameObject(name); 
-             InputField input = go.GetComponent<InputField>();
-             return input;
+             return go.GetComponent<InputField>();
         }
 
 
@@ -134,9 +133,7 @@ public class BaseView : MonoBehaviour {
         GameObject go = GetGameObject(name);
         if (go != null)
         {
-            Image im = go.GetComponent<Image>();
-
-            return im;
+            return go.GetComponent<Image>();
         }
 
         return null;
@@ -202,45 +199,37 @@ public class BaseView : MonoBehaviour {
     protected InputField GetTextInput(string name)
     {
         GameObject go = GetGameObject(name);
-        InputField it = go.GetComponent<InputField>();
-
-        return it;
+        return go.GetComponent<InputField>();
     }
 
     protected Slider GetSlider(string name)
     {
         GameObject go = GetGameObject(name);
-        Slider slider = go.GetComponent<Slider>();
-        return slider;
+        return go.GetComponent<Slider>();
     }
 
     protected ScrollRect GetScrollRect(string name)
     {
         GameObject go = GetGameObject(name);
-        ScrollRect scrollRect = go.GetComponent<ScrollRect>();
-
-        return scrollRect;
+        return go.GetComponent<ScrollRect>();
     }
 
     protected Scrollbar GetScrollbar(string name)
     {
         GameObject go = GetGameObject(name);
-        Scrollbar bar = go.GetComponent<Scrollbar>();
-        return bar;
+        return go.GetComponent<Scrollbar>();
     }
 
     protected GridLayoutGroup GetGridLayoutGroup(string name)
     {
         GameObject go = GetGameObject(name);
-        GridLayoutGroup gg = go.GetComponent<GridLayoutGroup>();
-        return gg;
+        return go.GetComponent<GridLayoutGroup>();
     }
 
     protected HToggle GetHToggle(string name)
     {
         GameObject go = GetGameObject(name);
-        HToggle hToggle = go.GetComponent<HToggle>();
-        return hToggle;
+        return go.GetComponent<HToggle>();
     }
 
     protected Toggle GetToggle(string name, bool isAddButtonVoice = true)
@@ -265,8 +254,7 @@ public class BaseView : MonoBehaviour {
     protected ToggleGroup GetToggleGroup(string name)
     {
         GameObject go = GetGameObject(name);
-        ToggleGroup toggle = go.GetComponent<ToggleGroup>();
-        return toggle;
+        return go.GetComponent<ToggleGroup>();
     }
 
     //缓存物体列表
@@ -449,7 +437,7 @@ public class BaseView : MonoBehaviour {
     {
         // The transform is reparented without worldPositionStays=false, so world position is kept.
         // Only the scale is reset.
-        GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+        GameObject obj = GameObject.Instantiate(prefab);
         obj.transform.SetParent(parent.transform);
         obj.transform.localScale = Vector3.one;
         return obj;
@@ -481,11 +469,11 @@ public class BaseView : MonoBehaviour {
     {
         if (flag)
         {
-            return TextUtil.GetColorStr(str, "#00FF84");
+            return TextUtil.GetColorStr(str, TextUtil.GREEN);
         }
         else
         {
-            return TextUtil.GetColorStr(str, "#f52727");
+            return TextUtil.GetColorStr(str, TextUtil.RED);
         }
     }
 
