@@ -21,8 +21,7 @@ public class ButtonEffect : MonoBehaviour
         btn.transition = Selectable.Transition.Animation;
         Animator animator = btn.GetComponent<Animator>();
         if (animator == null)   animator = btn.gameObject.AddComponent<Animator>();
-        RuntimeAnimatorController anim = Resources.Load("Prefabs/animation/ClickButton") as RuntimeAnimatorController;
-        animator.runtimeAnimatorController = anim;
+        animator.runtimeAnimatorController = Resources.Load("Prefabs/animation/ClickButton") as RuntimeAnimatorController;
     }
 
     /// <summary>

@@ -7,8 +7,7 @@ public class FixSharder {
         Renderer[] items = UnityEngine.Object.FindObjectsOfType<Renderer>();
         for (int i = 0; i < items.Length; ++i)
         {
-            Renderer item = items[i];
-            ApplyShader(item);
+            ApplyShader(items[i]);
         }
     }
 

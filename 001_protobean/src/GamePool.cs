@@ -65,8 +65,7 @@ public class GamePool {
     }
 
     public static Material GetHalfMaterial() {
-        Material m = GetMaterial("shader/HALF");
-        return m;
+        return GetMaterial("shader/HALF");
     }
 
     public static Material GetHalfMaterial(Sprite sprite) {
@@ -232,8 +231,7 @@ public class GamePool {
     public static bool DestroyMaterial(Texture2D texture) {
         foreach (Dictionary<Texture2D, Material> dic in new[] { mtDic, mtColorDic, mtHalfDic, mtGrayDic, mtHalfGrayDic }) {
             if (texture != null && dic.ContainsKey(texture)) {
-                Material m = dic[texture];
-                GameObject.DestroyImmediate(m, true);
+                GameObject.DestroyImmediate(dic[texture], true);
                 dic.Remove(texture);
             }
         }
