@@ -112,8 +112,7 @@ public class OutCards : MonoBehaviour
                 Debug.Log("UpToOutCard Distance");
                 if (hit.collider && hit.collider.gameObject != null && hit.collider.gameObject.tag == TagName.Seat_1)
                 {//进抬手牌出牌
-                    Card di = hit.collider.gameObject.GetComponent<Card>();
-                    di.DealOutCard();
+                    hit.collider.gameObject.GetComponent<Card>().DealOutCard();
                 }
             }
             else

@@ -571,8 +571,7 @@ public class RoomController
 		ResetGameTable ();
 		
 		ProStcEnterTableSuccess data = msg.ParseData<ProStcEnterTableSuccess> ();
-		var str = JsonMapper.ToJson (data);
-		Debug.Log (str);
+		Debug.Log (JsonMapper.ToJson (data));
 		InitRoomInfo (data);
 		InitRoomPlayerGameData (data);
 		CheckPlayerCountAndShowWeChatInviteBtn ();
@@ -1048,7 +1047,7 @@ public class RoomController
 		Debug.Log (JsonMapper.ToJson (data));
 		if (data.historyInfo.Count > 0) {
 			// A ui value of 2 opens the total summary. Any other value opens the history panel.
-			if (data.ui == (uint)2) {
+			if (data.ui == 2) {
 				RoomPanelUIManager.instance.ShowTotalJieSuanPanel (data);
 			} else {
 				RoomPanelUIManager.instance.ShowLiShiJieSuanPanel (data);
@@ -1306,8 +1305,7 @@ public class RoomController
 	}
 	
 	public void ShowPlayerUserPanelOutcardEffect(SeatType seat){
-		int index = (int)seat;
-		Player player = players[index];
+		Player player = players[(int)seat];
 		if(player != null){
 			player.userPanel.ShowIconEffect();
 		}

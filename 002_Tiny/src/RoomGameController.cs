@@ -400,8 +400,8 @@ public class RoomGameController : MonoBehaviour
         Animator anim = zhuoZi.GetComponent<Animator>();
         anim.SetTrigger("start");
         yield return new WaitForSeconds(0.1f);
-        // BankSeat is cast straight to an index into players, so it must be 0 to 3.
-        roomController.players[(int) RoomController.roomConfig.BankSeat].PlayShouAnSaiZiAnim();
+        // BankSeat is used straight as an index into players, so it must be 0 to 3.
+        roomController.players[RoomController.roomConfig.BankSeat].PlayShouAnSaiZiAnim();
 
         yield return new WaitForSeconds(0.5f);
         roomController.PlayerSaiZiAnim();
