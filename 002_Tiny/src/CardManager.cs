@@ -203,7 +203,7 @@ public class CardManager
 	public void RequestOutCard (Card card, bool isTing, bool isDelay = false)
 	{
 		// Only the local seat (index 0) sends discard requests.
-		if ((int)seatType != 0) {
+		if (seatType != SeatType.Seat_1) {
 			return;
 		}
 		// Refuses any discard outside the marked suit while the hand still holds a card of that

@@ -51,7 +51,7 @@ public class Player
         isOnSeat = true;
 
         // State 0 means the room is waiting, so this seat reports ready on entering.
-        if (state == 0)
+        if (state == (int)PlayerState.kPlayerStateWaitReady)
         {
             RequestReady();
         }
@@ -230,7 +230,7 @@ public class Player
     }
     public void OnOperatePeng(int cardValue, int otherSeat)
     {
-        ExtraOperateData opData = new ExtraOperateData(cardValue, 2, false);
+        ExtraOperateData opData = new ExtraOperateData(cardValue, (int)GameLogic.OPERATEVALUE.Peng, false);
         opData.operateSeat = (SeatType)otherSeat;
         GameObject showGrabCard = OnOperateCard(opData);
         if (seatType == SeatType.Seat_1)
@@ -267,7 +267,7 @@ public class Player
         {
             isGrapCard = true;
         }
-        ExtraOperateData opData = new ExtraOperateData(cardValue, 3, isGrapCard);
+        ExtraOperateData opData = new ExtraOperateData(cardValue, (int)GameLogic.OPERATEVALUE.Gang, isGrapCard);
         opData.gangType = gangType;
         if (gangType == 2)
             opData.operateSeat = (SeatType)otherSeat;
@@ -538,7 +538,7 @@ public class Player
 
             int gangSeat = Tools.GetSeatIdByUid(gangInfo.Uid);
 
-            ExtraOperateData opData = new ExtraOperateData(gangInfo.Card, 3, gangInfo.Type == 3);
+            ExtraOperateData opData = new ExtraOperateData(gangInfo.Card, (int)GameLogic.OPERATEVALUE.Gang, gangInfo.Type == 3);
             opData.gangType = gangInfo.Type;
 
             // Only type 2 records which seat gave the card. Type 3 is passed as the concealed
@@ -556,7 +556,7 @@ public class Player
             // The restored peng is turned toward the seat that gave the card (PengInfoList holds the giver's uid).
             ProPengInfo pengInfo = gameData.PengInfoList.Find(p => p.Card == duiInfo.Card);
             int outCardSeat = pengInfo != null ? Tools.GetSeatIdByUid(pengInfo.Uid) : 1;
-            ExtraOperateData opData = new ExtraOperateData(duiInfo.Card, 2, false);
+            ExtraOperateData opData = new ExtraOperateData(duiInfo.Card, (int)GameLogic.OPERATEVALUE.Peng, false);
             opData.operateSeat = (SeatType)outCardSeat;
             opData.handCardsToDeleteTable.Clear();
             OnOperateCard(opData);
@@ -694,7 +694,7 @@ public class Player
             // discard. State 7 marks this seat as due to discard.
             if (cardManager.handCardsObjectList.Count % 3 == 2)
             {
-                gameData.PlayerState = 7;
+                gameData.PlayerState = (int)PlayerState.kPlayerStateOutCardOn;
 
             }
 
@@ -774,7 +774,7 @@ public class Player
         {
             ExtraOperateData opData = extraCards[i];
             List<int> items = new List<int>();
-            if (opData.cardOperateValue == 3)
+            if (opData.cardOperateValue == (int)GameLogic.OPERATEVALUE.Gang)
             {
                 gangNum++;
                 items.Add(opData.cardValue);
@@ -782,7 +782,7 @@ public class Player
                 items.Add(opData.cardValue);
                 items.Add(opData.cardValue);
             }
-            else if (opData.cardOperateValue == 2)
+            else if (opData.cardOperateValue == (int)GameLogic.OPERATEVALUE.Peng)
             {
                 items.Add(opData.cardValue);
                 items.Add(opData.cardValue);

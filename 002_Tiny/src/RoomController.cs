@@ -122,7 +122,7 @@ public class RoomController
 			// Entering and the ready state are applied per player before rebuilding the table,
 			// because the reconnect pass below reads each player's gameData.
 			players [originalSeat].OnEnterRoom (players [originalSeat].gameData.PlayerState);
-			if (players [originalSeat].gameData.PlayerState == 1) {
+			if (players [originalSeat].gameData.PlayerState == (int)PlayerState.kPlayerStateReady) {
 				players [originalSeat].OnUserReady ();
 			}
 			
@@ -159,11 +159,11 @@ public class RoomController
 		// Resumes the phase UI for my PlayerState. 3 reopens the swap, 5 reopens void-suit
 		// selection, and 7 or 9..12 only refresh the win button. Any other state marks diamonds
 		// when the resumed turn is mine.
-		if (mySelf.gameData.PlayerState == 3) {
+		if (mySelf.gameData.PlayerState == (int)PlayerState.kPlayerStateChange) {
 			OnMsgStcChangeCardStart (0, null);
-		} else if (mySelf.gameData.PlayerState == 5) {
+		} else if (mySelf.gameData.PlayerState == (int)PlayerState.kPlayerStateCheck) {
 			OnMsgStcCheckCardStart (0, null);
-		} else if (mySelf.gameData.PlayerState == 7 || 
+		} else if (mySelf.gameData.PlayerState == (int)PlayerState.kPlayerStateOutCardOn || 
 		           (mySelf.gameData.PlayerState > 8 && mySelf.gameData.PlayerState < 13)) {
 
 
@@ -643,7 +643,7 @@ public class RoomController
 		}
 
 		// The invite button shows while fewer than 4 players are seated and rounds remain.
-		if (playerCountInRoom < 4 && roomConfig.CurrentRound < roomConfig.WheelMax) {
+		if (playerCountInRoom < PLAYERCOUNT && roomConfig.CurrentRound < roomConfig.WheelMax) {
 			RoomPanelUIManager.instance.ShowWeChatInviteBtn ();
 		} else {
 			RoomPanelUIManager.instance.HideWeChatInviteBtn();
@@ -1283,7 +1283,7 @@ public class RoomController
 		int seat = Tools.ConvertServerSeatToClientSeat (data.SeatID, roomConfig.SelfInServerSeatId);
 		// Seat 0 is this client, so only my own purchase hides the button and shows the tile
 		// index.
-		if (seat == 0) {
+		if (seat == (int)SeatType.Seat_1) {
 			RoomGameController.instance.canvas.transform.Find ("TopBar/Button_MaiMa").gameObject.SetActive(false);
 			RoomPanelUIManager.instance.ShowMsgTip (string.Format ("买马成功，买中第{0}张牌", data.CardIndex), 2f);
 		}
@@ -1327,7 +1327,7 @@ public class RoomController
 		int seat = Tools.ConvertServerSeatToClientSeat (data.SeatId, roomConfig.SelfInServerSeatId);
 		Player player = players [seat];
 		// My own voice is not played back to me.
-		if (seat == 0) {
+		if (seat == (int)SeatType.Seat_1) {
 			return;
 		}
 		if (player != null) {
