@@ -1122,17 +1122,17 @@ public class CardManager
 			handCardsObjectList.Add (ques [i]);
 		}
 
-		int s0 = handCardsObjectList.Count;
+		int count = handCardsObjectList.Count;
 
 		float posX = 0.0f;
 
 		// Centers the row on the node. With an odd count of 13, posX is 6 and x runs from 6 to -6.
 		// With an even count of 14, posX is 7 - 0.5 = 6.5 and x runs from 6.5 to -6.5.
-		if (s0 % 2 == 1) {
-			int shang = s0 / 2;
+		if (count % 2 == 1) {
+			int shang = count / 2;
 			posX = shang * CARD_WIDTH;
 		} else {
-			int shang = s0 / 2;
+			int shang = count / 2;
 			posX = shang * CARD_WIDTH - 0.5f;
 		}
 
@@ -1159,14 +1159,14 @@ public class CardManager
 	/// </summary>
 	public void RePositionHandCardsByAnim (GameObject excludeObject)
 	{
-		int s0 = handCardsObjectList.Count;
+		int count = handCardsObjectList.Count;
 
 		float posX = 0.0f;
-		if (s0 % 2 == 1) {
-			int shang = s0 / 2;
+		if (count % 2 == 1) {
+			int shang = count / 2;
 			posX = shang * CARD_WIDTH;
 		} else {
-			int shang = s0 / 2;
+			int shang = count / 2;
 			posX = shang * CARD_WIDTH - 0.5f;
 		}
 
@@ -1294,22 +1294,22 @@ public class CardManager
 			OnDealCardStep (v.ToArray (), false);
 		}
 		//新换的牌弹一下
-		int i0 = UnityEngine.Random.Range (4, 10);
-		iTween.MoveFrom (handCardsObjectList [i0 - 3], iTween.Hash (
-				"z", handCardsObjectList [i0 - 3].transform.localPosition.z + 1.0f,
+		int index = UnityEngine.Random.Range (4, 10);
+		iTween.MoveFrom (handCardsObjectList [index - 3], iTween.Hash (
+				"z", handCardsObjectList [index - 3].transform.localPosition.z + 1.0f,
 				"islocal", true,
 				"time", 0.3f,
 				"delay", 0.5f
 			)); 
-		iTween.MoveFrom (handCardsObjectList [i0], iTween.Hash (
-				"z", handCardsObjectList [i0].transform.localPosition.z + 1.0f,
+		iTween.MoveFrom (handCardsObjectList [index], iTween.Hash (
+				"z", handCardsObjectList [index].transform.localPosition.z + 1.0f,
 				"islocal", true,
 				"time", 0.3f,
 
 				"delay", 0.5f
 			)); 
-		iTween.MoveFrom (handCardsObjectList [i0 + 2], iTween.Hash (
-				"z", handCardsObjectList [i0 + 2].transform.localPosition.z + 1.0f,
+		iTween.MoveFrom (handCardsObjectList [index + 2], iTween.Hash (
+				"z", handCardsObjectList [index + 2].transform.localPosition.z + 1.0f,
 				"islocal", true,
 				"time", 0.3f,
 
@@ -1340,14 +1340,14 @@ public class CardManager
 	public List<int> GetCardsList ()
 	{
 		//以牌管理器上的牌为准
-		List<int> t0 = new List<int> ();
+		List<int> cardValues = new List<int> ();
 		for (int i = 0; i < handCardsObjectList.Count; i++) {
-			Card t = handCardsObjectList [i].GetComponent<Card> ();
-			if (t != null) {
-				t0.Add (t.cardValue);
+			Card card = handCardsObjectList [i].GetComponent<Card> ();
+			if (card != null) {
+				cardValues.Add (card.cardValue);
 			}
 		}
-		return t0;
+		return cardValues;
 	}
 
 	public List<int> GetExtraCardsList ()

@@ -759,10 +759,10 @@ public class Player
     public List<Bet_pai_vo> CheckShowHuPai()
     {
         List<GameObject> handCards = cardManager.handCardsObjectList;
-        List<int> handCards_11 = new List<int>();
+        List<int> handCardValues = new List<int>();
         for (int i = 0; i < handCards.Count; i++)
         {
-            handCards_11.Add(handCards[i].GetComponent<Card>().cardValue);
+            handCardValues.Add(handCards[i].GetComponent<Card>().cardValue);
         }
         // Each claimed set is expanded into plain values: a gang gives four copies and a peng
         // three. Any other operate value adds an empty list.
@@ -793,7 +793,7 @@ public class Player
 
         // CheckType is 1-based on the server, but the checker expects a 0-based value, so 0
         // becomes -1.
-        return Main_maJiang_ting_pai.instance.TestData(handCards_11, cardList, gameData.CheckType - 1, gangNum);
+        return Main_maJiang_ting_pai.instance.TestData(handCardValues, cardList, gameData.CheckType - 1, gangNum);
 
     }
 
