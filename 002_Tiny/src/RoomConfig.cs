@@ -272,8 +272,7 @@ public class RoomConfig {
                 if (data["IsOneNine"] != null)
                 {
 
-                    // The key "IsOneNine" sets isOneNight.
-                    isOneNight = bool.Parse(data["IsOneNine"].ToString());
+                    isOneNine = bool.Parse(data["IsOneNine"].ToString());
                 }
                 if (data["IsSkyEarth"] != null)
                 {
@@ -489,16 +488,16 @@ public class RoomConfig {
         }
     }
 
-    public bool IsOneNight
+    public bool IsOneNine
     {
         get
         {
-            return isOneNight;
+            return isOneNine;
         }
 
         set
         {
-            isOneNight = value;
+            isOneNine = value;
         }
     }
 
@@ -710,7 +709,7 @@ public class RoomConfig {
     int gametype;
     bool isChangeCard;
     bool isForwardCall;
-    bool isOneNight;
+    bool isOneNine;
     bool isSkyEarth;
     bool isMenQing;
     bool isZhongZhang;

@@ -54,7 +54,7 @@ public class TopBarPanel : BaseView
         {
             content.Append("，呼叫转移");
         }
-        if (RoomController.roomConfig.IsOneNight)
+        if (RoomController.roomConfig.IsOneNine)
         {
             content.Append("，带幺九");
         }
@@ -123,7 +123,7 @@ public class TopBarPanel : BaseView
         {
             strMode.Append("呼叫转移 ");
         }
-        if (RoomController.roomConfig.IsOneNight)
+        if (RoomController.roomConfig.IsOneNine)
         {
             strModeR.Append("带幺九 ");
         }
