@@ -28,7 +28,7 @@ public class HuPaiTipCtrl : BaseView {
         img.transform.parent = this.transform;
         img.transform.SetAsFirstSibling();
         img.rectTransform.sizeDelta = new Vector2(4000,2000);
-        img.color = new Color32((byte)0,(byte)0,(byte)0,(byte)1);
+        img.color = new Color32(0,0,0,1);
         EventTriggerListener.Get(this.gameObject).onClick = OnClickBG;
 
         if (bpv != null)

@@ -41,7 +41,7 @@ public class RoomChatCtrl : BaseView
         for (int a = 1; a < 27; a++)
         {
 
-            GameObject faceObj = Instantiate(ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "faceicon") as GameObject) as GameObject;
+            GameObject faceObj = Instantiate(ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "faceicon") as GameObject);
             faceObj.name = "faceicon" + a;
             Image icon = faceObj.GetComponent<Image>();
             icon.transform.SetParent(container.transform);
@@ -71,7 +71,7 @@ public class RoomChatCtrl : BaseView
         posY = 424;
         for (int cnt = 0; cnt < Common.wordlist.Length; cnt++)
         {
-            GameObject wordObj = Instantiate(ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "worditem") as GameObject) as GameObject;
+            GameObject wordObj = Instantiate(ABManager.ins.LoadPrefab(uiData.shortAssetbundle, "worditem") as GameObject);
             // A word's id comes from its list index plus 27. HandleClick parses that id back out
             // of the object name.
             wordObj.name = "worditem" + (cnt + 27);

@@ -129,7 +129,7 @@ public class TimerClock : MonoBehaviour
 
         if (num > 9)
         {
-            n = num / (int)10;
+            n = num / 10;
             sprite1.sprite = sprites[n];
         }
         else
