@@ -22,8 +22,7 @@ public class HuPaiTipVo {
     {
         if (hvoList.Count > 0)
         {
-            HuPaiTipVo hvo = hvoList.Dequeue();
-            return hvo;
+            return hvoList.Dequeue();
         }
         return new HuPaiTipVo();
     }
