@@ -8,10 +8,7 @@ using UnityEngine.UI;
 public class HuPaiTipCtrl : BaseView {
 
     private Image bg;
-    /// <summary>
-    /// Despite its name, this value is used as the background height.
-    /// </summary>
-    private const int WIDTH = 200;
+    private const int HEIGHT = 200;
     private Bet_pai_vo bpv;
     private int pos = -1;
 
@@ -38,7 +35,7 @@ public class HuPaiTipCtrl : BaseView {
             // 270, so the items sit at -180, 0 and 180, centred on 0.
             int bgWidth = count * 180 + 50;
             int center = 90 * count;
-            bg.rectTransform.sizeDelta = new Vector2(bgWidth,WIDTH);
+            bg.rectTransform.sizeDelta = new Vector2(bgWidth,HEIGHT);
             for (int i = 0; i < count; i++)
             {
                 GameObject go1 = ABManager.ins.LoadInstantiatePrefab(uiData.shortAssetbundle, "mjtipitem");
