@@ -285,17 +285,17 @@ public class JieSuanPanel : BaseView
                 {
                     // Client seats map to relative names: Seat_2 next, Seat_3 across, Seat_4
                     // previous. Anything else is shown as self.
-                    SeatType serverSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].OtherSeatId[otherI], RoomController.roomConfig.SelfInServerSeatId);
+                    SeatType clientSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].OtherSeatId[otherI], RoomController.roomConfig.SelfInServerSeatId);
 
-                    if (serverSeat == SeatType.Seat_2)
+                    if (clientSeat == SeatType.Seat_2)
                     {
                         otherStr += "下家";
                     }
-                    else if (serverSeat == SeatType.Seat_3)
+                    else if (clientSeat == SeatType.Seat_3)
                     {
                         otherStr += "对家";
                     }
-                    else if (serverSeat == SeatType.Seat_4)
+                    else if (clientSeat == SeatType.Seat_4)
                     {
                         otherStr += "上家";
                     }
@@ -307,17 +307,17 @@ public class JieSuanPanel : BaseView
             }
             else if (data.Records[i].OtherSeatId.Count == 1)
             {
-                SeatType serverSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
+                SeatType clientSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
 
-                if (serverSeat == SeatType.Seat_2)
+                if (clientSeat == SeatType.Seat_2)
                 {
                     otherStr = "下家";
                 }
-                else if (serverSeat == SeatType.Seat_3)
+                else if (clientSeat == SeatType.Seat_3)
                 {
                     otherStr = "对家";
                 }
-                else if (serverSeat == SeatType.Seat_4)
+                else if (clientSeat == SeatType.Seat_4)
                 {
                     otherStr = "上家";
                 }
@@ -358,21 +358,21 @@ public class JieSuanPanel : BaseView
                 {
                     for (int mm = 0; mm < data.Records[i].BuyHorseSeatId.Count; mm++)
                     {
-                        SeatType serverSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].BuyHorseSeatId[mm], RoomController.roomConfig.SelfInServerSeatId);
+                        SeatType clientSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.Records[i].BuyHorseSeatId[mm], RoomController.roomConfig.SelfInServerSeatId);
 
-                        if (serverSeat == SeatType.Seat_2)
+                        if (clientSeat == SeatType.Seat_2)
                         {
                             sbMaiZhong.Append("下家");
                         }
-                        else if (serverSeat == SeatType.Seat_3)
+                        else if (clientSeat == SeatType.Seat_3)
                         {
                             sbMaiZhong.Append("对家");
                         }
-                        else if (serverSeat == SeatType.Seat_4)
+                        else if (clientSeat == SeatType.Seat_4)
                         {
                             sbMaiZhong.Append("上家");
                         }
-                        else if (serverSeat == SeatType.Seat_1)
+                        else if (clientSeat == SeatType.Seat_1)
                         {
                             sbMaiZhong.Append("自己");
                         }
@@ -389,17 +389,17 @@ public class JieSuanPanel : BaseView
         {
             //买马结算舒心 
             string strMaiZhong = "";
-            SeatType serverSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.BuyHorseInfo.BuyHorseSeatId, RoomController.roomConfig.SelfInServerSeatId);
+            SeatType clientSeat = (SeatType)Tools.ConvertServerSeatToClientSeat(data.BuyHorseInfo.BuyHorseSeatId, RoomController.roomConfig.SelfInServerSeatId);
 
-            if (serverSeat == SeatType.Seat_2)
+            if (clientSeat == SeatType.Seat_2)
             {
                 strMaiZhong = "下家";
             }
-            else if (serverSeat == SeatType.Seat_3)
+            else if (clientSeat == SeatType.Seat_3)
             {
                 strMaiZhong = "对家";
             }
-            else if (serverSeat == SeatType.Seat_4)
+            else if (clientSeat == SeatType.Seat_4)
             {
                 strMaiZhong = "上家";
             }
@@ -526,17 +526,17 @@ public class JieSuanPanel : BaseView
                     {
                         for (int otherI = 0; otherI < records[j].OtherSeatId.Count; otherI++)
                         {
-                            SeatType serverSeat1 = (SeatType)Tools.ConvertServerSeatToClientSeat(records[j].OtherSeatId[otherI], RoomController.roomConfig.SelfInServerSeatId);
+                            SeatType clientSeat1 = (SeatType)Tools.ConvertServerSeatToClientSeat(records[j].OtherSeatId[otherI], RoomController.roomConfig.SelfInServerSeatId);
 
-                            if (serverSeat1 == SeatType.Seat_2)
+                            if (clientSeat1 == SeatType.Seat_2)
                             {
                                 otherStr += "下家";
                             }
-                            else if (serverSeat1 == SeatType.Seat_3)
+                            else if (clientSeat1 == SeatType.Seat_3)
                             {
                                 otherStr += "对家";
                             }
-                            else if (serverSeat1 == SeatType.Seat_4)
+                            else if (clientSeat1 == SeatType.Seat_4)
                             {
                                 otherStr += "上家";
                             }
@@ -550,18 +550,18 @@ public class JieSuanPanel : BaseView
                     }
                     else if (records[j].OtherSeatId.Count == 1)
                     {
-                        SeatType serverSeat2 = (SeatType)Tools.ConvertServerSeatToClientSeat(records[j].OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
+                        SeatType clientSeat2 = (SeatType)Tools.ConvertServerSeatToClientSeat(records[j].OtherSeatId[0], RoomController.roomConfig.SelfInServerSeatId);
 
-                        if (serverSeat2 == SeatType.Seat_2)
+                        if (clientSeat2 == SeatType.Seat_2)
                         {
                             otherStr = "下家";
                         }
-                        else if (serverSeat2 == SeatType.Seat_3)
+                        else if (clientSeat2 == SeatType.Seat_3)
                         {
                             otherStr = "对家";
 
                         }
-                        else if (serverSeat2 == SeatType.Seat_4)
+                        else if (clientSeat2 == SeatType.Seat_4)
                         {
                             otherStr = "上家";
                         }
