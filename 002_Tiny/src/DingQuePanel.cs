@@ -151,17 +151,17 @@ public class DingQuePanel : MonoBehaviour
 
     public void OnBtnWanClicked()
     {
-        RequestXuanQue(1);
+        RequestXuanQue((int)DingQueType.kDingQueWan);
     }
 
     public void OnBtnTongClicked()
     {
-        RequestXuanQue(2);
+        RequestXuanQue((int)DingQueType.kDingQueTong);
     }
 
     public void OnBtnTiaoClicked()
     {
-        RequestXuanQue(3);
+        RequestXuanQue((int)DingQueType.kDingQueTiao);
     }
 
 
