@@ -304,8 +304,8 @@ public class RoomPanelUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The tip panel is reused by name, but it is destroyed after time seconds of unscaled... no,
-    /// scaled game time. A new tip inside that window changes the text, and the earlier Destroy
+    /// The tip panel is reused by name, but it is destroyed after time seconds of scaled game
+    /// time. A new tip inside that window changes the text, and the earlier Destroy
     /// still ends it on schedule.
     /// </summary>
     public void ShowMsgTip(string content, float time = 1f)
