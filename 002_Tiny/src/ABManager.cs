@@ -264,7 +264,7 @@ public class ABManager
   /// <param name="path">Path.</param>
   public GameObject InsGameObject(string path)
   {
-    GameObject gameObject = UnityEngine.Object.Instantiate(GetGameObject(path)) as GameObject;
+    GameObject gameObject = UnityEngine.Object.Instantiate(GetGameObject(path));
     UIManager.ins.SetPrefab(gameObject, UIData.CreateUIdata(path));
     return gameObject;
   }

@@ -84,7 +84,7 @@ public class LogicInitManager
             
             object jd = JsonHelper.Decode<object>(www.text);
             Debug.Log(www.text);
-            Debug.Log(Util.StringToUnicode((string)www.text));
+            Debug.Log(Util.StringToUnicode(www.text));
 
         }
         else

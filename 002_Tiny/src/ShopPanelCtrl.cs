@@ -95,7 +95,7 @@ class ShopPanelCtrl : BaseView
         {
             path = "Model/player/Textures/PlayerRenderTexture1";
         }
-        roleImage.texture = Resources.Load<RenderTexture>(path) as Texture;;
+        roleImage.texture = Resources.Load<RenderTexture>(path);
 
         // 初始化商城
         OnToggleYuanBaoValueChanged(true);

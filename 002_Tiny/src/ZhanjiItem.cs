@@ -185,7 +185,7 @@ public class ZhanjiItem : BaseView
             };
 
             GameObject prefab = ABManager.ins.LoadPrefab(UIConst.POPWINDOWSMALLPANEL, "popwindowsmallpanel") as GameObject;
-            GameObject go = Instantiate(prefab, UIManager.ins.uiLayer.transform) as GameObject;
+            GameObject go = Instantiate(prefab, UIManager.ins.uiLayer.transform);
             PopWindowSmallPanel ppwsp = go.GetComponent<PopWindowSmallPanel>();
             // The prefab is given a PopWindowSmallPanel when it has none of its own.
             if(ppwsp == null)
