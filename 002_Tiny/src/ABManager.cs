@@ -114,8 +114,7 @@ public class ABManager
   public Object LoadPrefab(string ab,string prefab)
   {
     if (!abList.ContainsKey(ab)) return null;
-    Object obj = abList[ab].Load(prefab);
-    return obj;
+    return abList[ab].Load(prefab);
   }
   /// <summary>
   /// A missing prefab name gives a null obj, and Instantiate then throws rather than returning
@@ -130,8 +129,7 @@ public class ABManager
   public Object[] LoadAllPrefab(string ab)
   {
     if (!abList.ContainsKey(ab)) return null;
-    Object[] obj = abList[ab].LoadAll();
-    return obj;
+    return abList[ab].LoadAll();
   }
 
   /// <summary>
@@ -254,8 +252,7 @@ public class ABManager
   public string GetAssetBuindleUrl(string pathName)
   {
     string[] splits = pathName.Replace("ui/prefabs/", "").Split('/');
-    string path = UIConst.ROOT_URL + splits[0] + ".assetbundle";
-    return path;
+    return UIConst.ROOT_URL + splits[0] + ".assetbundle";
   }
   /// <summary>
   /// 实例化GameObject
@@ -287,8 +284,7 @@ public class ABManager
 
   public bool IsCheckPrefa(string name)
   {
-    bool isUiPrefabBundle = abList.ContainsKey(name);
-    return isUiPrefabBundle;
+    return abList.ContainsKey(name);
   }
   public bool ContainKey(string path)
   {
@@ -314,16 +310,14 @@ public class ABManager
       return null;
 
     AssetBundleWrapper ab = GetAB(assetPath);
-    Sprite icon = ab.LoadSprite(spriteName);
-    return icon;
+    return ab.LoadSprite(spriteName);
   }
   public Sprite GetSprite(string prefix, string spriteName, string assetPath)
   {
     if (GetAB(assetPath) == null)
       return null;
     AssetBundleWrapper ab = GetAB(assetPath);
-    Sprite icon = ab.Load(prefix + spriteName) as Sprite;
-    return icon;
+    return ab.Load(prefix + spriteName) as Sprite;
   }
   public void SetSprite(Image source, string spriteName, string assetPath)
   {
@@ -353,8 +347,7 @@ public class ABManager
   public Font GetFont()
   {
     AssetBundleWrapper ab = GetAB(UIConst.FONTS_MSYH);
-    Font font = ab.Load("msyh") as Font;
-    return font;
+    return ab.Load("msyh") as Font;
   }
   #endregion
 

@@ -9,15 +9,11 @@ public class JsonHelper
 {
     public static string Encode(object o)
     {
-        string result = string.Empty;
-        result = JsonUtility.ToJson(o);
-        return result;
+        return JsonUtility.ToJson(o);
     }
 
     public static T Decode<T>(string json) where T : class
     {
-        T result = default(T);
-        result = JsonUtility.FromJson<T>(json);
-        return result;
+        return JsonUtility.FromJson<T>(json);
     }
 }

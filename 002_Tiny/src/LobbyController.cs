@@ -532,7 +532,7 @@ public class LobbyController : BaseView
             // Placed first among siblings so the avatar renders behind the other lobby controls.
             roleArea.transform.SetAsFirstSibling();
             role = roleArea.transform.Find("roleModel").GetComponent<Animator>();
-            var ani = roleArea.transform.Find("roleModel").gameObject.AddComponent<LobbyPlayerAnim>();
+            roleArea.transform.Find("roleModel").gameObject.AddComponent<LobbyPlayerAnim>();
             RuntimeAnimatorController anycon = role.runtimeAnimatorController;
             // Adds an event one second into idle01 that calls OnPlayerIdleAnimEvent; the clip
             // asset is changed at runtime, so loading the model again adds another event to it.

@@ -540,8 +540,6 @@ public class LoginController : BaseView
         byte[] postBytes = PhpInfoFactory.CreateLoginForm(gr.uid, gr.uid, gr.password, "yzx",
             Common.GetDeviceType(), Common.GetNetMode(), nic, "yz", imei, "", "", SystemInfo.deviceModel, gr.did, "0", "", "", "");
 
-        string dui = SystemInfo.deviceUniqueIdentifier;
-
         WWW registerWWW = new WWW(Common.server_ip + PhpConst.LOGIN_URL, postBytes);
 
         yield return registerWWW;
@@ -583,7 +581,7 @@ public class LoginController : BaseView
         GameObject canvasObj = GameObject.Find("lobbyCanvas");
         GameObject lobbyObj = canvasObj.transform.Find("lobby").gameObject;
         lobbyObj.SetActive(true);
-        LobbyController lc = lobbyObj.AddComponent<LobbyController>();
+        lobbyObj.AddComponent<LobbyController>();
         UnityEngine.SceneManagement.SceneManager.sceneLoaded -= ShowCreateRoomPanel;
     }
 

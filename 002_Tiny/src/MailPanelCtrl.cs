@@ -168,8 +168,7 @@ public class MailPanelCtrl : BaseView
             // value. int.Parse throws on a value that is not a number.
             if (jd.Keys.Contains("gem"))
             {
-                var gem = int.Parse(jd["gem"].ToString());
-                RoleManager.ins.roleInfo.gem = gem;
+                RoleManager.ins.roleInfo.gem = int.Parse(jd["gem"].ToString());
             }
             if (jd.Keys.Contains("prop"))
             {

@@ -54,8 +54,7 @@ public class Tools
         // Turns a server seat into a seat relative to the local player, who is always seat 0.
         // Adding PlayerCount keeps the sum non-negative: with server seat 1 and my seat 3,
         // (1+4-3)%4 = 2.
-        int seatId = (serverSeatId + PlayerCount - mySeatInServerId) % PlayerCount;
-        return seatId;
+        return (serverSeatId + PlayerCount - mySeatInServerId) % PlayerCount;
     }
 
     public static void RemoveAndDestroyAllChildren(Transform parent)
