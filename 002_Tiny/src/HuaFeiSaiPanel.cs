@@ -12,13 +12,13 @@ public class HuaFeiSaiPanel : BaseView {
     //排行和规则Toggle
     private Toggle toggleToday;
     /// <summary>
-    /// Despite the name, this toggle and its scroll view show yesterday's ranking, filled from the
-    /// "yesterdayRank" key.
+    /// This toggle and its scroll view show yesterday's ranking, filled from the "yesterdayRank" key;
+    /// the layout names them Toggle_Tomorrow and Scroll_Tomorrow.
     /// </summary>
-    private Toggle toggleTomorrow;
+    private Toggle toggleYesterday;
     private Toggle toggleRule;
     private ScrollRect scrollToday;
-    private ScrollRect scrollTomorrow;
+    private ScrollRect scrollYesterday;
     private ScrollRect scrollRule;
     private Button btnClose;
     private GameObject goRuleTemp;
@@ -36,22 +36,22 @@ public class HuaFeiSaiPanel : BaseView {
     /// Set once today's ranking has been built; nothing in this panel reads it.
     /// </summary>
     private bool todayPage = false;
-    private bool tomorrowPage = false;
+    private bool yesterdayPage = false;
     /// <summary>
     /// Control lookups and template loads must finish before GetRankData runs, because the
-    /// coroutine instantiates goRankItem into scrollToday and scrollTomorrow.
+    /// coroutine instantiates goRankItem into scrollToday and scrollYesterday.
     /// </summary>
     public override void Start()
     {
         base.Start();
         btnClose = GetButton("Image_BG/Button_Close", OnBtnCloseClicked);
         scrollToday = GetScrollRect("Image_BG/Scroll/Scroll_Today");
-        scrollTomorrow = GetScrollRect("Image_BG/Scroll/Scroll_Tomorrow");
+        scrollYesterday = GetScrollRect("Image_BG/Scroll/Scroll_Tomorrow");
         scrollRule = GetScrollRect("Image_BG/Scroll/Scroll_Rule");
         toggleToday = GetToggle("Image_BG/ToggleGroup/Toggle_Today");
         toggleToday.onValueChanged.AddListener(OnToggleTodayValueChanged);
-        toggleTomorrow = GetToggle("Image_BG/ToggleGroup/Toggle_Tomorrow");
-        toggleTomorrow.onValueChanged.AddListener(OnToggleTomorrowValueChanged);
+        toggleYesterday = GetToggle("Image_BG/ToggleGroup/Toggle_Tomorrow");
+        toggleYesterday.onValueChanged.AddListener(OnToggleTomorrowValueChanged);
         toggleRule = GetToggle("Image_BG/ToggleGroup/Toggle_Rule");
         toggleRule.onValueChanged.AddListener(OnToggleRuleValueChanged);
 
@@ -70,7 +70,7 @@ public class HuaFeiSaiPanel : BaseView {
         if(isOn)
         {
             scrollToday.gameObject.SetActive(true);
-            scrollTomorrow.gameObject.SetActive(false);
+            scrollYesterday.gameObject.SetActive(false);
             scrollRule.gameObject.SetActive(false);
         }
     }
@@ -80,7 +80,7 @@ public class HuaFeiSaiPanel : BaseView {
         if(isOn)
         {
             scrollToday.gameObject.SetActive(false);
-            scrollTomorrow.gameObject.SetActive(true);
+            scrollYesterday.gameObject.SetActive(true);
             scrollRule.gameObject.SetActive(false);
         }
     }
@@ -90,7 +90,7 @@ public class HuaFeiSaiPanel : BaseView {
         if(isOn)
         {
             scrollToday.gameObject.SetActive(false);
-            scrollTomorrow.gameObject.SetActive(false);
+            scrollYesterday.gameObject.SetActive(false);
             scrollRule.gameObject.SetActive(true);
             // The rule content is fetched lazily, on the first visit to the rule tab.
             if(!rulePage && !ruleAsking)
@@ -182,7 +182,7 @@ public class HuaFeiSaiPanel : BaseView {
                             i++;
                             if (js != null)
                             {
-                                GameObject go = GameObject.Instantiate(goRankItem, scrollTomorrow.transform.Find("Viewport/Content"));
+                                GameObject go = GameObject.Instantiate(goRankItem, scrollYesterday.transform.Find("Viewport/Content"));
                                 if (js.Keys.Contains("nick"))
                                 {
                                     go.transform.Find("Text_Name").GetComponent<Text>().text = js["nick"].ToString();
@@ -214,7 +214,7 @@ public class HuaFeiSaiPanel : BaseView {
                             }
                         }
 
-                        tomorrowPage = true;
+                        yesterdayPage = true;
                     }
                     #endregion
                 }
