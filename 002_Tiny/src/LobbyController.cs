@@ -14,7 +14,7 @@ public class LobbyController : BaseView
     private GameObject mailRedDot; // 邮件红点
     private Button mall;    //商场
     private Button share;       //分享
-    private Button friend;
+    private Button zhanjiBtn;
     private Button joinRoom;        //加入好友房
     private Button createRoom;
     private Button myRoom;
@@ -56,7 +56,7 @@ public class LobbyController : BaseView
         mall = GetButton("bottom/mall", OnMall);
         GetButton("rightTop/moneybg/addmoney", OnMall);
         share = GetButton("bottom/share", OnShare);
-        friend = GetButton("bottom/zhanji", OnZhanji);
+        zhanjiBtn = GetButton("bottom/zhanji", OnZhanji);
         joinRoom = GetButton("roomop/join", OnJoinRoom);
         createRoom = GetButton("roomop/create", OnCreateRoom);
         myRoom = GetButton("roomop/myroom", OnMyRoom);

@@ -323,11 +323,11 @@ public class LobbyDataLogic
     /// <param name="msg"></param>
     public void OnHandleServerBroadcast(int msgid, NetMessage msg)
     {
-        S2CBroadcast s_break = msg.ParseData<S2CBroadcast>();
+        S2CBroadcast s_broadcast = msg.ParseData<S2CBroadcast>();
         //0-系统公告  1战况广播 2-喇叭广播 
-        if ((int)s_break.type <= 2)
+        if ((int)s_broadcast.type <= 2)
         {
-            AddAMessage((int)s_break.type, s_break.msg);
+            AddAMessage((int)s_broadcast.type, s_broadcast.msg);
         }
     }
     /// <summary>

@@ -35,7 +35,7 @@ public class PhpInfoFactory
     /// Guest registration body. Here the caller's type is passed through, unlike in
     /// CreateAccountForm.
     /// </summary>
-    public static byte[] CreateGuestRegister (int system1, int netmode, string nick, string unionid, string imei, string imsi, string mac, string pmodel, string did, int pv, string version, string type)
+    public static byte[] CreateGuestRegister (int system, int netmode, string nick, string unionid, string imei, string imsi, string mac, string pmodel, string did, int pv, string version, string type)
     {
         if (string.IsNullOrEmpty(imei) && string.IsNullOrEmpty(imsi) && string.IsNullOrEmpty(mac))
         {
@@ -45,7 +45,7 @@ public class PhpInfoFactory
         // key keeps that exact casing.
         C2SGuestRegister requestInfo = new C2SGuestRegister() {
 
-            system = system1,
+            system = system,
             netmode = netmode,
             nick = nick,
             unionid = unionid,
@@ -67,7 +67,7 @@ public class PhpInfoFactory
     /// Login body for both account and third-party login. The code, access_token and openid values
     /// travel alongside the device ids.
     /// </summary>
-    public static byte[] CreateLoginForm(string uuid, string account, string password, string type, int system1, int netmode, string nick, string unionid, string imei, string imsi, string mac, string pmodel, string did, string version ,string code, string access_token, string openid)
+    public static byte[] CreateLoginForm(string uuid, string account, string password, string type, int system, int netmode, string nick, string unionid, string imei, string imsi, string mac, string pmodel, string did, string version ,string code, string access_token, string openid)
     {
         // This only logs, through Loger instead of Debug. Login still proceeds with all three ids
         // empty.
@@ -80,7 +80,7 @@ public class PhpInfoFactory
             account = account,
             password = password,
             type = type,
-            system = system1,
+            system = system,
             netmode = netmode,
             nick = nick,
             unionid = unionid,

@@ -208,8 +208,8 @@ public class ZhanjiItem : BaseView
         // "false" limits the delete to the ids in recordId.
         dataHash.Add("delAll", "false");
         dataHash.Add("recordId", recordId);
-        var temp = JsonMapper.ToJson(dataHash);
-        var postBytes = System.Text.Encoding.UTF8.GetBytes(temp);
+        var json = JsonMapper.ToJson(dataHash);
+        var postBytes = System.Text.Encoding.UTF8.GetBytes(json);
 
         var www = new WWW(Common.server_ip + PhpConst.DELETE_ZHANJI_RECORD, postBytes);
         yield return www;
