@@ -146,7 +146,7 @@ public class LobbyController : BaseView
 
     public IEnumerator CreateRoom()
     {
-        byte[] postBytes = PhpInfoFactory.CreateRoom(RoleManager.ins.roleInfo.uid, "yyb", RoleManager.ins.roleInfo.token, 2, 0, 0, 0, 0, 0, 0, 0, 0, 2, 2);
+        byte[] postBytes = PhpInfoFactory.CreateRoom(RoleManager.ins.roleInfo.uid, "yyb", RoleManager.ins.roleInfo.token, (int)CREATE_ROOM_TYPE.POINT_SCORE, 0, 0, 0, 0, 0, 0, 0, 0, 2, 2);
 
         WWW www = new WWW(Common.server_ip + PhpConst.CREATE_ROOM_URL, postBytes);
         yield return www;
